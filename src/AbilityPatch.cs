@@ -1,0 +1,34 @@
+using UnityEngine;
+
+[CreateAssetMenu(menuName = "AbilitySystem/Create Ability Patch") ]
+public class AbilityPatch : ScriptableObject
+{
+    public Sprite patchIcon;
+    public int consumePoint;
+    public AbilityModifier[] abilityModifers;
+    public AbilityTrigger[] abilityTriggers;
+
+    public void ApplyModifers(SimpleSkill skill)
+    {
+        for(int i = 0; i < abilityModifers.Length; i++)
+        {
+            if (abilityModifers[i] != null)
+            {
+                AbilityModifier m = abilityModifers[i];
+                m.OnActive(skill);
+            }
+        }
+    }
+
+    public void ApplyTriggers(SimpleSkill skill,BaseUnit target)
+    {
+        for (int i = 0; i < abilityTriggers.Length; i++)
+        {
+            AbilityTrigger a = abilityTriggers[i];
+            if (a != null && target != null)
+            {
+                a.ExecuteTrigger(target);
+            }
+        }
+    }
+}

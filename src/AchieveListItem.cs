@@ -1,0 +1,20 @@
+using System;
+
+public class AchieveListItem
+{
+	public AchievementEnum achieveType;
+	public int level;
+	public bool isComplete;
+	public bool isAllComplete;
+	public string desc;
+	public int demandValue;
+	public int currentValue;
+	public AchievementReward reward;
+
+	public Action OnCompleteCurrentAcheve;
+
+	public override string ToString ()
+	{
+		return "desc: " + desc + "\nisComplete: " + isComplete;
+	}
+}

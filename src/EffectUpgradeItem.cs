@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public class EffectUpgradeItem {
+	public int rate;
+	public int goldCost;
+    public int magicStoneCost;
+}

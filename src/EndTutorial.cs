@@ -1,0 +1,12 @@
+class EndTutorial : TutorialClass
+{
+    public EndTutorial(TutorialManager tutorialManager) : base(tutorialManager)
+    {
+    }
+
+    public override void Init()
+    {
+        base.Init();
+        CloseTutorialCanvas();
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class SceneMgr : MonoBehaviour
+{
+    public void StartLoadingScene()
+    {
+        SceneManager.LoadScene(1);
+    }
+}

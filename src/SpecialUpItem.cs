@@ -1,0 +1,9 @@
+using UnityEngine;
+
+[System.Serializable]
+public class SpecialUpItem
+{
+    public int goldCost;
+    public int magicStoneCost;
+    public AbilityPatch patch;
+}

@@ -1,0 +1,36 @@
+/*
+ * Toggles the win animation held in this object's first child, and plays the victory song through
+ * win whenever it is shown.
+ */
+using UnityEngine;
+using Spine;
+using Spine.Unity;
+using UnityEngine.Events;
+
+public class WinSpineAnimation : MonoBehaviour
+{
+    private GameObject m_gameObject;
+    public WinLosePaneCallBack win;
+    public UnityAction OnEnd;
+    private void Awake()
+    {
+        m_gameObject = transform.GetChild(0).gameObject;
+    }
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        // The child starts hidden, so a SetActive(true) made before this Start runs is undone
+        // here.
+        m_gameObject.SetActive(false);
+    }
+
+    public void SetActive(bool _true)
+    {
+        m_gameObject.SetActive(_true);
+        if (_true)
+        {
+            win.PlaySongOfWin();
+        }
+    }
+}
