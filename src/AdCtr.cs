@@ -1,6 +1,5 @@
 using UnityEngine;
 using MCSingleton;
-using Ad;
 
 public class AdCtr : Singleton<AdCtr>
 {

@@ -16,6 +16,9 @@ public class GamePopOutTips : MonoBehaviour
     public TuerQiTips tuerQiTipsPackage;
 
     public GameObject tip;
+
+    /// <summary>Tips that are named rather than numbered: rows of the tips table after the numbered ones.</summary>
+    public enum PopOutTipType { OverloadSkillLocked = 11, SpellsSkillLocked = 12 }
     private GameObject TipsLocation;
 
     private List<string> GameRunTimeTips;

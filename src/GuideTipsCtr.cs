@@ -49,7 +49,7 @@ public class GuideTipsCtr : MonoBehaviour {
 		}
 	}
 
-	public GuideTipsCtr PlayAnimation(bool active) {
+	public GuideTipsCtr PlayAnimation(bool active = true) {
 		if (active) {
 			TutorialManager.Instance.SetGuidePos ();
 			AudioManager.Instance.Play (SEConfigs.GUIDE);

@@ -318,6 +318,8 @@ public class PlayerGetAssetDisplay : MonoBehaviour
         CanvasRoot.Instance.RestoreTotalUIState().ClearStates();
     }
     #endregion
+    public PlayerGetAssetDisplay SetTextDisplay(bool show) { return SetTextDisplay(show ? 0 : -1); }
+
     public PlayerGetAssetDisplay SetTextDisplay(int index)
     {
         for (int i = 0; i < AllTitleParent.childCount; i++)

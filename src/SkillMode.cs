@@ -5,7 +5,6 @@
  * entered.
  */
 using UnityEngine;
-using AlneLin;
 
 /// <summary>
 /// 技能模式，每个技能模式应自行对battleMgr中的battleState进行相应切换。

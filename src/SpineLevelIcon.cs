@@ -19,13 +19,13 @@ public class SpineLevelIcon : MonoBehaviour
 
     public GameObject skillSelectPanel;
 
-    [Spine.Unity.TrackEntryDelegate("", "", true, false)]
+    [Spine.Unity.SpineAnimation("", "", true, false)]
     public string lockedAnimName;
 
-    [Spine.Unity.TrackEntryDelegate("", "", true, false)]
+    [Spine.Unity.SpineAnimation("", "", true, false)]
     public string activedAnimName;
 
-    [Spine.Unity.TrackEntryDelegate("", "", true, false)]
+    [Spine.Unity.SpineAnimation("", "", true, false)]
     public string completedAnimName;
 
     public enum LevelState

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using SimpleJSON;
 using Spine.Unity;
 using UnityEngine;
 using UnityEngine.Events;

@@ -54,6 +54,8 @@ namespace FenreVik
 			}
 		}
 		
+		public static void AresDesignEvent(string eventId) { BrameroDesignEvent(eventId); }
+
 		public static void BrameroDesignEvent(string eventId) {
 			if (RuntimePlatform.Android == Application.platform) {
                 CallStatic("FenreVikOnEvent", new object[] {eventId});

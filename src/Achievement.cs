@@ -1,0 +1,8 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Achievement
+{
+    public GameObject AchievementPanel;
+}

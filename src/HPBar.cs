@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// A unit's hp bar.
+/// </summary>
+public class HPBar : MonoBehaviour
+{
+    public int MaxValue;
+    public int CurrentValue;
+}

@@ -1,0 +1,6 @@
+public interface IObservable
+{
+    void AddObserver(IObserver observer);
+    void RemoveObserver();
+    void NotifyObservers();
+}

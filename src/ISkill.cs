@@ -1,0 +1,10 @@
+/// <summary>
+/// The steps of casting a skill.
+/// </summary>
+public interface ISkill
+{
+    void preCast();
+    void cast();
+    void onCast();
+    void onFinished();
+}

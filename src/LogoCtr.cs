@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class LogoCtr : MonoBehaviour
+{
+    public void SetGameObjectFalse()
+    {
+        gameObject.SetActive(false);
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+using UnityEngine.UI;
+
+[Serializable]
+public class SidePanel
+{
+    public Button Setting;
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+[System.Serializable]
+public class TutorialZhData
+{
+    [SerializeField]
+    private string content;
+    public string Content
+    {
+      get { return content; }
+      set { content = value; }
+    }
+}
