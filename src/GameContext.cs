@@ -969,14 +969,14 @@ public class GameContext : MonoBehaviour
     public string CheckStaminaRecover() {
 			DateTime now = DateTime.Now;
 			TimeSpan ts = now.Subtract(this.lastChekTime);
-			if (ts.Hours >= 1) {
-				GetUserProfiles().stamina += ts.Hours;
+			if (ts.TotalHours >= 1) {
+				GetUserProfiles().stamina += (int)ts.TotalHours;
 					if (GetUserProfiles().stamina >= this.MAX_STAMINA) {
 						GetUserProfiles().stamina = this.MAX_STAMINA;
 							this.StopStaminaRecover();
 							return string.Empty;
 					} else {
-						this.lastChekTime = this.lastChekTime.AddHours(ts.Hours);
+						this.lastChekTime = this.lastChekTime.AddHours((int)ts.TotalHours);
 							PlayerPrefs.SetString( "ssr", this.lastChekTime.ToString() );	
 							SaveAll();
 							TimeSpan ts2 = this.lastChekTime.AddHours(1).Subtract(now);
@@ -1018,7 +1018,7 @@ public class GameContext : MonoBehaviour
 				DateTime time = Convert.ToDateTime(stringFormatDateTime);
 				DateTime now = DateTime.Now;
 				TimeSpan ts = now.Subtract(time);
-				if (ts.Hours >= hour) {
+				if (ts.TotalHours >= hour) {
 						return true;
 				} else {
 						return false;

@@ -10,7 +10,7 @@ public class UserProfiles : UserModelTest
     #region Assets
     public int gold;
     public int diamond;
-    public int stamina;
+    public int stamina = 10;    // a new player starts full (GameContext.MAX_STAMINA)
     public int MagicStone;
     public int BookPage;
     public int hpStone;

@@ -93,6 +93,7 @@ namespace UnityEngine
 				return tr;
 			}
 			Component comp = AddComponentQuiet(componentType);
+			if (!IsLive) Serialization.FillNulls(comp, 0);
 			if (comp is MonoBehaviour mb && IsLive && activeInHierarchy) mb.BecameActive();
 			return comp;
 		}

@@ -163,6 +163,23 @@ namespace UnityEngine
 				object v;
 				if (Copy(f.GetValue(src), f.FieldType, map, depth, out v)) f.SetValue(dst, v);
 			}
+			if (!BuiltIn(src.GetType())) FillNulls(dst, depth);
+		}
+
+		// As Unity's deserializer leaves them (an asset, or a clone): no serialized string, array,
+		// list or [Serializable] class of a script is null.
+		internal static void FillNulls(object obj, int depth)
+		{
+			if (depth > 7 || BuiltIn(obj.GetType())) return;
+			foreach (FieldInfo f in ScriptFields(obj.GetType()))
+			{
+				if (f.GetValue(obj) != null) continue;
+				Type t = f.FieldType;
+				if (t == typeof(string)) f.SetValue(obj, "");
+				else if (t.IsArray && ElementType(t) != null) f.SetValue(obj, Array.CreateInstance(t.GetElementType(), 0));
+				else if (ElementType(t) != null) f.SetValue(obj, Activator.CreateInstance(t));
+				else if (IsSerializableObject(t) && !t.IsValueType) { object v = Create(t); FillNulls(v, depth + 1); f.SetValue(obj, v); }
+			}
 		}
 
 		static bool Copy(object value, Type type, Dictionary<Object, Object> map, int depth, out object result)

@@ -1,0 +1,120 @@
+// Does Unity's part at the start: the build list of scenes, the GameContext prefab with the
+// inspector values and assets of data/, and the loading scene's objects when that scene loads.
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public static class GameStart
+{
+    // The build settings; the index is the build index (SceneBuildIndex names 2, 3 and 6).
+    public static readonly string[] Scenes = {
+        "xh0_Start", "xh1_Loading", "BattleMainScene", "xh3_battleScene",
+        "xh4_EnterGameLoading", "xh5_BackFromGameLoading", "Plot"
+    };
+
+    public static string DataDir = Path.Combine(System.AppContext.BaseDirectory, "data");
+
+    /// <summary>
+    /// Gives the engine the scenes and the GameContext prefab, puts the GameContext into the
+    /// first scene (its Awake creates or loads the profiles) and loads the loading scene.
+    /// </summary>
+    public static GameContext Boot()
+    {
+        EngineHost.SetBuildScenes(Scenes);
+        EngineHost.RegisterResource("GameContext", CreateGameContextPrefab());
+        SceneManager.sceneLoaded += OnSceneLoaded;
+        GameObject context = (GameObject)Object.Instantiate(Resources.Load("GameContext"));
+        context.name = "GameContext";
+        SceneManager.LoadScene(1);
+        return context.GetComponent<GameContext>();
+    }
+
+    static void OnSceneLoaded(Scene scene, LoadSceneMode mode)
+    {
+        if (scene.buildIndex == 1)
+        {
+            CreateLoadingScene();
+        }
+    }
+
+    /// <summary>The GameContext prefab: the context with its ad manager, reminders and chest records.</summary>
+    public static GameObject CreateGameContextPrefab()
+    {
+        GameObject prefab = new GameObject("GameContext");
+        EngineHost.MakeAsset(prefab);
+        GameContext context = prefab.AddComponent<GameContext>();
+        prefab.AddComponent<AndroidAdMobMgr>();
+        prefab.AddComponent<GamePushNotification>();
+        context.chestMgr = prefab.AddComponent<ChestMobMgr>();
+        context.chestMgr.chestMobConfig = LoadAsset<ChestMobConfig>("ChestMobConfig");
+
+        JsonUtility.FromJsonOverwrite(ReadData("GameContext"), context);
+        JsonUtility.FromJsonOverwrite(ReadData("levels"), context);
+        context.charInfoTemplateList = new[] {
+            LoadAsset<CharInfoTemplate>("CharInfoTemplate_aoshu"),
+            LoadAsset<CharInfoTemplate>("CharInfoTemplate_huoyan"),
+            LoadAsset<CharInfoTemplate>("CharInfoTemplate_leidian")
+        };
+        context.storeConfig = LoadAsset<StoreConfig>("StoreConfig");
+
+        context.arcaneBulletPrefab = CreateBulletPrefab("arcaneBullet");
+        context.fireBulletPrefab = CreateBulletPrefab("fireBullet");
+        context.lightningBulletPrefab = CreateBulletPrefab("lightningBullet");
+        context.selectedBullet = context.arcaneBulletPrefab.GetComponent<BulletSkill>();
+        return prefab;
+    }
+
+    /// <summary>A hero's ball skill as its prefab holds it, with its ball and super ball.</summary>
+    public static GameObject CreateBulletPrefab(string name)
+    {
+        GameObject prefab = new GameObject(name);
+        EngineHost.MakeAsset(prefab);
+        BulletSkill skill = prefab.AddComponent<BulletSkill>();
+        skill.bulletsPrefab = CreateBall(name + "Ball");
+        skill.superBulletPrefab = CreateBall(name + "SuperBall");
+        return prefab;
+    }
+
+    static GameObject CreateBall(string name)
+    {
+        GameObject ball = new GameObject(name);
+        EngineHost.MakeAsset(ball);
+        ball.AddComponent<Rigidbody2D>();
+        ball.AddComponent<CircleCollider2D>().radius = 0.15f;
+        ball.AddComponent<ParticleEffectPlayer>();
+        ball.AddComponent<Bullet>();
+        return ball;
+    }
+
+    /// <summary>The loading scene: its progress bar and label, the logo and the loader.</summary>
+    public static LoadingController CreateLoadingScene()
+    {
+        GameObject canvas = new GameObject("Canvas", typeof(RectTransform));
+        LoadingController loader = canvas.AddComponent<LoadingController>();
+        loader.loadingProgress = Child<Slider>(canvas, "LoadingProgress");
+        loader.loadingProgressText = Child<Text>(canvas, "LoadingProgressText");
+        Child<LogoCtr>(canvas, "Logo");
+        return loader;
+    }
+
+    public static T Child<T>(GameObject parent, string name) where T : Component
+    {
+        GameObject child = new GameObject(name, typeof(RectTransform));
+        child.transform.SetParent(parent.transform, false);
+        return child.AddComponent<T>();
+    }
+
+    public static T LoadAsset<T>(string name) where T : ScriptableObject
+    {
+        T asset = ScriptableObject.CreateInstance<T>();
+        asset.name = name;
+        JsonUtility.FromJsonOverwrite(ReadData(name), asset);
+        return asset;
+    }
+
+    static string ReadData(string name)
+    {
+        return File.ReadAllText(Path.Combine(DataDir, name + ".json"));
+    }
+}
