@@ -24,7 +24,10 @@ public class ExcitGameCtr : Singleton<ExcitGameCtr>
 
     public void PopOut(UnityAction unityAction = null)
     {
-        AndroidCall.Call("onExit");
+        if (Application.platform == RuntimePlatform.Android)
+            AndroidCall.Call("onExit");
+        else
+            Application.Quit();
         EscapeKeyCtr.Instance.AddDirections(() =>
         {
             Destroy(gameObject);

@@ -37,10 +37,10 @@ public class LevelMapScroll_mc : MonoBehaviour
 
     void CenteringCurrentLevel(int currentLevel)
     {
-        int level =(currentLevel%25);
-        if(level==0 && currentLevel>0)
+        int level =((currentLevel-1)%25);
+        if(level<0)
         {
-            level=24;
+            level=0;
         }
         Vector2 offset = (Vector2)scrollRect.transform.InverseTransformPoint(Map.position) - (Vector2)scrollRect.transform.InverseTransformPoint(ButtonsList[level].gameObject.transform.position);
         Map.anchoredPosition = new Vector2(0, offset.y);

@@ -1,0 +1,55 @@
+// The back key: each press undoes the newest open panel; on the main menu with nothing open it leaves the game.
+using UnityEngine;
+using Xunit;
+
+public class BackKeyTests : GameTest
+{
+    static void PressBack()
+    {
+        EngineHost.PressKey(KeyCode.Escape);
+        EngineHost.Step();
+        EngineHost.ReleaseKey(KeyCode.Escape);
+        EngineHost.Run(0.5f);
+    }
+
+    [Fact]
+    public void EachPressClosesTheNewestPanelThenTheMenuLeavesTheGame()
+    {
+        MainMenu menu = MainMenu.Open(Boot);
+        menu.Top.hp.button.onClick.Invoke();
+        Assert.True(menu.BuyHp.gameObject.activeSelf);
+        PressBack();
+        Assert.False(menu.BuyHp.gameObject.activeSelf);
+        Assert.False(menu.Ui.popOutPanel.BgPanel.activeSelf);
+
+        menu.Chapter.ChapterEnterMapBtn.onClick.Invoke();
+        Assert.True(menu.Chapter.ChooseLevelMap.activeSelf);
+        PressBack();
+        Assert.False(menu.Chapter.ChooseLevelMap.activeSelf);
+        Assert.True(menu.Chapter.ChapterOverview.activeSelf);
+        Assert.False(EngineHost.QuitRequested);
+
+        PressBack();
+        Assert.True(EngineHost.QuitRequested);
+        Assert.Empty(Exceptions);
+    }
+
+    [Fact]
+    public void APanelClosedByItsOwnButtonTakesItsStepAway()
+    {
+        MainMenu menu = MainMenu.Open(Boot);
+        GameObject settings = menu.Ui.popOutPanel.settingPanel.SetPanel;
+        menu.Side.Setting.onClick.Invoke();
+        Assert.True(settings.activeSelf);
+        menu.Ui.ClosePanel();
+        menu.Chapter.ChapterEnterMapBtn.onClick.Invoke();
+        menu.Chapter.backToMainUI_btn.onClick.Invoke();
+        EngineHost.Run(0.5f);
+        Assert.False(settings.activeSelf);
+        Assert.True(menu.Chapter.ChapterOverview.activeSelf);
+
+        PressBack();
+        Assert.True(EngineHost.QuitRequested);
+        Assert.Empty(Exceptions);
+    }
+}
