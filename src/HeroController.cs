@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// The player's hero in battle: hp, overload energy, the shoot/overload/spell animations and the
@@ -9,74 +10,133 @@ public class HeroController : MonoBehaviour
     public static HeroController instance;
 
     public int hp;
+    public int maxHp;
     public int energy;
-    public int maxEnergy;
 
     public NewGuoZaiBtn guozaiBtn;
     public SkillButtonPointerDownTrigger skillBtn;
 
+    public Text hpText;
+    public Text gzUseLeftText;
+    public Text spellUseLeftText;
+
+    private HeroSpineController animationController;
+
+    void Awake()
+    {
+        instance = this;
+        animationController = GetComponent<Hero>().animationController;
+
+        // The max hp of the hero chosen for this battle, as the upgrades set it before the battle.
+        GameContext ctx = GameContext.Instance;
+        switch (ctx.curCharID)
+        {
+            case CharID.HUO_YAN:
+                maxHp = ctx.huoyanMaxHP;
+                break;
+            case CharID.LEI_DIAN:
+                maxHp = ctx.leidianMaxHP;
+                break;
+            default:
+                maxHp = ctx.aoshuMaxHP;
+                break;
+        }
+        hp = maxHp;
+    }
+
+    /// <summary>The energy of one overload ball: what the ball skill costs.</summary>
+    public int maxEnergy
+    {
+        get { return BulletsManager.instance.curSkill.EnergyCost; }
+    }
+
+    void Start()
+    {
+        hpText.text = hp.ToString();
+        SetGZUseLeftText(GameContext.Instance.GetUserProfiles().guoZaiAmount);
+        SetSpellUseLeftText(GameContext.Instance.GetUserProfiles().skillAmount);
+        tryIdle();
+    }
+
     public void takeDamage(int damage, Transform attacker)
     {
-        throw new System.NotImplementedException();
+        if (hp <= 0)
+        {
+            return;
+        }
+        hp = Mathf.Clamp(hp - damage, 0, maxHp);
+        hpText.text = hp.ToString();
+        TestGameManager.instance.currentLevelResult.OnDamaged(damage);
+        animationController.playHit();
+
+        if (hp == 0)
+        {
+            TestGameManager.instance.Lose();
+        }
     }
 
     public void GetHeal(int increment)
     {
-        throw new System.NotImplementedException();
+        hp = Mathf.Clamp(hp + increment, 0, maxHp);
+        hpText.text = hp.ToString();
+        HitEffectManager.instance.PlayHealNumber(increment);
+        SoundManager.instance.PlayHpSound();
     }
 
     public void GatherEnergy(int energy)
     {
-        throw new System.NotImplementedException();
+        // The button turns each full bar into one more overload and writes the rest back here.
+        guozaiBtn.SetProgress(this.energy + energy, maxEnergy);
     }
 
     public void SetFullEnergy()
     {
-        throw new System.NotImplementedException();
+        guozaiBtn.SetFullEnergy();
     }
 
     public void SetFullMp()
     {
-        throw new System.NotImplementedException();
+        skillBtn.GetOneMore();
+        skillBtn.PlayFullSound();
     }
 
     public void SetGZUseLeftText(int useLeft)
     {
-        throw new System.NotImplementedException();
+        gzUseLeftText.text = useLeft.ToString();
     }
 
     public void SetSpellUseLeftText(int useLeft)
     {
-        throw new System.NotImplementedException();
+        spellUseLeftText.text = useLeft.ToString();
     }
 
     public void tryShoot()
     {
-        throw new System.NotImplementedException();
+        animationController.playAttack();
     }
 
     public void tryGZ()
     {
-        throw new System.NotImplementedException();
+        animationController.playAttack();
     }
 
     public void trySkill()
     {
-        throw new System.NotImplementedException();
+        animationController.playAttack();
     }
 
     public void tryIdle()
     {
-        throw new System.NotImplementedException();
+        animationController.playIdle();
     }
 
     public void TryPreGZ()
     {
-        throw new System.NotImplementedException();
+        animationController.playCharge();
     }
 
     public void TryPreSkill()
     {
-        throw new System.NotImplementedException();
+        animationController.playCharge();
     }
 }

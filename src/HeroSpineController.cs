@@ -1,12 +1,6 @@
-using UnityEngine;
-
 /// <summary>
 /// Plays the hero's Spine animations.
 /// </summary>
-public class HeroSpineController : MonoBehaviour
+public class HeroSpineController : SpineAnimationController
 {
-    public void playIdle()
-    {
-        throw new System.NotImplementedException();
-    }
 }

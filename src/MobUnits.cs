@@ -75,12 +75,11 @@ public class RangerUnit: BaseUnit
             return false;
         }
         // Looks one turn ahead without counting. It passes once the counter reaches shootCoolDown
-        // - 1, one call before CheckAttackCondition would pass.
+        // - 1, one call before CheckAttackCondition would pass, and leaves the counter as it is.
         if (coolDownProgess + 1 < shootCoolDown)
         {
             return false;
         }
-        coolDownProgess = 0;
 
         return true;
     }

@@ -1,93 +1,111 @@
+using Spine;
+using Spine.Unity;
 using UnityEngine;
 
 /// <summary>
 /// Plays a monster's Spine animations (idle, walk, attack, hits, die) and its selection highlight.
+/// The "2" animations are the loaded pose of the ranged boss. Idle and walk loop; the others play
+/// once and hold their last frame until the unit plays another.
 /// </summary>
 public class SpineAnimationController : MonoBehaviour
 {
+    private SkeletonAnimation skeletonAnimation;
+
+    void Awake()
+    {
+        skeletonAnimation = GetComponent<SkeletonAnimation>();
+    }
+
+    private TrackEntry play(string animationName, bool loop)
+    {
+        return skeletonAnimation.AnimationState.SetAnimation(0, animationName, loop);
+    }
+
     public void playIdle()
     {
-        throw new System.NotImplementedException();
+        play("idle", true);
     }
 
     public void playIdle2()
     {
-        throw new System.NotImplementedException();
+        play("idle2", true);
     }
 
     public void playWalk()
     {
-        throw new System.NotImplementedException();
+        play("walk", true);
     }
 
     public void playWalk2()
     {
-        throw new System.NotImplementedException();
+        play("walk2", true);
     }
 
     public void playAttack()
     {
-        throw new System.NotImplementedException();
+        play("attack", false);
     }
 
     public void playCharge()
     {
-        throw new System.NotImplementedException();
+        play("charge", false);
     }
 
     public void playBlock()
     {
-        throw new System.NotImplementedException();
+        play("block", false);
     }
 
     public void playHit()
     {
-        throw new System.NotImplementedException();
+        play("hit", false);
     }
 
     public void playHit2()
     {
-        throw new System.NotImplementedException();
+        play("hit2", false);
     }
 
     public void playFireHit()
     {
-        throw new System.NotImplementedException();
+        play("fire_hit", false);
     }
 
     public void playFireHit2()
     {
-        throw new System.NotImplementedException();
+        play("fire_hit2", false);
     }
 
     public void playArcaneHit()
     {
-        throw new System.NotImplementedException();
+        play("arcane_hit", false);
     }
 
     public void playArcaneHit2()
     {
-        throw new System.NotImplementedException();
+        play("arcane_hit2", false);
     }
 
     /// <returns>How long the die animation lasts, in seconds.</returns>
     public float playDie()
     {
-        throw new System.NotImplementedException();
+        return play("die", false).animation.duration;
     }
 
     public bool isCurAnimationFinished()
     {
-        throw new System.NotImplementedException();
+        TrackEntry current = skeletonAnimation.AnimationState.GetCurrent(0);
+        return current == null || current.IsComplete;
     }
 
+    /// <summary>Tints the skeleton with its fill colour while a spell's area covers the unit.</summary>
     public void highlightWhenSelect()
     {
-        throw new System.NotImplementedException();
+        GetComponent<MeshRenderer>().material.SetFloat("_FillPhase", 0.5f);
     }
 
     public void resetColor()
     {
-        throw new System.NotImplementedException();
+        GetComponent<MeshRenderer>().material.SetFloat("_FillPhase", 0f);
     }
 }

@@ -58,22 +58,44 @@ public static class GameStart
         };
         context.storeConfig = LoadAsset<StoreConfig>("StoreConfig");
 
-        context.arcaneBulletPrefab = CreateBulletPrefab("arcaneBullet");
-        context.fireBulletPrefab = CreateBulletPrefab("fireBullet");
-        context.lightningBulletPrefab = CreateBulletPrefab("lightningBullet");
+        context.arcaneBulletPrefab = CreateBulletPrefab("arcaneBullet", CreateBuff<BuffTransToAnimal>("sheep", BuffTemplate.BuffType.TRA));
+        context.fireBulletPrefab = CreateBulletPrefab("fireBullet", CreateBuff<BuffSetOnFire>("burn", BuffTemplate.BuffType.DMG));
+        context.lightningBulletPrefab = CreateBulletPrefab("lightningBullet", CreateBuff<BuffStune>("stun", BuffTemplate.BuffType.DMG));
         context.selectedBullet = context.arcaneBulletPrefab.GetComponent<BulletSkill>();
         return prefab;
     }
 
-    /// <summary>A hero's ball skill as its prefab holds it, with its ball and super ball.</summary>
-    public static GameObject CreateBulletPrefab(string name)
+    /// <summary>A hero's ball skill as its prefab holds it, with its ball, super ball and the buff its balls may cast.</summary>
+    public static GameObject CreateBulletPrefab(string name, BuffTemplate buff)
     {
         GameObject prefab = new GameObject(name);
         EngineHost.MakeAsset(prefab);
         BulletSkill skill = prefab.AddComponent<BulletSkill>();
         skill.bulletsPrefab = CreateBall(name + "Ball");
         skill.superBulletPrefab = CreateBall(name + "SuperBall");
+        skill.buff = buff;
         return prefab;
+    }
+
+    /// <summary>A buff asset: the arcane sheep gets its avatar, the lightning stun its effect in the battle's sfxPool.</summary>
+    static BuffTemplate CreateBuff<T>(string name, BuffTemplate.BuffType type) where T : BuffTemplate
+    {
+        T buff = ScriptableObject.CreateInstance<T>();
+        buff.name = buff.buffName = name;
+        buff.type = type;
+        if (buff is BuffTransToAnimal sheep)
+        {
+            sheep.avatar = new GameObject("Sheep");
+            EngineHost.MakeAsset(sheep.avatar);
+            sheep.avatar.AddComponent<MeshRenderer>();
+            sheep.avatar.AddComponent<Spine.Unity.SkeletonAnimation>();
+            sheep.avatar.AddComponent<SpineAnimationController>();
+        }
+        if (buff is BuffStune stun)
+        {
+            stun.instantEffectName = "fx_stun";
+        }
+        return buff;
     }
 
     static GameObject CreateBall(string name)
