@@ -125,6 +125,7 @@ public class BattlePausePanel : MonoBehaviour
 
     public void OnRestartClick()
     {
+        YesButton.onClick.RemoveAllListeners();
         YesButton.onClick.AddListener(delegate
         {
             Time.timeScale = 1;
@@ -141,6 +142,7 @@ public class BattlePausePanel : MonoBehaviour
     {
         AudioManager.Instance.Play(0);
         FenreVik.AreAnalyticsUnityClient.AresDesignEvent("ClickPauseinterfaceReturntohomepage");
+        YesButton.onClick.RemoveAllListeners();
         YesButton.onClick.AddListener(delegate
         {
             ConfirmExcit();

@@ -115,7 +115,7 @@ public class BattleUpgrade : MonoBehaviour
             {
                 BulletSkill skill = BulletsManager.instance.curSkill;
                 skill.ResizeBulletList(skill.normalBullets.Count + increment);
-                skill.ResizeSuperBulletList(skill.normalBullets.Count + increment);
+                skill.ResizeSuperBulletList(skill.superBullets.Count + increment);
                 BulletsManager.instance.OnUpgradeBulletAmount = null;
             };
         };

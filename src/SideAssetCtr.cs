@@ -66,6 +66,7 @@ public class SideAssetCtr : MonoBehaviour
 
                 GameContext.Instance.GetUserProfiles().gold += BattleSceneUI.Instance.treasureChest.coinAdd;
                 GameContext.Instance.GetUserProfiles().diamond += BattleSceneUI.Instance.treasureChest.diamondAdd;
+                GameContext.Instance.SaveUserProfiles();
             })
             .AppendInterval(.8f)
             .AppendCallback(()=> {

@@ -24,7 +24,24 @@ public class TestGameManager : MonoBehaviour
     public float BallSpeed;
     public float globalMobScale = 1f;
     public float mobSpeedMultiply = 1f;
-    public int CurrentCombo;
+
+    public ComboCtrl comboCtrl;
+    public ComboWidiget comboWidiget;
+    private int currentCombo;
+
+    /// <summary>The hits of the player's turn (and a spell's cast), shown as they come.</summary>
+    public int CurrentCombo
+    {
+        get { return currentCombo; }
+        set
+        {
+            currentCombo = value;
+            comboCtrl.Show();
+            comboCtrl.ComboChange(value);
+            comboWidiget.Show();
+            comboWidiget.ComboChange(value);
+        }
+    }
 
     public WinLosePaneCallBack winPanel;
     public WinLosePaneCallBack losePanel;
@@ -133,11 +150,12 @@ public class TestGameManager : MonoBehaviour
 
     #region round
     /// <summary>
-    /// Starts the monsters' turn; further calls before the player's next turn do nothing.
+    /// Starts the monsters' turn once the player has acted; further calls before the player acts
+    /// again (a spell ending after the last monster fell, say) do nothing.
     /// </summary>
     public void startNextRound()
     {
-        if (isMobsTurn || isLose)
+        if (isMobsTurn || isLose || !IsUserInteractFinished)
             return;
         isMobsTurn = true;
         mobsTurn = StartCoroutine(MobsTurn());
@@ -152,6 +170,13 @@ public class TestGameManager : MonoBehaviour
     IEnumerator MobsTurn()
     {
         GridManager grid = GridManager.instance;
+
+        // The player's turn is over: its combo is judged, gives its reward and counts for the
+        // achievements; a heal it gives comes before the attacks.
+        comboWidiget.Finish();
+        BattleUpgrade.Instance.OnComboComplete(currentCombo);
+        currentCombo = 0;
+        yield return new WaitWhile(() => BattleUpgrade.Instance.isHealing);
 
         // Buffs take effect; a monster their damage has killed dies now.
         List<BaseUnit> mobs = new List<BaseUnit>(grid.enemyList);
@@ -196,6 +221,8 @@ public class TestGameManager : MonoBehaviour
             yield break;
 
         // The player's turn.
+        comboCtrl.Hide();
+        comboWidiget.Hide();
         IsUserInteractFinished = false;
         BulletsManager.instance.IsShooting = false;
         BulletsManager.instance.cancelBtn.interactable = false;
@@ -283,6 +310,7 @@ public class TestGameManager : MonoBehaviour
         }
         isLose = false;
         isMobsTurn = false;
+        IsUserInteractFinished = true;
         HeroController.instance.GetHeal(hp);
         SoundManager.instance.PlayReviveSound();
         SetInteractable(true);

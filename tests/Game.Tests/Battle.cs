@@ -1,7 +1,8 @@
 // The battle scene (build index 3, "xh3_battleScene") as Unity would load it: the camera, the walls
 // and the hero's line ("Finish", a trigger the aim ignores), the "Hero" with its AimLine, avatar and
 // HeroController, the grid with its anchor and monster prefabs (iconMobPrefabs, index = id - 1: 1 and
-// 2 melee, 4 ranger; the other kinds are left out, so their cells hold stubs), the ball,
+// 2 melee, 4 ranger, 6 magician, 16 chest (BattleBuffs.cs); the other kinds are left out, so their
+// cells hold stubs), the chest panel and side asset bar, the ball,
 // spell, effect and sound managers, the effect and text pools, the overload and spell buttons, the
 // intro, the pause button, the win and lose panels and the revive window (Resources "Resurrection").
 // What the round, the result and the revive read is set; the rest is blank. The TutorialManager comes
@@ -16,7 +17,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-public class Battle
+public partial class Battle
 {
     public TestGameManager Manager;
     public HeroController Hero;
@@ -105,23 +106,25 @@ public class Battle
         new GameObject("restartFlyHpPos", typeof(RectTransform));
         new GameObject("StaminaPosition", typeof(RectTransform));
 
-        Pool("sfxPool", "chuxian", "Hit_a", "Hit_b", "hit_last", "xiaoshi", "xiaoshi_boss", "xiaoshi_sheep", "fx_dust", "Hit_fangyu", "Fx_NengLiang_blast", "fx_stun");
+        Pool("sfxPool", "chuxian", "Hit_a", "Hit_b", "hit_last", "xiaoshi", "xiaoshi_boss", "xiaoshi_sheep", "fx_dust", "Hit_fangyu", "Fx_NengLiang_blast", "fx_stun", "heal");
         Pool("UIObjPool", "TextUI").prefabs[0].gameObject.AddComponent<TextCtrl>();
         Stage.Stand<SoundManager>("SoundManager");
         Stage.Stand<HitEffectManager>("HitEffectManager");
-        // The spells (blank here) are instantiated by the manager; its HideInInspector slots stay empty.
+        // The spells (BattleSpells.cs) are instantiated by the manager; its HideInInspector slots stay empty.
         GameObject skills = new GameObject("SkillMgr");
         skills.SetActive(false);
         SkillMgr skillMgr = skills.AddComponent<SkillMgr>();
         skillMgr.skillPrefab1 = Prefab("ArcaneSpell");
         skillMgr.skillPrefab2 = Prefab("FireSpell");
         skillMgr.skillPrefab3 = Prefab("LightningSpell");
+        Spells(skillMgr);
         skills.SetActive(true);
-        Put<BattleUpgrade>("BattleUpgrade", u => u.comboRewardCtrl = Stage.Fill(Stage.Make<ComboRewardCtrl>("ComboReward", u.transform)));
+        Put<BattleUpgrade>("BattleUpgrade", Upgrades);
         Put<BattleSceneUI>("BattleSceneUI", u =>
         {
             u.tips = Stage.Make<DOTweenAnimation>("Tips", u.transform).gameObject;
-            Field<BattleSceneUI>("sideAsset").SetValue(u, Stage.Fill(Stage.Make<SideAssetCtr>("SideAsset", u.transform)));
+            Field<BattleSceneUI>("sideAsset").SetValue(u, SideAsset(u.transform));
+            u.treasureChest = ChestPanel(u.transform);
         });
         battle.Bullets = Put<BulletsManager>("BulletsManager", b => b.curSkill = GameContext.Instance.selectedBullet);
         NewGuoZaiBtn overload = Stage.Stand<NewGuoZaiBtn>("GuoZaiButton");
@@ -148,6 +151,8 @@ public class Battle
             g.iconMobPrefabs = new GameObject[16];
             g.iconMobPrefabs[0] = Mob<BaseUnit>("Melee1");
             g.iconMobPrefabs[1] = Mob<BaseUnit>("Melee2");
+            g.iconMobPrefabs[5] = Magician();
+            g.iconMobPrefabs[15] = Mob<TreasureChestUnit>("Chest");
             g.iconMobPrefabs[3] = Mob<RangerUnit>("Ranger", r =>
             {
                 r.shootRange = 4f;
@@ -167,7 +172,12 @@ public class Battle
             Stage.Make<RectTransform>("Animation", w.transform);
             w.win = battle.WinPanel;
         }, ui);
-        Put<BattlePauseButton>("PauseButton", b => b.gameObject.AddComponent<Image>(), ui);
+        battle.Pause = PausePanel(ui);
+        Put<BattlePauseButton>("PauseButton", b =>
+        {
+            b.gameObject.AddComponent<Image>();
+            b.battlePausePanel = battle.Pause.gameObject;
+        }, ui);
         Stage.Stand<BeforeFightingUI>("BeforeFightingUI", b =>
         {
             Transform tips = Stage.Make<RectTransform>("Tips", b.transform);
@@ -182,6 +192,7 @@ public class Battle
             m.winPanel = battle.WinPanel;
             m.losePanel = battle.LosePanel;
             m.energyParticle = Prefab("EnergyParticle").AddComponent<EnergyParticle>().transform;
+            Combos(m, ui);
         });
         return battle;
     }

@@ -201,6 +201,10 @@ public class BattleTests : GameTest
         EngineHost.Run(2f);
         Assert.Equal(y - 0.9f, mob.transform.localPosition.y, 3);
         Assert.Equal(2, battle.Grid.currentRound);
+
+        battle.Manager.startNextRound();
+        EngineHost.Run(2f);
+        Assert.Equal(2, battle.Grid.currentRound);
         Assert.Empty(Exceptions);
     }
 
