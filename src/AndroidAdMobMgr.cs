@@ -286,7 +286,7 @@ public class AndroidAdMobMgr : MonoBehaviour,IAdMgr {
             bag.contentInfoDic.Add(AwardsForPlayer.AwardItem.coin, 500);
             bag.contentInfoDic.Add(AwardsForPlayer.AwardItem.diamond, 50);
             GameContext.Instance.GetUserProfiles().Gold += 500;
-            GameContext.Instance.GetUserProfiles().Diamond += 10;
+            GameContext.Instance.GetUserProfiles().Diamond += 50;
             display.SetActive().SetAwardsContent(bag).SetContentsImageInfo().FullScreenClick.AddListener(() =>
             {
                 GameUIController.Instance.RefreshUserInfo();

@@ -22,6 +22,8 @@ public class CDKExchangeMgr : MCSingleton.Singleton<CDKExchangeMgr>
     public UnityAction getDeliverGoodsAction(string id)
     {
         Debug.Log(id);
-        return cdk2goods[id];
+        UnityAction deliverGoods;
+        cdk2goods.TryGetValue(id, out deliverGoods);
+        return deliverGoods;
     }
 }

@@ -347,7 +347,7 @@ public class GameContext : MonoBehaviour
     public void CheckDayChange()
     {
         int today = DateTime.Today.DayOfYear;
-        if (today > userProfiles.lastCheckDay) {
+        if (today != userProfiles.lastCheckDay) {
 				userProfiles.lastCheckDay = today;
             if (userProfiles.stamina < this.MAX_STAMINA) {
                 userProfiles.stamina = this.MAX_STAMINA;

@@ -341,7 +341,7 @@ public partial class SettigPanel : MonoBehaviour
 			awards.contentInfoDic.Add(AwardsForPlayer.AwardItem.coin, 500);
 			awards.contentInfoDic.Add(AwardsForPlayer.AwardItem.diamond, 50);
 			GameContext.Instance.GetUserProfiles().Gold += 500;
-			GameContext.Instance.GetUserProfiles().hpStone += 10;
+			GameContext.Instance.GetUserProfiles().Diamond += 50;
 			asset.SetActive().SetAwardsContent(awards).SetContentsImageInfo().FullScreenClick.AddListener(() => { GameUIController.Instance.RefreshUserInfo(); });
 			GameContext.Instance.SaveAll();
 		}

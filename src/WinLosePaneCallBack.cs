@@ -73,7 +73,7 @@ public class WinLosePaneCallBack : MonoBehaviour
 
     private void Awake()
     {
-        Instance = this;
+        if (PanelID == 1) Instance = this;
 
         Hp = transform.Find("Hp");
         top_Diamond = transform.Find("diamond");

@@ -57,6 +57,7 @@ public static class GameStart
             LoadAsset<CharInfoTemplate>("CharInfoTemplate_leidian")
         };
         context.storeConfig = LoadAsset<StoreConfig>("StoreConfig");
+        context.achievementMgr = LoadAsset<AchievementMgr>("AchievementMgr");
 
         context.arcaneBulletPrefab = CreateBulletPrefab("arcaneBullet", CreateBuff<BuffTransToAnimal>("sheep", BuffTemplate.BuffType.TRA));
         context.fireBulletPrefab = CreateBulletPrefab("fireBullet", CreateBuff<BuffSetOnFire>("burn", BuffTemplate.BuffType.DMG));

@@ -47,7 +47,7 @@ public partial class Battle
     }
 
     /// <summary>The pop-out tips prefab: the English table's tip 0 (diamonds short) and the tip prefab.</summary>
-    static GameObject TipsPool()
+    public static GameObject TipsPool()
     {
         GameObject prefab = Prefab("GameTipsPool");
         GamePopOutTips tips = prefab.AddComponent<GamePopOutTips>();

@@ -8,7 +8,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-public class MainMenu
+public partial class MainMenu
 {
     public GameObject Canvas;
     public GameUIController Ui;
@@ -114,8 +114,12 @@ public class MainMenu
             Stage.Make<GameObjectIdentifier>("RedPointPlace", menu.Bottom.character.button.transform).m_name = GameObjectIdentifier.IDName.characterBottom;
             Stage.Make<GameObjectIdentifier>("RedPointPlace", menu.Bottom.achievement.button.transform).m_name = GameObjectIdentifier.IDName.achievment;
         }, canvas);
+        menu.StandStore();
         return menu;
     }
+
+    /// <summary>The store's goods (MenuStore.cs).</summary>
+    partial void StandStore();
 
     /// <summary>A private field of a scene object, as the inspector shows it.</summary>
     public static T Field<T>(object target, string name)
