@@ -172,6 +172,9 @@ public class RolesManager : MCSingleton.Singleton<RolesManager>
     public void Jump2Role(int  id)
     {
         currentRoleID = id;
+        Left.gameObject.SetActive(true);
+        Right.gameObject.SetActive(true);
+        OnClick();
         SetRoleActive(id);
         SetCurRoleButton(id);
     }
