@@ -193,6 +193,8 @@ public class GameContext : MonoBehaviour
 				this.achievementProfiles = PlayerPrefsExtend.GetValue<AchievementProfiles>(ACHIEV_PROFILE);
 				this.storeProfiles = PlayerPrefsExtend.GetValue<StoreProfile>(STORE_PROFILE);
 				this.gameConfigs = PlayerPrefsExtend.GetValue<GameConfigs>(GAME_CONFIG);
+				// 上次选的语言，第一次启动用系统语言
+				LanguageIDRecord.LanguageID = PlayerPrefs.GetInt("CURRENT_LAN_ID", LanguageIDRecord.SystemLanguageID());
 
 				if (userProfiles.loginTimes == 0)
 				{

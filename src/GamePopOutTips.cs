@@ -22,6 +22,7 @@ public class GamePopOutTips : MonoBehaviour
     private GameObject TipsLocation;
 
     private List<string> GameRunTimeTips;
+    private int tipsLanguageID;
 
     //---------------------------------
 
@@ -92,9 +93,10 @@ public class GamePopOutTips : MonoBehaviour
     /// </summary>
     private string GetTips(int index)
     {
-        if (GameRunTimeTips == null)
+        if (GameRunTimeTips == null || tipsLanguageID != LanguageIDRecord.LanguageID)
         {
             GameRunTimeTips = new List<string>();
+            tipsLanguageID = LanguageIDRecord.LanguageID;
 
             //获取正确的数据"SO"类
             UnityEngine.Object getTipsPackage = GetTipsPackage();

@@ -5,8 +5,13 @@ using UnityEngine;
 /// </summary>
 public class MutiLanButtonCtr : MonoBehaviour
 {
+    //这个按钮的语言序号（0英文，1简体中文 ...）
+    public int lanID;
+    //选中标记
+    public GameObject selected;
+
     public void SetButton(int lanValue)
     {
-        throw new System.NotImplementedException();
+        selected.SetActive(lanValue == lanID);
     }
 }

@@ -1,7 +1,7 @@
 /*
  * Handles option-menu controls. One toggle drives the animator's "isOn" flag. Music on/off and
  * music volume act on the main camera's AudioSource, and both volumes are written to the game
- * config profile. The restart and back handlers load scenes by build index 3 and 1.
+ * config profile; the sound volume also sets every sound source. The restart and back handlers load scenes by build index 3 and 1.
  */
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -34,8 +34,7 @@ public class OptionDropDownBtnList : MonoBehaviour
 
     public void SetSoundVolume(float v)
     {
-        // Sound volume is only written to the config profile here; no audio source is changed.
-        GameContext.Instance.GetGameConfigProfiles().soundVolume = v;
+        GameContext.Instance.SetSoundVolume(v);
     }
 
     public void restartGame()

@@ -235,6 +235,9 @@ public partial class SettigPanel : MonoBehaviour
 
 		#endregion
 
+		//选了别的语言：成为当前语言并存下，带语言组件的文字随之更换
+		lanValueChanged.AddListener(() => LanguageIDRecord.Change(lanValue));
+
 		SetLangueValue(LanguageIDRecord.LanguageID);
 
 		SetMusicVolume(PlayerPrefs.GetInt("Music", 1));

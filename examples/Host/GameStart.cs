@@ -23,6 +23,8 @@ public static class GameStart
     {
         EngineHost.SetBuildScenes(Scenes);
         EngineHost.RegisterResource("GameContext", CreateGameContextPrefab());
+        RegisterLanguages();
+        RegisterTips();
         SceneManager.sceneLoaded += OnSceneLoaded;
         GameObject context = (GameObject)Object.Instantiate(Resources.Load("GameContext"));
         context.name = "GameContext";
@@ -119,6 +121,51 @@ public static class GameStart
         loader.loadingProgressText = Child<Text>(canvas, "LoadingProgressText");
         Child<LogoCtr>(canvas, "Logo");
         return loader;
+    }
+
+    /// <summary>
+    /// The pop-out tips prefab (Resources "GameTipsPool"): the eight languages' tips tables of data/tips
+    /// and the tip that shows a line. The tutorial and enemy tables (data/tutorial, data/enemies) are
+    /// inspector values of scene objects: LoadAsset&lt;TutorialZh&gt;("tutorial/TutorialZh") ...
+    /// </summary>
+    public static GamePopOutTips RegisterTips()
+    {
+        GameObject prefab = new GameObject("GameTipsPool");
+        EngineHost.MakeAsset(prefab);
+        GamePopOutTips tips = prefab.AddComponent<GamePopOutTips>();
+        tips.enTipsPackage = LoadAsset<EnTips>("tips/EnTips");
+        tips.zhTipsPackage = LoadAsset<ZhTips>("tips/ZhTips");
+        tips.zhFanTipsPackage = LoadAsset<ZhFanTips>("tips/ZhFanTips");
+        tips.faTipsPackage = LoadAsset<FaTips>("tips/FaTips");
+        tips.deTipsPackage = LoadAsset<DeTips>("tips/DeTips");
+        tips.xiBanYaTipsPackage = LoadAsset<XiBanYaTips>("tips/XiBanYaTips");
+        tips.puTaoYaTipsPackage = LoadAsset<PuTaoYaTips>("tips/PuTaoYaTips");
+        tips.tuerQiTipsPackage = LoadAsset<TuerQiTips>("tips/TuerQiTips");
+        tips.tip = new GameObject("Tip", typeof(RectTransform));
+        tips.tip.AddComponent<TipInGame>().content = Child<Text>(tips.tip, "Content");
+        EngineHost.MakeAsset(tips.tip);
+        EngineHost.RegisterResource("GameTipsPool", prefab);
+        return tips;
+    }
+
+    /// <summary>
+    /// The eight language tables of data/language under Resources "Language/&lt;table&gt;", and the fonts
+    /// their rows name under "Fonts/&lt;font&gt;" (blank fonts).
+    /// </summary>
+    public static void RegisterLanguages()
+    {
+        EngineHost.RegisterResource("Language/EnLanguage", LoadAsset<EnLanguage>("language/EnLanguage"));
+        EngineHost.RegisterResource("Language/ZhLanguage", LoadAsset<ZhLanguage>("language/ZhLanguage"));
+        EngineHost.RegisterResource("Language/ZhFanLanguage", LoadAsset<ZhFanLanguage>("language/ZhFanLanguage"));
+        EngineHost.RegisterResource("Language/FaYu", LoadAsset<FaYu>("language/FaYu"));
+        EngineHost.RegisterResource("Language/DeYu", LoadAsset<DeYu>("language/DeYu"));
+        EngineHost.RegisterResource("Language/XiBanYa", LoadAsset<XiBanYa>("language/XiBanYa"));
+        EngineHost.RegisterResource("Language/PuTaoYa", LoadAsset<PuTaoYa>("language/PuTaoYa"));
+        EngineHost.RegisterResource("Language/TuErQi", LoadAsset<TuErQi>("language/TuErQi"));
+        foreach (string font in new[] { "LatinFont", "ChineseFont" })
+        {
+            EngineHost.RegisterResource("Fonts/" + font, new Font { name = font });
+        }
     }
 
     public static T Child<T>(GameObject parent, string name) where T : Component

@@ -56,7 +56,7 @@ public class AchievementTests : GameTest
         Assert.Equal("3:12/20 notyet", Progress(levels));
         Assert.Equal(AchieveState.OnGoing, levels.m_State);
         levels.btNotGet.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
-        Assert.Contains(menu.Canvas.GetComponentsInChildren<TipInGame>(), t => t.content.text == "Tip 9");
+        Assert.Contains(menu.Canvas.GetComponentsInChildren<TipInGame>(), t => t.content.text == "[en] tip 9");
         Assert.Equal(500, context.GetUserProfiles().Gold);
 
         menu.Row(AchievementEnum.Combo).GetRewardBtn.onClick.Invoke();

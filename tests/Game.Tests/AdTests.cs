@@ -12,7 +12,6 @@ public class AdTests : GameTest
     public void AdButtonsStayHiddenAndTheRewardPaysStaminaAndCountsTheDaysPlays()
     {
         MainMenu menu = MainMenu.Open(Boot);
-        MainMenu.RegisterTips();
         GameContext context = GameContext.Instance;
         AndroidAdMobMgr ads = context.GetComponent<AndroidAdMobMgr>();
         menu.Top.hp.button.onClick.Invoke();
@@ -22,7 +21,7 @@ public class AdTests : GameTest
 
         button.PlayAD2GetStamina();
         Assert.Equal(4, ads.EnergyAdPlayTimes);
-        Assert.Contains(menu.Canvas.GetComponentsInChildren<TipInGame>(), t => t.content.text == "Tip 4");
+        Assert.Contains(menu.Canvas.GetComponentsInChildren<TipInGame>(), t => t.content.text == "[en] tip 4");
         ads.OnRewardedVideoReward();
         Assert.Equal(13, context.GetUserProfiles().Stamina);
         Assert.Equal(13, PlayerPrefsExtend.GetValue<UserProfiles>(GameContext.USER_PROFILE).stamina);
@@ -38,7 +37,6 @@ public class AdTests : GameTest
     [Fact]
     public void AfterAWinTheRewardsPayTheChaptersGoldAndThreeStarsEachCountingItsOwnKind()
     {
-        MainMenu.RegisterTips();
         Battle battle = Battle.Open(Boot, 26, c =>
         {
             c.levelDatas[26].preSpawnMobs = new string[0];

@@ -1,6 +1,6 @@
 // The battle scene's combo parts (the combo bar, the combo widget, the battle upgrade with its reward
 // pop-up and the values of data/BattleUpgrade.json) and the buy tips of the overload and spell
-// buttons, with the pop-out tips (Resources "GameTipsPool") their grey button shows.
+// buttons, whose grey button shows a pop-out tip.
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
@@ -39,22 +39,6 @@ public partial class Battle
     /// <summary>A buy tip (BuySkillTips or BuySpellTips) on the canvas, with the panel its grey button shakes.</summary>
     public static T BuyTips<T>(string name) where T : Component
     {
-        if (Resources.Load("GameTipsPool") == null)
-        {
-            EngineHost.RegisterResource("GameTipsPool", TipsPool());
-        }
         return Stage.Stand<T>(name, t => Stage.Make<DoShake>("Panel", t.transform), GameObject.Find("Canvas").transform);
-    }
-
-    /// <summary>The pop-out tips prefab: the English table's tip 0 (diamonds short) and the tip prefab.</summary>
-    public static GameObject TipsPool()
-    {
-        GameObject prefab = Prefab("GameTipsPool");
-        GamePopOutTips tips = prefab.AddComponent<GamePopOutTips>();
-        tips.enTipsPackage = ScriptableObject.CreateInstance<EnTips>();
-        tips.enTipsPackage.dataArray = new[] { new EnTipsData { Tips = "Not enough diamonds" } };
-        tips.tip = Prefab("Tip");
-        tips.tip.AddComponent<TipInGame>().content = Part("Content", tips.tip.transform).AddComponent<Text>();
-        return prefab;
     }
 }

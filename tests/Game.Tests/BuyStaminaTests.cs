@@ -68,7 +68,7 @@ public class BuyStaminaTests : GameTest
         EngineHost.Run(1f);
         Assert.False(menu.BuyHp.BuyBtn.gameObject.activeSelf);
         menu.BuyHp.GrayBuyBtn.onClick.Invoke();
-        Assert.Equal("tip 5", menu.BuyHpTip());
+        Assert.Equal("[en] tip 5", menu.BuyHpTip());
         Assert.Equal(new[] { 10, 100 }, new[] { user.stamina, user.diamond });
         Assert.Equal(3, menu.BuyHp.GetParameterAtStart());
         Assert.Empty(Exceptions);
@@ -88,7 +88,7 @@ public class BuyStaminaTests : GameTest
         EngineHost.Run(1f);
         Assert.False(menu.BuyHp.BuyBtn.gameObject.activeSelf);
         menu.BuyHp.GrayBuyBtn.onClick.Invoke();
-        Assert.Equal("tip 6", menu.BuyHpTip());
+        Assert.Equal("[en] tip 6", menu.BuyHpTip());
         Assert.Equal(new[] { 0, 40 }, new[] { user.stamina, user.diamond });
         Assert.Equal(0, PlayerPrefs.GetInt(GameContext.MAX_BUY_STAMINA_TIMES));
 

@@ -63,9 +63,9 @@ public class ChooseHeroTests : GameTest
     {
         MainMenu menu = OpenPage(1, false);
         menu.Overload.skillButton.onClick.Invoke();
-        Assert.Equal("Tip 11", menu.Tip());
+        Assert.Equal("[en] tip 11", menu.Tip());
         menu.Spell.skillButton.onClick.Invoke();
-        Assert.Equal("Tip 12", menu.Tip());
+        Assert.Equal("[en] tip 12", menu.Tip());
         Assert.False(menu.Overload.upGradeSkillWindow.activeSelf || menu.Spell.upGradeSkillWindow.activeSelf);
         Assert.True(menu.Overload.lockImage.activeSelf);
 

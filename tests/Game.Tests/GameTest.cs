@@ -2,6 +2,7 @@
 // it was before the first test, so each test starts the game as a new install would.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -21,6 +22,9 @@ public abstract class GameTest : IDisposable
 
     protected GameTest()
     {
+        // The machine's language is not the game's: the game starts in English (Application.systemLanguage).
+        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.InvariantCulture;
+        CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = CultureInfo.InvariantCulture;
         EngineHost.LogToConsole = false;
         EngineHost.Reset();
         foreach (KeyValuePair<FieldInfo, object> field in pristine)

@@ -9,7 +9,7 @@ public class GiftCodeTests : GameTest
 {
     static MainMenu Open(System.Func<GameContext> boot)
     {
-        MainMenu menu = MainMenu.Open(boot).StandSettings().StandTips();
+        MainMenu menu = MainMenu.Open(boot).StandSettings();
         EngineHost.Step();
         return menu;
     }

@@ -1,6 +1,6 @@
 // The menu's achievement page as the scene holds it: under the achievement panel, the sorted list (a
 // title row, then one row per kind of achievement with its picture, progress, reward, buttons and
-// background), the award pop-up the claim opens, and the pop-out tips (Resources "GameTipsPool").
+// background), the award pop-up the claim opens, and the pop-out tips.
 // The rows hold no StaticTextLanguageSelector (a later issue writes it), so the refresh after a
 // claim skips it. The rows are awake at load and set up when the menu hides the panel.
 using System;
@@ -42,7 +42,6 @@ public partial class MainMenu
 
     void StandAchievements()
     {
-        RegisterTips();
         if (Canvas.GetComponent<GraphicRaycaster>() == null)
         {
             Canvas.AddComponent<GraphicRaycaster>();
@@ -104,29 +103,5 @@ public partial class MainMenu
     public void TapAwards()
     {
         AwardDisplay.transform.Find("Panel/ScreenBtn").GetComponent<Button>().onClick.Invoke();
-    }
-
-    /// <summary>The pop-out tips prefab, once: ten English tips ("Tip 0" ...) and the tip prefab.</summary>
-    public static void RegisterTips()
-    {
-        if (Resources.Load("GameTipsPool") != null)
-        {
-            return;
-        }
-        GameObject pool = new GameObject("GameTipsPool");
-        EngineHost.MakeAsset(pool);
-        GamePopOutTips tips = pool.AddComponent<GamePopOutTips>();
-        tips.enTipsPackage = ScriptableObject.CreateInstance<EnTips>();
-        tips.enTipsPackage.dataArray = Array.ConvertAll(new int[10], i => new EnTipsData());
-        for (int i = 0; i < 10; i++)
-        {
-            tips.enTipsPackage.dataArray[i].Tips = "Tip " + i;
-        }
-        tips.tip = new GameObject("Tip", typeof(RectTransform));
-        EngineHost.MakeAsset(tips.tip);
-        Text content = new GameObject("Content", typeof(RectTransform)).AddComponent<Text>();
-        content.transform.SetParent(tips.tip.transform, false);
-        tips.tip.AddComponent<TipInGame>().content = content;
-        EngineHost.RegisterResource("GameTipsPool", pool);
     }
 }

@@ -3,8 +3,7 @@
 // finds them from the level map; the character page "characterPanel" holds the passive-skill texts, the
 // skill card, the overload and spell buttons, the char/mob toggle with the panel it shows, the skill tabs
 // and the upgrade-skill item with its selected-item and detail panels. Resources: the new-hero panels
-// ("Prefabs/GetNewRole", "Prefabs/GetNewRole2") and a tips table whose row i reads "Tip i".
-using System.Linq;
+// ("Prefabs/GetNewRole", "Prefabs/GetNewRole2").
 using Spine.Unity;
 using UnityEngine;
 using UnityEngine.UI;
@@ -25,9 +24,6 @@ public partial class MainMenu
     /// <summary>Stands the heroes up (call after Open, or from sceneLoaded after Open's own handler).</summary>
     public MainMenu StandHeroes()
     {
-        GameObject tips = Battle.TipsPool();
-        tips.GetComponent<GamePopOutTips>().enTipsPackage.dataArray = Enumerable.Range(0, 13).Select(i => new EnTipsData { Tips = "Tip " + i }).ToArray();
-        EngineHost.RegisterResource("GameTipsPool", tips);
         EngineHost.RegisterResource("Prefabs/GetNewRole", NewRolePanel("GetNewRole"));
         EngineHost.RegisterResource("Prefabs/GetNewRole2", NewRolePanel("GetNewRole2"));
         Roles = Stage.Stand<RolesManager>("Roles", m =>

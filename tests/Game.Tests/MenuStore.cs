@@ -57,13 +57,6 @@ public partial class MainMenu
         }
     }
 
-    /// <summary>The pop-out tips (Resources "GameTipsPool") that tell why a buy is refused.</summary>
-    public MainMenu StandTips()
-    {
-        EngineHost.RegisterResource("GameTipsPool", Battle.TipsPool());
-        return this;
-    }
-
     /// <summary>The text of the newest pop-out tip on the canvas, or null.</summary>
     public string Tip()
     {

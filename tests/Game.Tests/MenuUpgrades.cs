@@ -2,7 +2,7 @@
 // the roles' manager (the three heroes, then the one to come; its role button), and one card a kind
 // (ball, defence, passive skill) with a template sprite a role, its button in a holder, the arrow with
 // its tween, the stars (a dim row, then a bright row of five) with the star effect, the upgrade effect,
-// the max text and a shake; and the pop-out tips ("Tip i", Resources "GameTipsPool").
+// the max text and a shake.
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -37,20 +37,6 @@ public partial class MainMenu
     void StandUpgrades()
     {
         Transform panel = Characters.CharacterPanel.transform;
-        if (Resources.Load("GameTipsPool") == null)
-        {
-            GameObject pool = UpgradePrefab("GameTipsPool");
-            GamePopOutTips tips = pool.AddComponent<GamePopOutTips>();
-            tips.enTipsPackage = ScriptableObject.CreateInstance<EnTips>();
-            tips.enTipsPackage.dataArray = Array.ConvertAll(new int[13], i => new EnTipsData());
-            for (int i = 0; i < 13; i++)
-            {
-                tips.enTipsPackage.dataArray[i].Tips = "Tip " + i;
-            }
-            tips.tip = UpgradePrefab("Tip");
-            tips.tip.AddComponent<TipInGame>().content = Stage.Make<Text>("Content", tips.tip.transform);
-            EngineHost.RegisterResource("GameTipsPool", pool);
-        }
         if (UnityEngine.Object.FindObjectOfType<RolesManager>() == null)
         {
             Stage.Stand<RolesManager>("Roles", m =>

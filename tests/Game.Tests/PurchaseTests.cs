@@ -49,7 +49,7 @@ public class PurchaseTests : GameTest
         Assert.True(spell.CannotBuy.activeSelf);
         spell.AddMagicEnergyBtn.onClick.Invoke();
         spell.grayButton.onClick.Invoke();
-        Assert.Equal("Not enough diamonds", Object.FindObjectOfType<TipInGame>().content.text);
+        Assert.Equal("[en] tip 0", Object.FindObjectOfType<TipInGame>().content.text);
         Assert.Equal(5, profile.diamond);
         Assert.Empty(Exceptions);
     }

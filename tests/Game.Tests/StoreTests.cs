@@ -11,7 +11,7 @@ public class StoreTests : GameTest
 
     void OpenStore(int diamonds)
     {
-        menu = MainMenu.Open(Boot).StandTips();
+        menu = MainMenu.Open(Boot);
         user = GameContext.Instance.GetUserProfiles();
         user.diamond = diamonds;
         menu.Bottom.store.button.onClick.Invoke();

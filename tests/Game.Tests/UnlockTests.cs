@@ -86,7 +86,7 @@ public class UnlockTests : GameTest
             Assert.False(menu.Select.gameObject.activeSelf);
             user.gold = prices[hero - 1] - 1;
             menu.Buy.onClick.Invoke();
-            Assert.Equal("Tip 1", menu.Tip());
+            Assert.Equal("[en] tip 1", menu.Tip());
             Assert.Equal(prices[hero - 1] - 1, user.gold);
             Assert.Empty(Panels());
 

@@ -37,7 +37,7 @@ public class UpgradeTests : GameTest
         ball.levelUpButton.onClick.Invoke();
         Assert.Equal(1, user.bulletLevel_aoshu);
         Assert.Equal(100, user.gold);
-        Assert.Equal("Tip 10", menu.Tip());
+        Assert.Equal("[en] tip 10", menu.Tip());
         Assert.Equal(2, menu.Canvas.GetComponentsInChildren<TipInGame>().Length);
         EngineHost.Run(1f);
         Assert.Empty(Exceptions);
