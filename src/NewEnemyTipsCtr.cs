@@ -24,6 +24,9 @@ public class NewEnemyTipsCtr : MonoBehaviour
     public Text enemyName, enemyDesc, attLevel, hpLevel;
     public Button closeButton;
 
+    // Whether the player's input was on when the window opened (the tutorial may hold it off).
+    private bool wasInteractable;
+
     void Awake()
     {
         Instance = this;
@@ -41,6 +44,7 @@ public class NewEnemyTipsCtr : MonoBehaviour
 
         window.SetActive(true);
         Time.timeScale = 0;
+        wasInteractable = TestGameManager.instance.IsInteractable;
         TestGameManager.instance.SetInteractable(false);
     }
 
@@ -48,7 +52,7 @@ public class NewEnemyTipsCtr : MonoBehaviour
     {
         window.SetActive(false);
         Time.timeScale = 1;
-        TestGameManager.instance.SetInteractable(true);
+        TestGameManager.instance.SetInteractable(wasInteractable);
     }
 
     private static string GetColumn(object row, string name)

@@ -237,6 +237,8 @@ public partial class SettigPanel : MonoBehaviour
 
 		//选了别的语言：成为当前语言并存下，带语言组件的文字随之更换
 		lanValueChanged.AddListener(() => LanguageIDRecord.Change(lanValue));
+		//新手引导的对话也换成新语言
+		lanValueChanged.AddListener(() => TutorialManager.Instance.ReloadTutorialLanguage());
 
 		SetLangueValue(LanguageIDRecord.LanguageID);
 

@@ -111,6 +111,11 @@ public class TestGameManager : MonoBehaviour
         this.interactable = interactable;
     }
 
+    public bool IsInteractable
+    {
+        get { return interactable; }
+    }
+
     #region modes
     private void switchMode(CombatMode mode)
     {

@@ -690,9 +690,9 @@ public class TutorialManager : MonoBehaviour {
             case 2:
                 return tutorialTipsFan;
             case 3:
-                return tutorialTipsDe;
-            case 4:
                 return tutorialTipsFa;
+            case 4:
+                return tutorialTipsDe;
             case 5:
                 return tutorialTipsXiBanYa;
             case 6:

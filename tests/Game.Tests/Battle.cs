@@ -44,7 +44,7 @@ public partial class Battle
     {
         PlayerPrefs.SetInt("WatchedPlot", 1);
         PlayerPrefs.SetInt("Tutorial1", 1);
-        PlayerPrefs.SetInt("Tutorial", 100);
+        PlayerPrefs.SetInt("Tutorial", PlayerPrefs.GetInt("Tutorial", 100)); // a stage preset by TutorialStage.Start stays
         GameContext context = boot();
         Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 2, 20f));
         for (int i = 0; i < 31; i++)

@@ -33,7 +33,7 @@ public partial class MainMenu
     {
         PlayerPrefs.SetInt("WatchedPlot", 1);
         PlayerPrefs.SetInt("Tutorial1", 1);
-        PlayerPrefs.SetInt("Tutorial", 100);
+        PlayerPrefs.SetInt("Tutorial", PlayerPrefs.GetInt("Tutorial", 100)); // a stage preset by TutorialStage.Start stays
         boot();
         StandOnLoad();
         Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 2, 20f));
@@ -65,10 +65,13 @@ public partial class MainMenu
         MainMenu menu = new MainMenu();
         menu.Canvas = Stage.Stand<CanvasRoot>("Canvas").gameObject;
         Transform canvas = menu.Canvas.transform;
+        if (TutorialManager.Instance == null) // a kept one (TutorialStage) would destroy this copy after its first Update
         Stage.Stand<TutorialManager>("TutorialManager", t =>
         {
             t.FullScreenTranslucentBlack.SetActive(false);
             t.tutorialTipsEn = Stage.Fill(ScriptableObject.CreateInstance<TutorialEn>());
+            TutorialStage.Tables(t); // its dialogue follows a language switch (settings)
+            t.tutorialTipsText.AddComponent<TextTyperCtr>();
         });
         menu.BuyHp = Stage.Stand<BuyHpPanelCtr>("BuyHpPanel", p =>
         {
