@@ -64,6 +64,7 @@ public class UnlockNewLevelSpine : MonoBehaviour
         // the effect is not replayed.
         m_SkeletonGraphic.AnimationState.AddAnimation(0, playing, true, 0);
         PlayerPrefs.SetInt("ShowedUnlockEffect" + level, 1);
+        hasPlayedAnimation = true;
     }
 
     internal void ShowUnlock()

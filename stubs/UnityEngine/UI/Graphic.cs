@@ -12,7 +12,21 @@ namespace UnityEngine.UI
 		[SerializeField] Color m_Color = Color.white;
 		[SerializeField] bool m_RaycastTarget = true;
 
-		public virtual Color color { get { return m_Color; } set { m_Color = value; } }
+		float m_FadeFrom, m_FadeStart, m_FadeDuration; // a CrossFadeAlpha under way
+		bool m_FadeUnscaled;
+
+		/// <summary>The colour given; while a CrossFadeAlpha runs, its alpha is on the way to the target.</summary>
+		public virtual Color color
+		{
+			get
+			{
+				Color c = m_Color;
+				float t = m_FadeDuration > 0f ? ((m_FadeUnscaled ? Time.unscaledTime : Time.time) - m_FadeStart) / m_FadeDuration : 1f;
+				if (t < 1f) c.a = m_FadeFrom + (c.a - m_FadeFrom) * t;
+				return c;
+			}
+			set { m_Color = value; m_FadeDuration = 0f; }
+		}
 		/// <summary>The material given, or the shared default UI material.</summary>
 		public virtual Material material
 		{
@@ -27,12 +41,14 @@ namespace UnityEngine.UI
 		public virtual bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
 		public RectTransform rectTransform { get { return transform as RectTransform; } }
 
-		/// <summary>Plain: the colour's alpha takes the target value at once.</summary>
+		/// <summary>Plain: the colour's alpha goes to the target value over the duration.</summary>
 		public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)
 		{
-			Color c = color;
-			c.a = alpha;
-			color = c;
+			m_FadeFrom = color.a;
+			m_Color.a = alpha;
+			m_FadeStart = ignoreTimeScale ? Time.unscaledTime : Time.time;
+			m_FadeDuration = duration;
+			m_FadeUnscaled = ignoreTimeScale;
 		}
 	}
 
