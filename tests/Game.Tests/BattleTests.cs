@@ -116,6 +116,24 @@ public class BattleTests : GameTest
     }
 
     [Fact]
+    public void ReplayFromTheWinPanelSpendsTheStaminaAndLoadsTheBattleAgain()
+    {
+        Battle battle = Battle.Open(Boot, 1, Level(1, 1, "1,0,0,0,0,0"));
+        battle.Begin();
+        battle.Shoot(Up);
+        EngineHost.Run(1f);
+        Battle.Hit(battle.Balls()[0], battle.Mobs()[0]);
+        EngineHost.Run(10f);
+        int stamina = GameContext.Instance.GetUserProfiles().stamina;
+
+        battle.WinPanel.OnRestartClick();
+        Assert.True(EngineHost.RunUntil(() => Battle.Last != battle, 5f));
+        Assert.Equal(stamina - GameContext.Instance.GetSelectedLevelData().stamina, GameContext.Instance.GetUserProfiles().stamina);
+        Assert.Equal(3, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
+        Assert.Empty(Exceptions);
+    }
+
+    [Fact]
     public void LosingOffersTheReviveWhichClearsTheGridAndDecliningEndsTheLevel()
     {
         Battle battle = Battle.Open(Boot, 1, c => c.GetUserProfiles().diamond = 10);
