@@ -27,22 +27,27 @@ public partial class MainMenu
 
     /// <summary>
     /// Saves progress past the story and the tutorial, starts the game with boot (GameTest.Boot),
-    /// lets the loader open scene 2, stands the menu up and runs its first frame.
+    /// runs prepare, lets the loader open scene 2, stands the menu up with the extra parts a job
+    /// needs and runs its first frame.
     /// </summary>
-    public static MainMenu Open(Func<GameContext> boot)
+    public static MainMenu Open(Func<GameContext> boot, Action<MainMenu> parts = null, Action<GameContext> prepare = null)
     {
         PlayerPrefs.SetInt("WatchedPlot", 1);
         PlayerPrefs.SetInt("Tutorial1", 1);
         PlayerPrefs.SetInt("Tutorial", PlayerPrefs.GetInt("Tutorial", 100)); // a stage preset by TutorialStage.Start stays
-        boot();
-        StandOnLoad();
+        GameContext context = boot();
+        if (prepare != null)
+        {
+            prepare(context);
+        }
+        StandOnLoad(parts);
         Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 2, 20f));
         EngineHost.Step();
         return Last;
     }
 
-    /// <summary>Stands the menu up (into Last) each time scene 2 loads; call after Boot.</summary>
-    public static void StandOnLoad()
+    /// <summary>Stands the menu up (into Last) with its extra parts each time scene 2 loads; call after Boot.</summary>
+    public static void StandOnLoad(Action<MainMenu> parts = null)
     {
         for (int i = 0; i < 31; i++)
         {
@@ -56,6 +61,10 @@ public partial class MainMenu
             if (scene.buildIndex == 2)
             {
                 Last = Stand();
+                if (parts != null)
+                {
+                    parts(Last);
+                }
             }
         };
     }

@@ -23,21 +23,7 @@ public partial class MainMenu
     /// <summary>As Open, with the achievement page and the award pop-up in the scene.</summary>
     public static MainMenu OpenWithAchievements(Func<GameContext> boot)
     {
-        PlayerPrefs.SetInt("WatchedPlot", 1);
-        PlayerPrefs.SetInt("Tutorial1", 1);
-        PlayerPrefs.SetInt("Tutorial", 100);
-        boot();
-        StandOnLoad();
-        SceneManager.sceneLoaded += (scene, mode) =>
-        {
-            if (scene.buildIndex == 2)
-            {
-                Last.StandAchievements();
-            }
-        };
-        Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 2, 20f));
-        EngineHost.Step();
-        return Last;
+        return Open(boot, menu => menu.StandAchievements());
     }
 
     void StandAchievements()

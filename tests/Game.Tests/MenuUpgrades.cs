@@ -17,21 +17,7 @@ public partial class MainMenu
     /// <summary>As Open, with the upgrade cards on the character panel.</summary>
     public static MainMenu OpenWithUpgrades(Func<GameContext> boot)
     {
-        PlayerPrefs.SetInt("WatchedPlot", 1);
-        PlayerPrefs.SetInt("Tutorial1", 1);
-        PlayerPrefs.SetInt("Tutorial", 100);
-        boot();
-        StandOnLoad();
-        SceneManager.sceneLoaded += (scene, mode) =>
-        {
-            if (scene.buildIndex == 2)
-            {
-                Last.StandUpgrades();
-            }
-        };
-        Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 2, 20f));
-        EngineHost.Step();
-        return Last;
+        return Open(boot, menu => menu.StandUpgrades());
     }
 
     void StandUpgrades()

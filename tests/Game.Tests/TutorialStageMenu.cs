@@ -18,22 +18,7 @@ public static partial class TutorialStage
     public static MainMenu OpenMenu(Func<GameContext> boot, int stage, Action<GameContext> prepare = null)
     {
         Start(stage);
-        GameContext context = boot();
-        if (prepare != null)
-        {
-            prepare(context);
-        }
-        MainMenu.StandOnLoad();
-        SceneManager.sceneLoaded += (scene, mode) =>
-        {
-            if (scene.buildIndex == 2)
-            {
-                MainMenu.Last.StandTutorialParts();
-            }
-        };
-        Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 2, 20f));
-        EngineHost.Step();
-        return MainMenu.Last;
+        return MainMenu.Open(boot, menu => menu.StandTutorialParts(), prepare);
     }
 }
 
