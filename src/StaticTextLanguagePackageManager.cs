@@ -1,4 +1,6 @@
+using System;
 using UnityEngine;
+using Object = UnityEngine.Object;
 
 namespace DataConfig
 {
@@ -17,34 +19,29 @@ namespace DataConfig
         /// </summary>
         public LanguageItemData GetLanguageItemData(string key)
         {
+            //八个文字包的行类名字不同，字段相同：像 GamePopOutTips 读提示包那样按名字读
             Object package = Resources.Load("Language/" + packageNames[LanguageIDRecord.LanguageID]);
-            if (package is EnLanguage)
-                foreach (EnLanguageData d in ((EnLanguage)package).dataArray) if (d.Item == key) return Item(d.Index, d.Item, d.Content, d.Font, d.Fontsize);
-            if (package is ZhLanguage)
-                foreach (ZhLanguageData d in ((ZhLanguage)package).dataArray) if (d.Item == key) return Item(d.Index, d.Item, d.Content, d.Font, d.Fontsize);
-            if (package is ZhFanLanguage)
-                foreach (ZhFanLanguageData d in ((ZhFanLanguage)package).dataArray) if (d.Item == key) return Item(d.Index, d.Item, d.Content, d.Font, d.Fontsize);
-            if (package is FaYu)
-                foreach (FaYuData d in ((FaYu)package).dataArray) if (d.Item == key) return Item(d.Index, d.Item, d.Content, d.Font, d.Fontsize);
-            if (package is DeYu)
-                foreach (DeYuData d in ((DeYu)package).dataArray) if (d.Item == key) return Item(d.Index, d.Item, d.Content, d.Font, d.Fontsize);
-            if (package is XiBanYa)
-                foreach (XiBanYaData d in ((XiBanYa)package).dataArray) if (d.Item == key) return Item(d.Index, d.Item, d.Content, d.Font, d.Fontsize);
-            if (package is PuTaoYa)
-                foreach (PuTaoYaData d in ((PuTaoYa)package).dataArray) if (d.Item == key) return Item(d.Index, d.Item, d.Content, d.Font, d.Fontsize);
-            if (package is TuErQi)
-                foreach (TuErQiData d in ((TuErQi)package).dataArray) if (d.Item == key) return Item(d.Index, d.Item, d.Content, d.Font, d.Fontsize);
+            foreach (object row in (Array)package.GetType().GetField("dataArray").GetValue(package))
+            {
+                Type t = row.GetType();
+                if ((string)t.GetProperty("Item").GetValue(row, null) == key)
+                {
+                    return new LanguageItemData
+                    {
+                        Index = (int)t.GetProperty("Index").GetValue(row, null),
+                        Item = key,
+                        Content = (string)t.GetProperty("Content").GetValue(row, null),
+                        Font = (string)t.GetProperty("Font").GetValue(row, null),
+                        Fontsize = (int)t.GetProperty("Fontsize").GetValue(row, null)
+                    };
+                }
+            }
             return null;
         }
 
         public Font GetFont(string fontName)
         {
             return Resources.Load("Fonts/" + fontName) as Font;
-        }
-
-        private static LanguageItemData Item(int index, string item, string content, string font, int fontsize)
-        {
-            return new LanguageItemData { Index = index, Item = item, Content = content, Font = font, Fontsize = fontsize };
         }
     }
 }
