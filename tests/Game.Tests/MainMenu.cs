@@ -46,6 +46,16 @@ public partial class MainMenu
         return Last;
     }
 
+    /// <summary>Comes back from a battle as the player does: through scene 5's loader into the menu.</summary>
+    public static void BackFromBattle()
+    {
+        GameContext.enterGame = true;
+        SceneManager.LoadScene(5);
+        EngineHost.Step();
+        Stage.Stand<BackFromGameLoading>("Loader");
+        Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 2, 5f));
+    }
+
     /// <summary>Stands the menu up (into Last) with its extra parts each time scene 2 loads; call after Boot.</summary>
     public static void StandOnLoad(Action<MainMenu> parts = null)
     {

@@ -73,11 +73,7 @@ public class MainMenuTests : GameTest
     public void ComingBackFromABattleOpensTheLevelMapAndTheBackKeyLeavesIt()
     {
         OpenMenu();
-        GameContext.enterGame = true;
-        SceneManager.LoadScene(5);
-        EngineHost.Step();
-        Stage.Stand<BackFromGameLoading>("Loader");
-        Assert.True(RunUntilScene(2, 5f));
+        MainMenu.BackFromBattle();
         EngineHost.Run(0.5f);
 
         MainMenu menu = MainMenu.Last;

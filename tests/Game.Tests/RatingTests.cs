@@ -21,11 +21,7 @@ public class RatingTests : GameTest
                 Stage.Make<RectTransform>("Contents", r.transform).gameObject.SetActive(false);
             }, MainMenu.Last.Canvas.transform);
         };
-        GameContext.enterGame = true;
-        SceneManager.LoadScene(5);
-        EngineHost.Step();
-        Stage.Stand<BackFromGameLoading>("Loader");
-        Assert.True(RunUntilScene(2, 5f));
+        MainMenu.BackFromBattle();
         EngineHost.Run(0.5f);
         MainMenu menu = MainMenu.Last;
 

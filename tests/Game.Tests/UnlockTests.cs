@@ -26,11 +26,7 @@ public class UnlockTests : GameTest
                 MainMenu.Last.StandHeroes();
             }
         };
-        GameContext.enterGame = true;
-        SceneManager.LoadScene(5);
-        EngineHost.Step();
-        Stage.Stand<BackFromGameLoading>("Loader");
-        Assert.True(RunUntilScene(2, 5f));
+        MainMenu.BackFromBattle();
         EngineHost.Step();
         MainMenu menu = MainMenu.Last;
 
