@@ -169,6 +169,9 @@ public class TestGameManager : MonoBehaviour
     public void cancelBulletsStartNextRound()
     {
         BulletsManager.instance.cancelAliveBullets();
+        // The last monster may leave in the player's turn, after the monsters' turn has run.
+        if (!IsUserInteractFinished)
+            CheckWinAllEnemiesDied();
         startNextRound();
     }
 

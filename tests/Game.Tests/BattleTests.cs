@@ -116,6 +116,27 @@ public class BattleTests : GameTest
     }
 
     [Fact]
+    public void TheLastMonsterLeavingInThePlayersTurnWinsWithNoFurtherLaunch()
+    {
+        Battle battle = Battle.Open(Boot, 1, Level(1, 1, "1,0,0,0,0,0"));
+        battle.Begin();
+        battle.Shoot(Up);
+        EngineHost.Run(1f);
+        Battle.Hit(battle.Balls()[0], battle.Mobs()[0]);
+        foreach (Bullet ball in battle.Balls())
+        {
+            battle.Return(ball);
+        }
+        EngineHost.Run(0.6f);
+        Assert.False(battle.Manager.IsUserInteractFinished);
+        Assert.Single(battle.Grid.enemyList);
+        EngineHost.Run(1f);
+        Assert.Empty(battle.Grid.enemyList);
+        Assert.True(battle.Manager.currentLevelResult.IsWin);
+        Assert.Empty(Exceptions);
+    }
+
+    [Fact]
     public void ReplayFromTheWinPanelSpendsTheStaminaAndLoadsTheBattleAgain()
     {
         Battle battle = Battle.Open(Boot, 1, Level(1, 1, "1,0,0,0,0,0"));
