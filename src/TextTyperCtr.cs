@@ -16,6 +16,8 @@ public class TextTyperCtr : MonoBehaviour
     private string line;
     private float typed;
     private bool printed;
+    //开始这一句的那一帧（开始它的点击不算）
+    private int startFrame;
 
     void Awake()
     {
@@ -42,6 +44,7 @@ public class TextTyperCtr : MonoBehaviour
         line = contents.Dequeue() ?? "";
         typed = 0;
         printed = false;
+        startFrame = Time.frameCount;
         text.text = "";
     }
 
@@ -58,8 +61,8 @@ public class TextTyperCtr : MonoBehaviour
         }
         if (!printed)
         {
-            //打字时点一下（松开时，与按钮的点击同一刻），整句显示
-            typed = Input.GetMouseButtonUp(0) ? line.Length : typed + charsPerSecond * Time.unscaledDeltaTime;
+            //打字时点一下（松开时，与按钮的点击同一刻），整句显示；开始这一句的那一下不算
+            typed = Input.GetMouseButtonUp(0) && Time.frameCount != startFrame ? line.Length : typed + charsPerSecond * Time.unscaledDeltaTime;
             int count = Mathf.Min(line.Length, (int)typed);
             text.text = line.Substring(0, count);
             printed = count == line.Length;

@@ -77,7 +77,8 @@ public class TutorialBattleTests : GameTest
         EngineHost.Run(1f);
         TutorialStage.TapAt(TutorialStage.SpellAt);
         TutorialStage.Tap(TutorialStage.Black);
-        Assert.True(TutorialStage.Typed("[en] tutorial 22"));
+        TutorialStage.Tap();
+        Assert.Equal("[en] tutorial 22", TutorialStage.Tip.text);
         EngineHost.Run(1f);
         Assert.True(t.GetComponentInChildren<SpellAnimation>().parent.activeSelf);
         EngineHost.Run(3f);

@@ -90,7 +90,9 @@ public class TutorialMenuTests : GameTest
         Assert.True(TutorialStage.Typed("[en] tutorial 11"));
         EngineHost.Run(0.5f);
         TutorialStage.Tap(TutorialStage.Black);
-        Assert.True(TutorialStage.Typed("[en] tutorial 12"));
+        Assert.NotEqual("[en] tutorial 12", TutorialStage.Tip.text); // the tap that starts the line does not finish it
+        TutorialStage.Tap();
+        Assert.Equal("[en] tutorial 12", TutorialStage.Tip.text);
         EngineHost.Run(0.5f);
         Button card = m.Cards[0].levelUpButton;
         Assert.Equal("TutorialFirstButtonPos", card.transform.parent.name);
