@@ -24,10 +24,7 @@ public class ExcitGameCtr : Singleton<ExcitGameCtr>
 
     public void PopOut(UnityAction unityAction = null)
     {
-        if (Application.platform == RuntimePlatform.Android)
-            AndroidCall.Call("onExit");
-        else
-            Application.Quit();
+        AndroidCall.Call("onExit");
         EscapeKeyCtr.Instance.AddDirections(() =>
         {
             Destroy(gameObject);

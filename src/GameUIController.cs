@@ -201,6 +201,7 @@ public class GameUIController : MonoBehaviour
             GameInfo.ChapterID = 1;
             PlayerPrefs.SetInt("LastPlayingChapter", GameInfo.ChapterID);
             ClickChapterBtn();
+            Singleton<EscapeKeyCtr>.Instance.AddDirections(BackToMainMenu);
             AudioManager.Instance.Play((int)AudioManager.AudioEffect.upSucceed);
         });
 
@@ -208,6 +209,7 @@ public class GameUIController : MonoBehaviour
             GameInfo.ChapterID = 2;
             PlayerPrefs.SetInt("LastPlayingChapter", GameInfo.ChapterID);
             ClickChapterBtn();
+            Singleton<EscapeKeyCtr>.Instance.AddDirections(BackToMainMenu);
             AudioManager.Instance.Play((int)AudioManager.AudioEffect.upSucceed);
         });
 
@@ -215,6 +217,7 @@ public class GameUIController : MonoBehaviour
             GameInfo.ChapterID = 3;
             PlayerPrefs.SetInt("LastPlayingChapter", GameInfo.ChapterID);
             ClickChapterBtn();
+            Singleton<EscapeKeyCtr>.Instance.AddDirections(BackToMainMenu);
             AudioManager.Instance.Play((int)AudioManager.AudioEffect.upSucceed);
         });
 

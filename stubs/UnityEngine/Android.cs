@@ -1,5 +1,6 @@
 // Stands in for Unity's Android bridge (AndroidJavaObject, AndroidJavaClass, AndroidJavaProxy):
-// there is no Java side here, so every call is accepted and logged, nothing runs, and the answer is default(T).
+// there is no Java side here, so every call is accepted and logged, nothing runs, and the answer is default(T),
+// except that a Java object is answered with another bridge object (named after the member asked for).
 namespace UnityEngine
 {
 	public class AndroidJavaObject
@@ -17,6 +18,7 @@ namespace UnityEngine
 		T Answer<T>(string what, string member, object[] args)
 		{
 			Debug.Log("AndroidJavaObject: " + what + " " + className + "." + member + Args(args));
+			if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject(member);
 			return default(T);
 		}
 

@@ -1,4 +1,6 @@
-// The back key: each press undoes the newest open panel; on the main menu with nothing open it leaves the game.
+// The back key: each press undoes the newest open panel; on the main menu with nothing open it asks
+// the Java side (the bridge stand-in) to leave the game.
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -11,6 +13,8 @@ public class BackKeyTests : GameTest
         EngineHost.ReleaseKey(KeyCode.Escape);
         EngineHost.Run(0.5f);
     }
+
+    static bool AskedToLeave { get { return EngineHost.Logs.Any(l => l.Contains("onExit")); } }
 
     [Fact]
     public void EachPressClosesTheNewestPanelThenTheMenuLeavesTheGame()
@@ -27,10 +31,10 @@ public class BackKeyTests : GameTest
         PressBack();
         Assert.False(menu.Chapter.ChooseLevelMap.activeSelf);
         Assert.True(menu.Chapter.ChapterOverview.activeSelf);
-        Assert.False(EngineHost.QuitRequested);
+        Assert.False(AskedToLeave);
 
         PressBack();
-        Assert.True(EngineHost.QuitRequested);
+        Assert.True(AskedToLeave);
         Assert.Empty(Exceptions);
     }
 
@@ -49,7 +53,23 @@ public class BackKeyTests : GameTest
         Assert.True(menu.Chapter.ChapterOverview.activeSelf);
 
         PressBack();
-        Assert.True(EngineHost.QuitRequested);
+        Assert.True(AskedToLeave);
+        Assert.Empty(Exceptions);
+    }
+
+    [Fact]
+    public void TheMapsOfChaptersTwoToFourGoBackAsChapterOnesByKeyOrByTheirButton()
+    {
+        MainMenu menu = MainMenu.Open(Boot);
+        menu.Chapter.ChapterEnterMapBtn2.onClick.Invoke();
+        PressBack();
+        Assert.True(menu.Chapter.ChapterOverview.activeSelf);
+        Assert.False(AskedToLeave);
+
+        menu.Chapter.ChapterEnterMapBtn3.onClick.Invoke();
+        menu.Chapter.backToMainUI_btn.onClick.Invoke();
+        PressBack();
+        Assert.True(AskedToLeave);
         Assert.Empty(Exceptions);
     }
 }
