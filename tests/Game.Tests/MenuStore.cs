@@ -49,7 +49,8 @@ public partial class MainMenu
             }
         }
         Packs = Store.GetComponentInChildren<PackageGenerater>();
-        for (GoodsId id = GoodsId.NovicePack199; id <= GoodsId.Stamina699; id++)
+        StoreConfig config = GameContext.Instance.storeConfig;
+        foreach (GoodsId id in new[] { GoodsId.NovicePack199, GoodsId.NovicePack499, GoodsId.skillPack199, GoodsId.Stamina699, config.growUpPack.goodsID, config.luxuryPack.goodsID })
         {
             StoreBagsItemCtr pack = Stage.Stand<StoreBagsItemCtr>("Pack" + id, p => p.goodsID = id);
             EngineHost.MakeAsset(pack.gameObject);

@@ -1,5 +1,6 @@
 // The store: its lists fill from the store data; gold is bought with diamonds; paid goods are
 // refused while billing is unavailable and come only through the billing's success callback.
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -61,6 +62,8 @@ public class StoreTests : GameTest
         Assert.Equal(gold0 + 2700, user.gold);
         EngineHost.Step();
         Assert.Equal(new[] { "Skill Pack", "Stamina Pack", "Grow-up Pack", "Luxury Pack" }, PacksShown());
+        StoreBagsItemCtr[] tiles = menu.Packs.GetComponentsInChildren<StoreBagsItemCtr>();
+        Assert.Equal(tiles.Length, tiles.Select(p => p.goodsID).Distinct().Count()); // each pack its own tile
         Assert.Empty(Exceptions);
     }
 
@@ -140,6 +143,11 @@ public class StoreTests : GameTest
         Assert.Equal(576, user.diamond);
 
         int gold = user.gold, stamina = user.stamina;
+        Bought(store.growUpPack.productID);
+        Bought(store.luxuryPack.productID);
+        Assert.Equal(0, user.hpStone);
+        Assert.Equal(0, GameContext.Instance.GetStoreProfiles().isNovicePackSold);
+        gold = user.gold;
         Bought(store.SkillPack.productID);
         Bought(store.StaminaPack.productID);
         Bought("no.such.product");
@@ -147,7 +155,7 @@ public class StoreTests : GameTest
         Assert.Equal(stamina + 50, user.stamina);
         Assert.Equal(1, user.isInfinitePower);
         Assert.Equal(gold, user.gold);
-        Assert.Equal(6, user.removeAd);
+        Assert.Equal(8, user.removeAd);
         Assert.Contains(EngineHost.Logs, l => l.Contains("purchased undefined product:no.such.product"));
         Assert.Empty(Exceptions);
     }
