@@ -20,11 +20,15 @@ public class BattleTests : GameTest
         };
     }
 
-    /// <summary>The player launches upward, then every ball comes back.</summary>
-    static void Turn(Battle battle)
+    /// <summary>The player launches upward, the first ball hits each monster given, then every ball comes back.</summary>
+    internal static void Turn(Battle battle, params BaseUnit[] hits)
     {
         battle.Shoot(Up);
         EngineHost.Run(1f);
+        foreach (BaseUnit mob in hits)
+        {
+            Battle.Hit(battle.Balls()[0], mob);
+        }
         foreach (Bullet ball in battle.Balls())
         {
             battle.Return(ball);
@@ -120,13 +124,7 @@ public class BattleTests : GameTest
     {
         Battle battle = Battle.Open(Boot, 1, Level(1, 1, "1,0,0,0,0,0"));
         battle.Begin();
-        battle.Shoot(Up);
-        EngineHost.Run(1f);
-        Battle.Hit(battle.Balls()[0], battle.Mobs()[0]);
-        foreach (Bullet ball in battle.Balls())
-        {
-            battle.Return(ball);
-        }
+        Turn(battle, battle.Mobs()[0]);
         EngineHost.Run(0.6f);
         Assert.False(battle.Manager.IsUserInteractFinished);
         Assert.Single(battle.Grid.enemyList);
@@ -207,13 +205,7 @@ public class BattleTests : GameTest
         battle.Begin();
         BaseUnit survivor = AtRow(battle.Mobs()[1], -6f);
         survivor.damage = 3;
-        battle.Shoot(Up);
-        EngineHost.Run(1f);
-        Battle.Hit(battle.Balls()[0], battle.Mobs()[0]);
-        foreach (Bullet ball in battle.Balls())
-        {
-            battle.Return(ball);
-        }
+        Turn(battle, battle.Mobs()[0]);
         EngineHost.Run(1f);
         battle.Reach(survivor);
         EngineHost.Run(1f);

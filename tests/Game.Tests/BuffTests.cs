@@ -8,8 +8,6 @@ using Xunit;
 
 public class BuffTests : GameTest
 {
-    static readonly Vector3 Up = new Vector3(0f, 2f, 0f);
-
     /// <summary>Level 1 holds only this row of monsters; the hero is chosen.</summary>
     static System.Action<GameContext> Row(string row, CharID hero)
     {
@@ -37,16 +35,7 @@ public class BuffTests : GameTest
     /// <summary>A launch; the first ball hits the monsters given; then every ball comes back and the monsters play.</summary>
     static void Turn(Battle battle, params BaseUnit[] hits)
     {
-        battle.Shoot(Up);
-        EngineHost.Run(1f);
-        foreach (BaseUnit mob in hits)
-        {
-            Battle.Hit(battle.Balls()[0], mob);
-        }
-        foreach (Bullet ball in battle.Balls())
-        {
-            battle.Return(ball);
-        }
+        BattleTests.Turn(battle, hits);
         EngineHost.Run(2f);
     }
 

@@ -142,12 +142,11 @@ public class StoreTests : GameTest
         Bought(store.DiamondPacks[1].productID);
         Assert.Equal(576, user.diamond);
 
-        int gold = user.gold, stamina = user.stamina;
         Bought(store.growUpPack.productID);
         Bought(store.luxuryPack.productID);
         Assert.Equal(0, user.hpStone);
         Assert.Equal(0, GameContext.Instance.GetStoreProfiles().isNovicePackSold);
-        gold = user.gold;
+        int gold = user.gold, stamina = user.stamina;
         Bought(store.SkillPack.productID);
         Bought(store.StaminaPack.productID);
         Bought("no.such.product");
