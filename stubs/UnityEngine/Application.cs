@@ -61,7 +61,5 @@ namespace UnityEngine
 			Directory.CreateDirectory(path);
 			return path;
 		}
-
-		public static void Quit() { EngineHost.QuitRequested = true; }
 	}
 }

@@ -12,8 +12,6 @@ namespace UnityEngine
 		public static bool LogToConsole = true;
 		/// <summary>Every line logged through Debug (warnings, errors and exceptions with a prefix).</summary>
 		public static readonly List<string> Logs = new List<string>();
-		/// <summary>Set by Application.Quit().</summary>
-		public static bool QuitRequested;
 		/// <summary>Raised by Reset, so that stand-ins with static state can clear it.</summary>
 		public static event Action Resetting;
 
@@ -48,7 +46,6 @@ namespace UnityEngine
 			Resources.Clear();
 			Time.Reset();
 			PlayerPrefs.ClearCache();
-			QuitRequested = false;
 			lock (Logs) Logs.Clear();
 		}
 
