@@ -189,6 +189,9 @@ public class AchieveItem : ITextFormatter, IComparable<AchieveItem>
 
         //------------切换立绘------------
 		tick.SetActive (false);
+		foreach (Transform old in framePos) {
+			Destroy (old.gameObject);
+		}
 		var content = Instantiate (spriteSources.contentSpritesPrefabs [GetIndex (m_type)], framePos);
 		content.GetComponent<FramePos> ().shining.SetActive (false);
 

@@ -164,6 +164,9 @@ public class AchievementMgr : ScriptableObject
 		userProfile.MagicStone += reward.magicStoneReward;
 		userProfile.Stamina += reward.staminaReward;
 		userProfile.BookPage += reward.bookPageReward;
+		userProfile.hpStone += reward.hpStone;
+		userProfile.dmgStone += reward.dmgStone;
+		userProfile.effectStone += reward.effectStone;
 		
 		Debug.Log ("get diamond:" + reward.diamondReward);
 		Debug.Log ("get gold:" + reward.goldReward);

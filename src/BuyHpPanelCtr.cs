@@ -253,6 +253,7 @@ public class BuyHpPanelCtr : ITextFormatter
                temp.gameObject.transform.SetParent(this.gameObject.transform);
            });
             hasRegistedDiamondNotEnough = true;
+            hasRegistedEnoughStamina = false;
         }
         //跳出消息， 价格高于体力
         else if (!hasRegistedEnoughStamina && stamEnough)
@@ -266,6 +267,7 @@ public class BuyHpPanelCtr : ITextFormatter
                 temp.gameObject.transform.SetParent(this.gameObject.transform);
             });
             hasRegistedEnoughStamina = true;
+            hasRegistedDiamondNotEnough = false;
         }
     }
 
@@ -319,7 +321,7 @@ public class BuyHpPanelCtr : ITextFormatter
 
     public void RefreshBuyStaminaTimes()
     {
-        currentLimitTimes = 3;
+        currentLimitTimes = GameContext.Instance.buyStaminaMaxTimes;
         PlayerPrefs.SetInt(GameContext.MAX_BUY_STAMINA_TIMES, currentLimitTimes);
     }
     public void RefreshRemaneTimes()
@@ -422,6 +424,9 @@ public class BuyHpPanelCtr : ITextFormatter
     private void OnDestroy()
     {
         StopAllCoroutines();
-        DOTween.KillAll(true);
+        foreach (Component part in GetComponentsInChildren<Component>(true))
+        {
+            part.DOKill(true);
+        }
     }
 }

@@ -116,7 +116,7 @@ public class DebugTest : MonoBehaviour
         #region uN
         unlockN.onClick.AddListener(() =>
         {
-            int num = int.Parse(unlockNInput.text);
+            int num = Mathf.Min(int.Parse(unlockNInput.text), GameContext.Instance.GetLevelResultStringArray().Length - 1);
             achieveInfo.completeLevel += num;
             achieveInfo.perfectCompleteLevel += num;
 
@@ -129,8 +129,8 @@ public class DebugTest : MonoBehaviour
             // Three true results, written for every unlocked level.
             bool[] lvResult = { true, true, true };
 
-            // Covers levels 0 to num. With num 2, entries 0, 1 and 2 are replaced, so num + 1 must
-            // not exceed the array length.
+            // Covers levels 0 to num. With num 2, entries 0, 1 and 2 are replaced; num is kept to
+            // the last level, so num + 1 does not exceed the array length.
             for (int i = 0; i < num+1; i++)
             {
                 encodes[i] = GameContext.Instance.EncodeLevelResult(lvResult) ;

@@ -355,7 +355,7 @@ public class GameContext : MonoBehaviour
                 userProfiles.stamina = this.MAX_STAMINA;
             }
             admgr.DailyRefresh();
-				PlayerPrefs.SetInt(MAX_BUY_STAMINA_TIMES, Max_Stamina_BuyTimes);
+				PlayerPrefs.SetInt(MAX_BUY_STAMINA_TIMES, buyStaminaMaxTimes);
             if ((bool)GameUIController.Instance) {
                 GameUIController.Instance.RefreshBuyStaminaTimes();
             }
@@ -725,6 +725,9 @@ public class GameContext : MonoBehaviour
 			var arr = GetLevelResultStringArray ();
 			int star = 0;
 			var levelRes = DecodeLevelResult (arr[level]);
+			if (levelRes == null) {
+					return star;
+			}
 			for (int i = 0; i < levelRes.Length; i++) {
 					if (levelRes[i]) { star++; }
 			}
@@ -976,6 +979,7 @@ public class GameContext : MonoBehaviour
 					if (GetUserProfiles().stamina >= this.MAX_STAMINA) {
 						GetUserProfiles().stamina = this.MAX_STAMINA;
 							this.StopStaminaRecover();
+							SaveAll();
 							return string.Empty;
 					} else {
 						this.lastChekTime = this.lastChekTime.AddHours((int)ts.TotalHours);
@@ -1009,7 +1013,7 @@ public class GameContext : MonoBehaviour
 		public bool CheckDateDue(string stringFormatDateTime, int day)
 		{
 				DateTime time = Convert.ToDateTime(stringFormatDateTime);
-				if (DateTime.Now.DayOfYear - time.DayOfYear >= day) {
+				if ((DateTime.Now.Date - time.Date).TotalDays >= day) {
 						return true;
 				} else {
 						return false;

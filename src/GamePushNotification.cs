@@ -98,7 +98,7 @@ public class GamePushNotification : MonoBehaviour
             returnNotification,
             color,
             true, true, true, string.Empty, null, "default",
-            new LocalNotification.Action("        ", "title", this));
+            new LocalNotification.Action("NotificationPressed", "title", this));
 
         GameContext gameContext = GameContext.Instance;
         UserProfiles userProfiles = gameContext.GetUserProfiles ();

@@ -496,6 +496,7 @@ public class GameUIController : MonoBehaviour
     //核心的弹出方式
     public void OpenPanel(GameObject gameObject)
     {
+        gameObject.transform.localScale = Vector3.one;
         gameObject.SetActive(true);
         popOutPanel.BgPanel.SetActive(true);
         currentOpenPanel = gameObject;

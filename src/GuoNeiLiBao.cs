@@ -27,6 +27,7 @@ public class GuoNeiLiBao : MonoBehaviour {
 
 	public virtual void Open() {
 		blackMask.SetActive(true);
+		packageList.transform.localScale = Vector3.one;
 		packageList.SetActive(true);
 
 		MCSingleton.Singleton<EscapeKeyCtr>.Instance.AddDirections(delegate

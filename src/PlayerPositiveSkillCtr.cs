@@ -136,6 +136,7 @@ public class PlayerPositiveSkillCtr : MonoBehaviour
     }
     public void SetActiveSkillDescWindow(bool active)
     {
+        upGradeSkillWindow.transform.GetChild(0).localScale = Vector3.one;
         upGradeSkillWindow.SetActive(active);
     }
     public void CloseSkillDescWindow()

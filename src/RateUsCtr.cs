@@ -50,6 +50,7 @@ public class RateUsCtr : Singleton<RateUsCtr>
 
                 //显示UI
                 blackMask.SetActive(true);
+                contents.transform.localScale = Vector3.one;
                 contents.SetActive(true);
                 MCSingleton.Singleton<EscapeKeyCtr>.Instance.AddDirections(
                         new UnityAction(() =>
@@ -90,8 +91,6 @@ public class RateUsCtr : Singleton<RateUsCtr>
     public void RateUs()
     {
         UserModelTest user = GameContext.Instance.GetUserProfiles();
-        user.isRated = 1;
-        GameContext.Instance.SaveUserProfiles();
 
         AudioManager.Instance.Play((int)GameEnums.SoundTable.ButtonsClickVoice);
         //给商城发放奖励时会直接使用User，直接更新本地存储中的数据文件即可
@@ -103,6 +102,8 @@ public class RateUsCtr : Singleton<RateUsCtr>
             else
             { Debug.Log("商店没有准备好"); return; }
         }
+        user.isRated = 1;
+        GameContext.Instance.SaveUserProfiles();
 
 
         blackMask.SetActive(false);

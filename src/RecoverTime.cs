@@ -16,7 +16,7 @@ public class RecoverTime : MonoBehaviour
     }
     private void Update()
     {
-        gameObject.SetActive(!powerFullFlag.activeSelf);
+        recoverTime.enabled = !powerFullFlag.activeSelf;
     }
     void UpdateRecoverTime()
     {

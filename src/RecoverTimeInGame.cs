@@ -18,7 +18,7 @@ public class RecoverTimeInGame : MonoBehaviour
     }
     private void Update()
     {
-        gameObject.SetActive(!powerFullFlag.activeSelf);
+        recoverTime.enabled = !powerFullFlag.activeSelf;
     }
     void UpdateRecoverTime()
     {

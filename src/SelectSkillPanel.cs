@@ -124,6 +124,7 @@ public class SelectSkillPanel : ITextFormatter, ITextFormatterDynamic
     {
         // Stored for the analytics start event and for GetParameterAtStart.
         currentLevelIndex = v;
+        transform.GetChild(0).localScale = Vector3.one; // ClosePanel scaled it to zero
         // Child text formatters are re-initialised only after SetLanguageSelector has supplied a
         // selector.
         if (selector != null)

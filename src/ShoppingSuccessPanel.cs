@@ -50,7 +50,10 @@ public class ShoppingSuccessPanel : MonoBehaviour
     private void AwardsFlyToTop()
     {
         if (diamondFly != null)
+        {
             MoreFlyingGameobject(diamondFly, diamondFly.transform.parent, 5, diamondPos.position, .5f);//钻石
+            Destroy(diamondFly);
+        }
         if (coinFly != null)
         {
             coinFly.SetActive(true);

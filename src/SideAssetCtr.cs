@@ -40,7 +40,7 @@ public class SideAssetCtr : MonoBehaviour
 
     private void Update()
     {
-        if (Input.GetKeyDown("i"))
+        if (Application.isEditor && Input.GetKeyDown("i"))
         {
             SlideIn();
         }
@@ -140,7 +140,7 @@ public class SideAssetCtr : MonoBehaviour
                           AudioManager.Instance.Play(assetType);
                           Destroy(tempObj);
                       });
-            yield return new WaitForSeconds(.06f);
+            yield return new WaitForSeconds(intervalTime / 5);
         }
     }
 }

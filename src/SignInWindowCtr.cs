@@ -136,6 +136,7 @@ public class SignInWindowCtr : GameUITool
     {
         getNextDay();
         BlackMask.SetActive(true);
+        windowObjs.transform.localScale = Vector3.one;
         windowObjs.SetActive(true);
         EscapeKeyCtr.Instance.AddDirections(() => {
             Close();

@@ -224,7 +224,7 @@ public class StoreItemCtr : StoreItem
     {
         AudioManager.Instance.Play(6);
         // The reload only changes itemInfo, so the popup still shows the awardPanleContent built
-        // earlier; BuyGoods later rebuilds it from the reloaded data.
+        // earlier; BuyGoods later rebuilds it from the reloaded data, doubled as InitThisItemInfo does.
         RegetStoreUIListItem();
         if(thisItemType == ItemType.diamond)
         {
@@ -308,9 +308,7 @@ public class StoreItemCtr : StoreItem
                 text_price.text = storeUIListItem.priceString.ToString();
 
                 awardPanleContent = new AwardsForPlayer();
-                // Unlike InitThisItemInfo, this ignores isDouble, so a reward of 1000 stays 1000
-                // in the popup content.
-                awardPanleContent.contentInfoDic.Add(AwardsForPlayer.AwardItem.coin, storeUIListItem.pack.goldReward);
+                awardPanleContent.contentInfoDic.Add(AwardsForPlayer.AwardItem.coin, storeUIListItem.isDouble ? storeUIListItem.pack.goldReward * 2 : storeUIListItem.pack.goldReward);
 
                 objHot.SetActive(storeUIListItem.isDouble);
                 break;
@@ -318,7 +316,7 @@ public class StoreItemCtr : StoreItem
                 text1.text = storeUIListItem.pack.diamondReward.ToString();
                 text_price.text = storeUIListItem.priceString.ToString();
                 awardPanleContent = new AwardsForPlayer();
-                awardPanleContent.contentInfoDic.Add(AwardsForPlayer.AwardItem.diamond, storeUIListItem.pack.diamondReward);
+                awardPanleContent.contentInfoDic.Add(AwardsForPlayer.AwardItem.diamond, storeUIListItem.isDouble ? storeUIListItem.pack.diamondReward * 2 : storeUIListItem.pack.diamondReward);
 
                 objHot.SetActive(storeUIListItem.isDouble);
                 break;

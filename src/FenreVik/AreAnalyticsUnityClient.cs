@@ -64,14 +64,16 @@ namespace FenreVik
 
         private static T CallStatic<T>(string functionName, params object[] parameters)
         {
-            AndroidJavaClass androidClass = new AndroidJavaClass("magic.vs.monster.brickbreaker.bobble.free.android.FenreVikAndroidClass");
-            T results = androidClass.CallStatic<T>(functionName, parameters);
-            return results;
+            using (AndroidJavaClass androidClass = new AndroidJavaClass("magic.vs.monster.brickbreaker.bobble.free.android.FenreVikAndroidClass"))
+            {
+                T results = androidClass.CallStatic<T>(functionName, parameters);
+                return results;
+            }
         }
 
         private static void CallStatic(string functionName, params object[] parameters)
         {
-            AndroidJavaClass androidClass = new AndroidJavaClass("magic.vs.monster.brickbreaker.bobble.free.android.FenreVikAndroidClass");
+            using (AndroidJavaClass androidClass = new AndroidJavaClass("magic.vs.monster.brickbreaker.bobble.free.android.FenreVikAndroidClass"))
             androidClass.CallStatic(functionName, parameters);
         }
     }

@@ -79,6 +79,20 @@ namespace DG.Tweening
             }
             return n;
         }
+
+        // Kills the tweens of this target; with complete, each one with finite loops is first sent to its end.
+        public static int DOKill(this Component target, bool complete = false)
+        {
+            int n = 0;
+            foreach (Tween t in DOTween.live.ToArray())
+            {
+                if (!ReferenceEquals(t.target, target) || t.killed) continue;
+                if (complete && t.loops >= 0) DOTween.Safely(t, () => t.Goto(t.Full, true, false));
+                t.Kill();
+                n++;
+            }
+            return n;
+        }
     }
 
     public static class TweenSettingsExtensions

@@ -231,7 +231,7 @@ namespace DG.Tweening
         }
 
         // As the plug-in's safe mode: an error inside a tween is logged and kills that tween.
-        static void Safely(Tween t, Action step)
+        internal static void Safely(Tween t, Action step)
         {
             try { step(); }
             catch (Exception e)

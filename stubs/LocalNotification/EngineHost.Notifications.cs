@@ -11,6 +11,7 @@ namespace UnityEngine
             public int Id;
             public long DelaySeconds, RepeatSeconds;
             public string Title, Message;
+            public string[] Actions; // the identifiers of its actions
         }
 
         // Pending notifications, oldest first; RepeatSeconds is 0 for a one-off notification.

@@ -14,29 +14,32 @@ public static class LocalNotification
 
     public class Action
     {
+        internal readonly string identifier;
+
         public Action(string identifier, string title, MonoBehaviour handler)
         {
+            this.identifier = identifier;
         }
     }
 
     public static void SendNotification(int id, long delaySeconds, string title, string message, Color32 bgColor, bool sound, bool vibrate, bool lights, string bigIcon, string soundName, string channel, params Action[] actions)
     {
-        Schedule(id, delaySeconds, 0, title, message);
+        Schedule(id, delaySeconds, 0, title, message, actions);
     }
 
     public static void SendNotification(TimeSpan delay, string title, string message, Color32 bgColor, bool sound, bool vibrate, bool lights, string bigIcon, string soundName, string channel, params Action[] actions)
     {
-        Schedule(++lastId, (long)delay.TotalSeconds, 0, title, message);
+        Schedule(++lastId, (long)delay.TotalSeconds, 0, title, message, actions);
     }
 
     public static void SendRepeatingNotification(int id, long delaySeconds, long timeoutSeconds, string title, string message, Color32 bgColor, bool sound, bool vibrate, bool lights, string bigIcon, string soundName, string channel, params Action[] actions)
     {
-        Schedule(id, delaySeconds, timeoutSeconds, title, message);
+        Schedule(id, delaySeconds, timeoutSeconds, title, message, actions);
     }
 
     public static void SendRepeatingNotification(TimeSpan delay, TimeSpan timeout, string title, string message, Color32 bgColor, bool sound, bool vibrate, bool lights, string bigIcon, string soundName, string channel, params Action[] actions)
     {
-        Schedule(++lastId, (long)delay.TotalSeconds, (long)timeout.TotalSeconds, title, message);
+        Schedule(++lastId, (long)delay.TotalSeconds, (long)timeout.TotalSeconds, title, message, actions);
     }
 
     public static void ClearNotifications()
@@ -44,11 +47,12 @@ public static class LocalNotification
         EngineHost.Notifications.Clear();
     }
 
-    static void Schedule(int id, long delaySeconds, long repeatSeconds, string title, string message)
+    static void Schedule(int id, long delaySeconds, long repeatSeconds, string title, string message, Action[] actions)
     {
         EngineHost.Notifications.Add(new EngineHost.Notification
         {
-            Id = id, DelaySeconds = delaySeconds, RepeatSeconds = repeatSeconds, Title = title, Message = message
+            Id = id, DelaySeconds = delaySeconds, RepeatSeconds = repeatSeconds, Title = title, Message = message,
+            Actions = Array.ConvertAll(actions, a => a.identifier)
         });
     }
 }

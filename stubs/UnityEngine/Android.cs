@@ -3,7 +3,7 @@
 // except that a Java object is answered with another bridge object (named after the member asked for).
 namespace UnityEngine
 {
-	public class AndroidJavaObject
+	public class AndroidJavaObject : System.IDisposable
 	{
 		readonly string className;
 
@@ -27,6 +27,7 @@ namespace UnityEngine
 		public void CallStatic(string methodName, params object[] args) { Answer<object>("CallStatic", methodName, args); }
 		public T CallStatic<T>(string methodName, params object[] args) { return Answer<T>("CallStatic", methodName, args); }
 		public T GetStatic<T>(string fieldName) { return Answer<T>("GetStatic", fieldName, null); }
+		public void Dispose() { Debug.Log("AndroidJavaObject: dispose " + className); }
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject

@@ -47,6 +47,7 @@ public class AchievementTests : GameTest
         menu.TapAwards();
         EngineHost.Run(0.5f);
         Assert.Equal("2:10/10 get", Progress(levels));
+        Assert.Equal(1, levels.framePos.childCount); // one portrait after the refresh
 
         levels.GetRewardBtn.onClick.Invoke();
         menu.TapAwards();
@@ -75,6 +76,10 @@ public class AchievementTests : GameTest
         context.GetAchieveProfiles().killMonsters = 49;
         Assert.False(kills().isComplete);
         context.GetAchieveProfiles().killMonsters = 6000;
+        AchievementReward stones = kills().reward; // the first step also pays stones
+        stones.hpStone = 1;
+        stones.dmgStone = 2;
+        stones.effectStone = 3;
         for (int step = 0; step < 6; step++)
         {
             AchieveListItem next = kills();
@@ -88,6 +93,8 @@ public class AchievementTests : GameTest
         Assert.Null(done.reward);
         Assert.Equal(200 + 400 + 600 + 800 + 1200 + 2000, context.GetUserProfiles().Gold);
         Assert.Equal(5 + 10 + 20 + 30, context.GetUserProfiles().Diamond);
+        UserProfiles user = context.GetUserProfiles();
+        Assert.Equal(new[] { 1, 2, 3 }, new[] { user.hpStone, user.dmgStone, user.effectStone });
         Assert.Equal(5, PlayerPrefsExtend.GetValue<AchievementProfiles>(GameContext.ACHIEV_PROFILE).CompletedkillMonsters);
     }
 

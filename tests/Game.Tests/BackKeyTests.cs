@@ -22,9 +22,13 @@ public class BackKeyTests : GameTest
         MainMenu menu = MainMenu.Open(Boot);
         menu.Top.hp.button.onClick.Invoke();
         Assert.True(menu.BuyHp.gameObject.activeSelf);
+        menu.Ui.animationCloseCurve = new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f));
         PressBack();
         Assert.False(menu.BuyHp.gameObject.activeSelf);
         Assert.False(menu.Ui.popOutPanel.BgPanel.activeSelf);
+        menu.Top.hp.button.onClick.Invoke(); // opened again, at full size
+        Assert.Equal(Vector3.one, menu.BuyHp.transform.localScale);
+        PressBack();
 
         menu.Chapter.ChapterEnterMapBtn.onClick.Invoke();
         Assert.True(menu.Chapter.ChooseLevelMap.activeSelf);
@@ -35,6 +39,8 @@ public class BackKeyTests : GameTest
 
         PressBack();
         Assert.True(AskedToLeave);
+        Assert.Contains(EngineHost.Logs, l => l.Contains("dispose currentActivity")); // the bridge objects are released
+        Assert.Contains(EngineHost.Logs, l => l.Contains("dispose com.unity3d.player.UnityPlayer"));
         Assert.Empty(Exceptions);
     }
 

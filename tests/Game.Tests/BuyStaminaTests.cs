@@ -1,7 +1,9 @@
 // Buying stamina: 20 diamonds for 10 stamina, at most 3 times a day; too few diamonds or no buys left
 // refuse and tell why; the day change gives the buys back.
 using System;
+using DG.Tweening;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class BuyStaminaTests : GameTest
@@ -47,6 +49,44 @@ public class BuyStaminaTests : GameTest
         Assert.False(menu.BuyHp.BuyBtn.gameObject.activeSelf);
         Assert.Equal("14", menu.Top.hp.HpNum.text);
         Assert.Equal("5", menu.Top.diamond.DiamondNum.text);
+
+        bool done = false; // the panel going away finishes no other part's tween
+        DOTween.To(() => 0f, x => { }, 1f, 5f).OnComplete(() => done = true);
+        UnityEngine.Object.Destroy(menu.BuyHp.gameObject);
+        EngineHost.Step();
+        Assert.False(done);
+        Assert.Empty(Exceptions);
+    }
+
+    [Fact]
+    public void InBattleTheGrayButtonTellsTheReasonOfTheMoment()
+    {
+        Battle.Open(Boot, 1);
+        BuyHpPanelCtr panel = Stage.Stand<BuyHpPanelCtr>("BuyHpPanel", p =>
+        {
+            p.gameObject.AddComponent<DoShake>();
+            p.staminaFill = new BuyHpPanelCtr.Fill { text = Stage.Make<Text>("StaminaText", p.transform), image = Stage.Make<Image>("StaminaFill", p.transform) };
+            p.getStamina = new BuyHpPanelCtr.GetStaminaPanel { button = Stage.Make<Button>("GetStaminaButton", p.transform) };
+        });
+        EngineHost.Step(); // its Start hides it; the player opens it
+        panel.gameObject.SetActive(true);
+        user = GameContext.Instance.GetUserProfiles();
+        Func<string> tip = () =>
+        {
+            panel.GrayBuyBtn.onClick.Invoke();
+            TipInGame[] shown = panel.GetComponentsInChildren<TipInGame>();
+            return shown[shown.Length - 1].content.text;
+        };
+        user.stamina = 10;
+        user.diamond = 100;
+        EngineHost.Run(1.1f);
+        Assert.Equal("[en] tip 5", tip());
+        user.diamond = 3;
+        EngineHost.Run(1f);
+        Assert.Equal("[en] tip 0", tip());
+        user.diamond = 100;
+        EngineHost.Run(1f);
+        Assert.Equal("[en] tip 5", tip());
         Assert.Empty(Exceptions);
     }
 
@@ -94,9 +134,10 @@ public class BuyStaminaTests : GameTest
 
         // Last checked on a day of last year that falls later in the year than today.
         user.lastCheckDay = DateTime.Today.DayOfYear + 1;
+        GameContext.Instance.buyStaminaMaxTimes = 4; // the inspector's daily limit
         EngineHost.Run(1f);
-        Assert.Equal(3, PlayerPrefs.GetInt(GameContext.MAX_BUY_STAMINA_TIMES));
-        Assert.Equal(3, menu.BuyHp.GetParameterAtStart());
+        Assert.Equal(4, PlayerPrefs.GetInt(GameContext.MAX_BUY_STAMINA_TIMES));
+        Assert.Equal(4, menu.BuyHp.GetParameterAtStart());
         user.stamina = 0;
         EngineHost.Run(1f);
         Buy();

@@ -56,6 +56,11 @@ public class ChestTests : GameTest
         Assert.Equal(2, battle.Grid.currentRound);
         Assert.Equal(2, battle.Mobs().Count);
         Assert.False(battle.Manager.IsUserInteractFinished);
+        EngineHost.PressKey(KeyCode.I); // no key pays the chest again
+        EngineHost.Step();
+        EngineHost.ReleaseKey(KeyCode.I);
+        EngineHost.Run(3f);
+        Assert.Equal(gold + 300, profile.gold);
         Assert.Empty(Exceptions);
     }
 

@@ -44,6 +44,9 @@ public class DebugPanelTests : GameTest
         Assert.Equal(new[] { 150, 15, 7, 7, 7, 2 }, new[] { user.gold, user.diamond, user.hpStone, user.dmgStone, user.effectStone, user.curLevelIndex });
         Assert.StartsWith("7779", user.encodedLevelResult);
         Assert.Equal(new[] { 150, 3, 3, 3, 2, 2 }, new[] { done.gainGold, done.comboTimes, done.killMonsters, done.upGradeTimes, done.completeLevel, done.perfectCompleteLevel });
+        panel.unlockNInput.text = "500"; // past the last level: every level
+        panel.unlockN.onClick.Invoke();
+        Assert.Equal(101, PlayerPrefsExtend.GetValue<UserProfiles>(GameContext.USER_PROFILE).curLevelIndex);
         Assert.Empty(Exceptions);
     }
 }

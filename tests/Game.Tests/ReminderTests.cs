@@ -17,6 +17,7 @@ public class ReminderTests : GameTest
         Assert.Equal(3 * 3600, EngineHost.Notifications[2].DelaySeconds);
         Assert.Equal(24 * 3600, EngineHost.Notifications[0].RepeatSeconds);
         Assert.Equal(24 * 3600, EngineHost.Notifications[1].RepeatSeconds);
+        EngineHost.Notifications.ForEach(n => Assert.Equal(new[] { "NotificationPressed" }, n.Actions));
 
         EngineHost.SendApplicationPause(false);
         Assert.Empty(EngineHost.Notifications);

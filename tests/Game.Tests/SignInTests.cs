@@ -35,6 +35,11 @@ public class SignInTests : GameTest
         Assert.Equal("ready waiting waiting waiting waiting waiting waiting", Days(menu));
         menu.SignInEntry.onClick.Invoke();
         Assert.True(window.activeSelf);
+        menu.SignIn.animationCloseCurve = new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f));
+        menu.SignIn.Close_Drag(); // closed without a claim, then opened again
+        EngineHost.Run(1f);
+        menu.SignInEntry.onClick.Invoke();
+        Assert.Equal(Vector3.one, window.transform.localScale);
 
         MainMenu.Field<UnityEngine.UI.Button>(menu.SignIn, "signInBtn").onClick.Invoke();
         Assert.Equal(10, GameContext.Instance.GetUserProfiles().Diamond);

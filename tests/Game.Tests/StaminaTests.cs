@@ -23,6 +23,12 @@ public class StaminaTests : GameTest
         Assert.Equal(7, PlayerPrefsExtend.GetValue<UserProfiles>(GameContext.USER_PROFILE).stamina);
         Assert.Matches("^(49|50):[0-5][0-9]$", timer.GetComponent<Text>().text);
         Assert.Equal("7", timer.HpWinPanel.text);
+        timer.powerFullFlag.SetActive(true); // full: the timer hides, and shows again once stamina drops
+        EngineHost.Step();
+        Assert.False(timer.GetComponent<Text>().isActiveAndEnabled);
+        timer.powerFullFlag.SetActive(false);
+        EngineHost.Step();
+        Assert.True(timer.GetComponent<Text>().isActiveAndEnabled);
         Assert.Empty(Exceptions);
     }
 
@@ -31,6 +37,7 @@ public class StaminaTests : GameTest
     {
         GameContext context = Boot();
         context.GetUserProfiles().stamina = 0;
+        context.SaveAll();
         PlayerPrefs.SetString("ssr", DateTime.Now.AddHours(-25).ToString());
 
         context.UpdateStaminaRecover();
@@ -38,6 +45,9 @@ public class StaminaTests : GameTest
 
         Assert.Equal(context.MAX_STAMINA, context.GetUserProfiles().stamina);
         Assert.Equal("undefined", PlayerPrefs.GetString("ssr"));
+        Assert.Equal(context.MAX_STAMINA, PlayerPrefsExtend.GetValue<UserProfiles>(GameContext.USER_PROFILE).stamina);
+        Assert.True(context.CheckDateDue(new DateTime(DateTime.Today.Year - 1, 12, 31).ToString(), 1));
+        Assert.Equal(0, context.GetLevelStars(50)); // still locked
         Assert.True(context.CheckTimeDue(DateTime.Now.AddHours(-25).ToString(), 24));
         Assert.False(context.CheckTimeDue(DateTime.Now.AddHours(-23).ToString(), 24));
     }
@@ -50,9 +60,10 @@ public class StaminaTests : GameTest
         user.lastCheckDay = DateTime.Today.DayOfYear - 1;
         user.stamina = 3;
         PlayerPrefs.SetInt(GameContext.MAX_BUY_STAMINA_TIMES, 0);
+        context.buyStaminaMaxTimes = 4; // the inspector's daily limit
 
         Assert.Equal(context.MAX_STAMINA, context.GetUserProfiles().stamina);
-        Assert.Equal(3, PlayerPrefs.GetInt(GameContext.MAX_BUY_STAMINA_TIMES));
+        Assert.Equal(4, PlayerPrefs.GetInt(GameContext.MAX_BUY_STAMINA_TIMES));
 
         user.stamina = 3;
         Assert.Equal(3, context.GetUserProfiles().stamina);
