@@ -55,6 +55,7 @@ public class ComboWidiget : MonoBehaviour
             counter += 0.1f;
             yield return null;
         }
+        bg.localScale = Vector3.one;
         text.gameObject.SetActive(true);
     }
 
@@ -70,6 +71,7 @@ public class ComboWidiget : MonoBehaviour
     public void Hide()
     {
         isShowing = false;
+        StopAllCoroutines();
         bg.gameObject.SetActive(false);
         text.gameObject.SetActive(false);
 		if(currentComment!=null)

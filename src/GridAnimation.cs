@@ -70,7 +70,7 @@ public class GridAnimation : MonoBehaviour
             gridAnimationCtr.AddReadyEnergyToGroove(this);
             GameUITool.SetActive(false, GrayGrow.gameObject);
             //条满时
-            ResetValue(GrayGrow.value, ref nextGrayGrowV);
+            ResetValue(GrayGrow, ref nextGrayGrowV);
             Debug.Log("能量蓄满，准备使用");
             GrowEnergyValue();
         }
@@ -92,9 +92,9 @@ public class GridAnimation : MonoBehaviour
     /// <summary>
     /// 值 和 下一个值都归零
     /// </summary>
-    public void ResetValue(float v1, ref float v2)
+    public void ResetValue(Slider v1, ref float v2)
     {
-        v1 = v2 = 0;
+        v1.value = v2 = 0;
     }
 
     public void Use()

@@ -69,7 +69,7 @@ public class GridAnimationCtr : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		if(Input.GetKeyDown(KeyCode.A)) {
+		if(Application.isEditor && Input.GetKeyDown(KeyCode.A)) {
 			AddEnergy(0.2f);
 		}
 	}

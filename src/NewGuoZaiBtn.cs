@@ -119,6 +119,10 @@ public class NewGuoZaiBtn : MonoBehaviour, UnityEngine.EventSystems.IPointerDown
     }
     public void SetProgress(int cur, int max)
     {
+        if(profiles==null)
+        {
+            profiles=GameContext.Instance.GetUserProfiles();
+        }
         float amount = cur * 1.0f / max;
         energyBar.fillAmount = amount;
         int toAdd = cur / max;
@@ -143,10 +147,6 @@ public class NewGuoZaiBtn : MonoBehaviour, UnityEngine.EventSystems.IPointerDown
                 source.Play();
                 prefull = false;
             }
-        }
-        if(profiles==null)
-        {
-            profiles=GameContext.Instance.GetUserProfiles();
         }
         profiles.gzEnergyleft = left;
         ResetGZ(profiles.guoZaiAmount, profiles.gzEnergyleft, max);

@@ -169,6 +169,13 @@ public class PlayerGetAssetDisplay : MonoBehaviour
     /// </summary>
     void ClearFlyings()
     {
+        foreach (GameObject hidden in new[] { diamondFly, coinFly, staminaFly, greenStoneFly, purpleStoneFly, yellowStoneFly })
+        {
+            if (hidden != null)
+            {
+                Destroy(hidden);
+            }
+        }
         diamondFly = null;
         coinFly = null;
         staminaFly = null;

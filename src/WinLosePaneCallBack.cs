@@ -737,6 +737,7 @@ public class WinLosePaneCallBack : MonoBehaviour
             AchievementReward reward2 = new AchievementReward();
             reward2.diamondReward = reward.diamondReward - lastAward.diamondReward;
             reward2.goldReward = reward.goldReward - lastAward.goldReward;
+            reward2.bookPageReward = reward.bookPageReward - lastAward.bookPageReward;
             reward2.dmgStone = reward.dmgStone - lastAward.dmgStone;
             reward2.hpStone = reward.hpStone - lastAward.hpStone;
             reward2.effectStone = reward.effectStone - lastAward.effectStone;
@@ -831,7 +832,7 @@ public class WinLosePaneCallBack : MonoBehaviour
                 AudioManager.Instance.Play(assetType);
                 Destroy(gameObject);
             });
-            yield return new WaitForSeconds(0.06f);
+            yield return new WaitForSeconds(intervalTime / 5);
         }
     }
 
@@ -851,6 +852,9 @@ public class WinLosePaneCallBack : MonoBehaviour
     private void OnDestroy()
     {
         StopAllCoroutines();
-        DOTween.KillAll(true);
+        foreach (Component part in GetComponentsInChildren<Component>(true))
+        {
+            part.DOKill(true);
+        }
     }
 }

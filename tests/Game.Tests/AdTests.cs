@@ -42,6 +42,7 @@ public class AdTests : GameTest
             c.levelDatas[26].preSpawnMobs = new string[0];
             c.levelDatas[26].mobDeploy = new[] { "1,0,0,0,0,0" };
             c.levelDatas[26].needKill = 1;
+            c.levelDatas[26].star3reward.bookPageReward = 4;
             c.GetUserProfiles().encodedLevelResult = "0" + new string('7', 25) + "0" + new string('9', 75);
         });
         battle.WinPanel.TopAssetBar = new[] { battle.WinPanel.transform, battle.WinPanel.transform };
@@ -66,7 +67,7 @@ public class AdTests : GameTest
         ads.OnRewardedVideoReward();
         Assert.Equal(new[] { true, true, true }, context.GetLevelResult(26));
         Assert.Equal(1, context.GetAchieveProfiles().perfectCompleteLevel);
-        Assert.Equal(new[] { gold + 200 + 640 - 470, 5 }, new[] { user.Gold, user.Diamond });
+        Assert.Equal(new[] { gold + 200 + 640 - 470, 5, 4 }, new[] { user.Gold, user.Diamond, user.BookPage });
         Assert.True(battle.WinPanel.objStars.GetChild(2).gameObject.activeSelf);
         EngineHost.Run(2f);
         Assert.Equal(new[] { 9, 9, 10, 5 }, new[] { ads.GoldAdPlayTimes, ads.StarAdPlayTimes, ads.ReviveAdPlayTimes, ads.EnergyAdPlayTimes });

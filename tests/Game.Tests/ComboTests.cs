@@ -23,6 +23,8 @@ public class ComboTests : GameTest
         Assert.True(bar.hitsDisplayGameObject.activeSelf);
         Assert.Equal("30", bar.hitNum.text);
         Assert.Equal("LEVEL 1", bar.comboLevelText.text);
+        EngineHost.Run(0.5f);
+        Assert.Equal(Vector3.one, battle.Manager.comboWidiget.bg.localScale); // grown to full size
 
         foreach (Bullet ball in battle.Balls())
         {
@@ -39,6 +41,11 @@ public class ComboTests : GameTest
         Assert.False(bar.hitsDisplayGameObject.activeSelf);
         Assert.Equal(2, battle.Grid.currentRound);
         Assert.False(battle.Manager.IsUserInteractFinished);
+        ComboWidiget widget = battle.Manager.comboWidiget;
+        widget.Show(); // hidden while it still grows: it stays hidden
+        widget.Hide();
+        EngineHost.Run(0.5f);
+        Assert.False(widget.text.gameObject.activeSelf);
         Assert.Empty(Exceptions);
     }
 

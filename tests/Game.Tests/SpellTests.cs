@@ -113,6 +113,8 @@ public class SpellTests : GameTest
         Assert.IsType<NormalMode>(battle.Manager.CurMode);
         battle.Shoot(Up);
         Assert.Single(battle.Balls());
+        Stage.Stand<NewGuoZaiBtn>("GuoZaiButton2").SetProgress(30, 30); // filled before its Start: the charge counts
+        Assert.Equal(1, GameContext.Instance.GetUserProfiles().guoZaiAmount);
         Assert.Empty(Exceptions);
     }
 
