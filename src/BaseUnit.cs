@@ -595,7 +595,7 @@ public class BaseUnit : MonoBehaviour
     public void tryDie()
     {
         curState = UnitState.die;
-        animationController.playHit();
+        animationController.playDie();
     }
     public void PlayDieSound()
     {

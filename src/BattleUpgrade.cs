@@ -171,6 +171,7 @@ public class BattleUpgrade : MonoBehaviour
             HeroController.instance.GetHeal(increment);
             isHealing = false;
         };
+        accHp += increment;
         comboRewardCtrl.SetHPReward(increment);
         comboRewardCtrl.Show();
     }
@@ -203,6 +204,7 @@ public class BattleUpgrade : MonoBehaviour
             actionlist.Add(UpgradeHp);
         }
 
+        if (actionlist.Count == 0) { return; } // every bonus has reached its cap
         int index = UnityEngine.Random.Range(0, actionlist.Count);
         actionlist[index](upLevel);
     }

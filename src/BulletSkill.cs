@@ -215,7 +215,7 @@ public class BulletSkill : SimpleSkill {
     public void TriggerEffect(BaseUnit tgt)
     {
         int p = UnityEngine.Random.Range(0, 100);
-        if (p <= EffectRate)
+        if (p < EffectRate)
         {
             BuffEntity be = new BuffEntity(buff);
             tgt.AddBuff(be);

@@ -160,6 +160,7 @@ public class BulletsManager : MonoBehaviour
         
         normalBullets = curSkill.normalBullets;
         superBullets = curSkill.superBullets;
+        switchBulletType(curType);
     }
     
     private void Awake() {

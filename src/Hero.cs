@@ -26,7 +26,7 @@ public class Hero : MonoBehaviour
     {
 
         int frame = 30;
-        animationController.playIdle();
+        animationController.playWalk();
         float deltax = (pos.x - this.transform.position.x) / frame;
         for (int i = 0; i < frame; i++)
         {

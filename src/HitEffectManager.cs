@@ -134,6 +134,7 @@ public class HitEffectManager : MonoBehaviour
 	public void PlayParticleEffect(Vector3 pos, ParticleEffectPlayer effect)
 	{
 		effect.transform.parent = null;
+		effect.transform.position = pos;
 		effect.Play();
 		Destroy(effect.gameObject, effect.GetDuration());
 	}

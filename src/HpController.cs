@@ -18,4 +18,10 @@ public class HpController : MonoBehaviour {
 
         HpMat.SetFloat("_Range", FillAmout);
     }
+
+    void OnDestroy () {
+        if (HpMat != null) {
+            Destroy(HpMat);
+        }
+    }
 }

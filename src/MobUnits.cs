@@ -108,6 +108,8 @@ public class RangerUnit: BaseUnit
         // The bullet appears fireDelay seconds after tryAttack. It is then moved to the gun point,
         // reactivated and fired from there.
         yield return new WaitForSeconds(delay);
+        if (isDead)
+            yield break;
         bullet.transform.position = gunPoint.position;
         bullet.SetActive(true);
         mobBulletScript.Shoot(gunPoint.position);

@@ -64,9 +64,9 @@ public class ParticleEffectPlayer : MonoBehaviour
             if (main.duration > duration) {
                 duration = main.duration;
             }
-            if (main.duration > 1.0f) {
-                duration -= 0.3f;
-            }
+        }
+        if (duration > 1.0f) {
+            duration -= 0.3f;
         }
         return duration;
     }

@@ -90,6 +90,8 @@ public class RangeBossUnit : BaseBossUnit
     private IEnumerator _shoot(float delay)
     {
         yield return new WaitForSeconds(delay);
+        if (isDead)
+            yield break;
         bullet.transform.position = gunPoint.position;
         bullet.SetActive(true);
         mobBulletScript.Shoot(gunPoint.position);
@@ -99,12 +101,12 @@ public class RangeBossUnit : BaseBossUnit
 
     public override void die()
     {
-        Camera.main.GetComponent<CameraShakeEffect>().Trigger();
         if (isDead)
         {
             return;
         }
         isDead = true;
+        Camera.main.GetComponent<CameraShakeEffect>().Trigger();
 
         this.hpbar.gameObject.SetActive(false);
         float t = animationController.playDie();

@@ -44,14 +44,14 @@ public class ScaleParticles : MonoBehaviour
         foreach (var system in systems)
         {
             // 记住索引
-            system.startSize = initialSizes[counter++] * gameObject.transform.localScale.magnitude;
+            system.startSize = initialSizes[counter++] * ScaleSize;
 
             // 异议和粒子系统相似，如果粒子有移动速度，也些要调整移动速度
             var renderer = system.GetComponent<ParticleSystemRenderer>();
             if (renderer)
             {
-                renderer.lengthScale = initialSizes[counter++] * gameObject.transform.localScale.magnitude;
-                renderer.velocityScale = initialSizes[counter++] * gameObject.transform.localScale.magnitude;
+                renderer.lengthScale = initialSizes[counter++] * ScaleSize;
+                renderer.velocityScale = initialSizes[counter++] * ScaleSize;
             }
         }
     }

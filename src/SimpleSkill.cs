@@ -129,8 +129,10 @@ public class SimpleSkill : MonoBehaviour {
         HeroController.instance.trySkill();
         Invoke("InvokeSkillLogic", 0.3f);
     }
+    int hitsDone;//已打出的伤害次数
     protected void InvokeSkillLogic()
     {
+        hitsDone = 0;
         mainEffect.Play();
         SoundManager.instance.PlayAt(transform.position, skillAudio);
         for (int x = 0; x < hitTimestamps.Length; x++)
@@ -141,11 +143,14 @@ public class SimpleSkill : MonoBehaviour {
     }
     void SingleSkillEvent()
     {
+        // Each hit takes its share of Damage; the shares add up to Damage.
+        int share = Damage * (hitsDone + 1) / hitTimestamps.Length - Damage * hitsDone / hitTimestamps.Length;
+        hitsDone++;
         foreach (BaseUnit target in targets)
         {
             if (target != null)
             {
-                target.takeDamage(this.skillName, Damage/hitTimestamps.Length, Vector2.zero, false); 
+                target.takeDamage(this.skillName, share, Vector2.zero, false); 
 
                 if(!target.IsDead())
                     RunTrigger(target);

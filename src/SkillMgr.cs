@@ -74,6 +74,7 @@ public class SkillMgr : MonoBehaviour {
         curSkillScript = null;
         skill1.gameObject.SetActive(false);
         skill2.gameObject.SetActive(false);
+        skill3.gameObject.SetActive(false);
     }
     void castSkill()
     {

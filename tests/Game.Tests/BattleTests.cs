@@ -135,6 +135,20 @@ public class BattleTests : GameTest
     }
 
     [Fact]
+    public void AChosenBallSkillFiresItsOwnBalls()
+    {
+        Battle battle = Battle.Open(Boot, 1);
+        battle.Begin();
+        BulletSkill fire = GameContext.Instance.fireBulletPrefab.GetComponent<BulletSkill>(); // another hero's balls
+        fire.InitSkill();
+        battle.Bullets.SelectBulletSkill(fire);
+        battle.Shoot(Up);
+        EngineHost.Run(1f);
+        Assert.Contains(fire.normalBullets, b => b.gameObject.activeSelf);
+        Assert.Empty(Exceptions);
+    }
+
+    [Fact]
     public void ReplayFromTheWinPanelSpendsTheStaminaAndLoadsTheBattleAgain()
     {
         Battle battle = Battle.Open(Boot, 1, Level(1, 1, "1,0,0,0,0,0"));

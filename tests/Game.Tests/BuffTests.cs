@@ -71,6 +71,12 @@ public class BuffTests : GameTest
         Turn(battle);
         Assert.Equal(14, left.currenthp);
         Assert.False(Has(left, BuffTemplate.BuffType.DMG));
+        battle.Bullets.curSkill.EffectRate = 0; // a rate of 0% never sets a fire
+        for (int i = 0; i < 1000; i++)
+        {
+            battle.Bullets.curSkill.TriggerEffect(far);
+        }
+        Assert.False(Has(far, BuffTemplate.BuffType.DMG));
         Assert.Empty(Exceptions);
     }
 

@@ -79,6 +79,16 @@ public class ComboTests : GameTest
             Assert.Equal(level == 0 ? "" : upgrade.currentCrtRate > crt ? level * 5 + "%" : "+" + level, shown);
         }
         Assert.Equal(318, GameContext.Instance.GetAchieveProfiles().comboTimes);
+
+        int healed = 0; // the heals stop once they have given MaxHpBonus
+        for (int i = 0; i < 60; i++)
+        {
+            battle.Hero.hp = 1;
+            upgrade.OnComboComplete(90);
+            EngineHost.Run(2.5f);
+            healed += battle.Hero.hp - 1;
+        }
+        Assert.InRange(healed, 1, BattleUpgrade.MaxHpBonus);
         Assert.Empty(Exceptions);
     }
 }

@@ -168,6 +168,7 @@ public class SpellTests : GameTest
         Assert.False(battle.Manager.IsUserInteractFinished);
 
         left.currenthp = right.currenthp = 100;
+        spell.hitTimestamps = new[] { 0.2f, 0.4f, 0.6f, 0.8f, 1f }; // 48 over five hits: all of it
         battle.Aim(right.transform.position);
         battle.Release();
         EngineHost.Run(3f);
