@@ -42,7 +42,10 @@ public class BackFromGameLoading : MonoBehaviour
                 loadingProgress.value = 0.089f;
                 loadingProgressText.text = "0%";
             }
-            loadingProgressText.text = Mathf.RoundToInt(loadingProgress.value * 100) + "%";
+            else
+            {
+                loadingProgressText.text = Mathf.RoundToInt(loadingProgress.value * 100) + "%";
+            }
         }
 
         yield return new WaitForSeconds(0.2f);

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 using DG.Tweening;
 
@@ -39,13 +40,15 @@ public class ClickShake : MonoBehaviour {
         Init();
         hasAddListener = true;
     }
+    UnityAction shake; // the listener added last; Init replaces it, so one click shakes once
     void Init()
     {
+        button.onClick.RemoveListener(shake);
         if (levelBtn != null)
         {
             if (!levelBtn.IsPass)
             {
-                button.onClick.AddListener(
+                button.onClick.AddListener(shake =
                     delegate
                     {
                         AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK_INVALID);
@@ -59,7 +62,7 @@ public class ClickShake : MonoBehaviour {
         }
         else
         {
-            button.onClick.AddListener(
+            button.onClick.AddListener(shake =
                     delegate
                     {
                         transform.DOShakePosition(this.duration, 10, 50, 0, false)

@@ -49,7 +49,10 @@ public class EnterGameLoading : MonoBehaviour
                 loadingProgress.value = 0.089f;
                 loadingProgressText.text = "0%";
             }
-            loadingProgressText.text = Mathf.RoundToInt(loadingProgress.value * 100).ToString() + "%";
+            else
+            {
+                loadingProgressText.text = Mathf.RoundToInt(loadingProgress.value * 100).ToString() + "%";
+            }
         }
         yield return new WaitForSeconds(0.2f);
         loadingProgress.value = 1;

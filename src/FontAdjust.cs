@@ -40,7 +40,7 @@ public class FontAdjust : MonoBehaviour
                 zhOutLinePlus.useGraphicAlpha = false;
             }
             zhOutLinePlus.effectDistance = new Vector2(1, -1);
-            outline.effectDistance = new Vector2(1, -1);
+            outline.effectDistance = effectDistanceZh;
             zhOutLinePlus.effectColor = zhOutLineColor;
         }
     }

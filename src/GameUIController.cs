@@ -505,10 +505,14 @@ public class GameUIController : MonoBehaviour
     {
         if (currentOpenPanel != null)
         {
+            GameObject closing = currentOpenPanel; // a panel opened meanwhile stays open
             currentOpenPanel.transform.DOScale(0, closeDuration).SetEase(animationCloseCurve).OnComplete(() =>
             {
-                currentOpenPanel.SetActive(false);
-                currentOpenPanel = null;
+                closing.SetActive(false);
+                if (currentOpenPanel == closing)
+                {
+                    currentOpenPanel = null;
+                }
             });
             popOutPanel.BgPanel.SetActive(false);
             AudioManager.Instance.Play((int)AudioManager.AudioEffect.upSucceed);
@@ -519,10 +523,14 @@ public class GameUIController : MonoBehaviour
     {
         if (currentOpenPanel != null)
         {
+            GameObject closing = currentOpenPanel; // a panel opened meanwhile stays open
             currentOpenPanel.transform.DOScale(0, closeDuration).SetEase(animationCloseCurve).OnComplete(() =>
             {
-                currentOpenPanel.SetActive(false);
-                currentOpenPanel = null;
+                closing.SetActive(false);
+                if (currentOpenPanel == closing)
+                {
+                    currentOpenPanel = null;
+                }
             });
             popOutPanel.BgPanel.SetActive(false);
             AudioManager.Instance.Play((int)AudioManager.AudioEffect.upSucceed);

@@ -71,7 +71,7 @@ public class GameUITool : MonoBehaviour
     /// <returns>空间uGUI摄像机坐标点</returns>
     public static Vector2 ScreenSpaceCam2ScreenSpaceOverlay(Transform ui, Camera cam, RectTransform yoursRectInOverlayCanvas)
     {
-        var worldPos = ui.TransformPoint(ui.localPosition);
+        var worldPos = ui.position;
         Vector2 screenPos = RectTransformUtility.WorldToScreenPoint(cam, worldPos);
         Vector2 localPos = Vector2.zero;
         RectTransformUtility.ScreenPointToLocalPointInRectangle(yoursRectInOverlayCanvas, screenPos, null, out localPos);
@@ -238,7 +238,7 @@ public class GameUITool : MonoBehaviour
                     AudioManager.Instance.Play(assetType);
                     Destroy(gameObject);
                 });
-            yield return new WaitForSeconds(0.06f);
+            yield return new WaitForSeconds(intervalTime / 5);
         }
 
     }

@@ -14,7 +14,7 @@ public class LevelButtonsParent
     {
         get
         {
-            return instance ?? new LevelButtonsParent();
+            return instance ?? (instance = new LevelButtonsParent());
         }
     }
 

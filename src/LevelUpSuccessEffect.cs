@@ -1,5 +1,5 @@
 /*
- * Plays the upgrade success Spine animation. It sits frozen on its first pose after Start, and
+ * Plays the upgrade success Spine animation. It sits frozen on its first pose after Awake, and
  * PlayAnimation activates the object, unfreezes it and restarts the single non-looping animation
  * at three times normal speed.
  */
@@ -23,13 +23,13 @@ public class LevelUpSuccessEffect : MonoBehaviour
 
         spineAnimationState = skeletonGraphic.AnimationState;
         spineAnimationState.TimeScale = 3.0f;
+        skeletonGraphic.freeze = true;
+
+        animation = spineAnimationState.SetAnimation(0, "animation", false);
     }
 
     void Start()
     {
-        skeletonGraphic.freeze = true;
-
-        animation = spineAnimationState.SetAnimation(0, "animation", false);
     }
 
     public void PlayAnimation()

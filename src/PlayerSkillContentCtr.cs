@@ -165,7 +165,7 @@ public class PlayerSkillContentCtr : MonoBehaviour
 
     void SetUpSkillButtonState(bool isLock)
     {
-        if (isLock)
+        if (!isLock)
         {
             levelUpButton.image.sprite = levelUp;
             upLevelImage.sprite = upLevelFlag_Green;
@@ -178,7 +178,7 @@ public class PlayerSkillContentCtr : MonoBehaviour
         levelUpButton.image.SetNativeSize();
         upLevelImage.SetNativeSize();
 
-        neededCoin.color = isLock ? Color.white : new Color(128f / 255, 134f / 255, 163f / 255);
+        neededCoin.color = !isLock ? Color.white : new Color(128f / 255, 134f / 255, 163f / 255);
     }
     void SetUpSkillButtonAppearance(bool canUpdate)
     {

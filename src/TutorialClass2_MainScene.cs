@@ -59,14 +59,17 @@ public class TutorialClass2_MainScene : TutorialClass
                                     GameUIController.Instance.chapter.ChapterEnterMapBtn.enabled = true;
                                     GameUIController.Instance.chapter.ChapterEnterMapBtn
                                         .image.raycastTarget = true;
-                                    GameUIController.Instance.chapter.ChapterEnterMapBtn.onClick
-                                        .AddListener(() =>
+                                    UnityAction onMap = null; // this step's click only: the listener takes itself off
+                                    onMap = () =>
                                         {
+                                            GameUIController.Instance.chapter.ChapterEnterMapBtn.onClick.RemoveListener(onMap);
                                             manager.RevertToOriginalPos();
                                             manager.ChangeNextStep();
                                             GameUITool.SetActive(false,
                                                 manager.animaThumbSpine.transform.GetChild(0).gameObject, manager.GuideTips.gameObject);
-                                        });
+                                        };
+                                    GameUIController.Instance.chapter.ChapterEnterMapBtn.onClick
+                                        .AddListener(onMap);
                                 });
                             }
                         });
@@ -87,8 +90,10 @@ public class TutorialClass2_MainScene : TutorialClass
                         manager.animaThumbSpine.transform.position = manager.Chapter1Level1Button().transform.position;
 
                         manager.Chapter1Level1Button().GetComponent<Button>().enabled = true;
-                        manager.Chapter1Level1Button().GetComponent<Button>().onClick.AddListener(() =>
+                        UnityAction onLevel = null; // the first click only, as the fight click below
+                        onLevel = () =>
                         {
+                            manager.Chapter1Level1Button().GetComponent<Button>().onClick.RemoveListener(onLevel);
                             manager.animaThumbSpine.transform.GetChild(0).gameObject.SetActive(false);
                             manager.RevertToOriginalPos();
                             manager.GuideTips.gameObject.SetActive(false);
@@ -98,16 +103,20 @@ public class TutorialClass2_MainScene : TutorialClass
                                 manager.animaThumbSpine.transform.GetChild(0).gameObject.SetActive(true);
                                 manager.SetGameobjectOnTop(manager.fightBtn.transform);
                                 manager.animaThumbSpine.transform.position = manager.fightBtn.transform.position;
-                                manager.fightBtn.GetComponent<Button>().onClick.AddListener(() =>
+                                UnityAction onFight = null;
+                                onFight = () =>
                                 {
+                                    manager.fightBtn.GetComponent<Button>().onClick.RemoveListener(onFight);
                                     manager.RevertToOriginalPos();
                                     GameUITool.SetActive(false,
                                         manager.animaThumbSpine.transform.GetChild(0).gameObject,
                                         manager.FullScreenTranslucentBlack.gameObject);
                                     EnterNextTutorial(new TutorialClass3(manager),2);
-                                });
+                                };
+                                manager.fightBtn.GetComponent<Button>().onClick.AddListener(onFight);
                             });
-                        });
+                        };
+                        manager.Chapter1Level1Button().GetComponent<Button>().onClick.AddListener(onLevel);
                     });
                 break;
         }

@@ -1,5 +1,6 @@
 using DG.Tweening;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 /// <summary>
@@ -47,8 +48,10 @@ class TutorialClass6_BattleLevel2 : TutorialClass
                         tto.GameTipsParent.SetActive(false);
                     });
 
-                    manager.BattleBtn().GetComponent<Button>().onClick.AddListener(() =>
+                    UnityAction onBattle = null; // each of this tutorial's clicks counts once: its listener takes itself off
+                    onBattle = () =>
                     {
+                        manager.BattleBtn().GetComponent<Button>().onClick.RemoveListener(onBattle);
                         FenreVik.AreAnalyticsUnityClient.AresDesignEvent(
                                 "HighLightChapter1");
 
@@ -58,14 +61,18 @@ class TutorialClass6_BattleLevel2 : TutorialClass
                         manager.SetGameobjectOnTop(chapterEnterMapBtn.transform);
                         tto.ThumbParent.transform.position = chapterEnterMapBtn.transform.position;
                         //点击1-2后状态归零
-                        chapterEnterMapBtn.GetComponent<Button>().onClick.AddListener(delegate
+                        UnityAction onMap = null;
+                        onMap = delegate
                         {
+                            chapterEnterMapBtn.GetComponent<Button>().onClick.RemoveListener(onMap);
                             manager.RevertToOriginalPos();
                             //开启为下一个教程准备
                             tto.Thumb.SetActive(false);
                             manager.ChangeNextStep();
-                        });
-                    });
+                        };
+                        chapterEnterMapBtn.GetComponent<Button>().onClick.AddListener(onMap);
+                    };
+                    manager.BattleBtn().GetComponent<Button>().onClick.AddListener(onBattle);
                 });
 
                 break;
@@ -82,8 +89,10 @@ class TutorialClass6_BattleLevel2 : TutorialClass
                     tto.Thumb.SetActive(true);
                     tto.ThumbParent.transform.position = manager.Chapter1Level2Button().transform.position;
                     manager.Chapter1Level2Button().GetComponent<Button>().enabled = true;
-                    manager.Chapter1Level2Button().GetComponent<Button>().onClick.AddListener(delegate
+                    UnityAction onLevel = null;
+                    onLevel = delegate
                     {
+                        manager.Chapter1Level2Button().GetComponent<Button>().onClick.RemoveListener(onLevel);
                         tto.Thumb.SetActive(false);
                         //高亮飞行面板战斗按钮
                         manager.RevertToOriginalPos();
@@ -94,15 +103,19 @@ class TutorialClass6_BattleLevel2 : TutorialClass
                             tto.Thumb.SetActive(true);
                             manager.SetGameobjectOnTop(manager.fightBtn.transform);
                             tto.ThumbParent.transform.position = manager.fightBtn.transform.position;
-                            manager.fightBtn.GetComponent<Button>().onClick.AddListener(delegate
+                            UnityAction onFight = null;
+                            onFight = delegate
                             {
+                                manager.fightBtn.GetComponent<Button>().onClick.RemoveListener(onFight);
                                 manager.RevertToOriginalPos();
                                 GameUITool.SetActive(false, tto.Thumb);
                                 CloseTutorialCanvas();
                                 EnterNextTutorial(new UnlockNewSkillTutorial_MainScene(manager), 6);
-                            });
+                            };
+                            manager.fightBtn.GetComponent<Button>().onClick.AddListener(onFight);
                         });
-                    });
+                    };
+                    manager.Chapter1Level2Button().GetComponent<Button>().onClick.AddListener(onLevel);
                 });
 
                 break;

@@ -52,6 +52,10 @@ public class BackKeyTests : GameTest
         menu.Side.Setting.onClick.Invoke();
         Assert.True(settings.activeSelf);
         menu.Ui.ClosePanel();
+        menu.Top.hp.button.onClick.Invoke(); // opened while the settings still shrink: it stays open
+        EngineHost.Run(0.5f);
+        Assert.True(menu.BuyHp.gameObject.activeSelf);
+        menu.Ui.ClosePanel();
         menu.Chapter.ChapterEnterMapBtn.onClick.Invoke();
         menu.Chapter.backToMainUI_btn.onClick.Invoke();
         EngineHost.Run(0.5f);

@@ -31,6 +31,7 @@ public class ChooseHeroTests : GameTest
         Assert.True(menu.Select.gameObject.activeSelf && !menu.Selected.activeSelf);
         Assert.True(menu.Passives.transform.GetChild(1).gameObject.activeSelf && !menu.Passives.transform.GetChild(0).gameObject.activeSelf);
         Assert.Same(menu.SkillCard.SpritesSource[1], menu.SkillCard.templateImage.sprite);
+        Assert.Equal(Color.white, menu.SkillCard.neededCoin.color); // an open skill's cost is not greyed
         menu.Select.onClick.Invoke();
         Assert.Equal(CharID.HUO_YAN, context.curCharID);
         Assert.Same(context.fireBulletPrefab.GetComponent<BulletSkill>(), context.selectedBullet);

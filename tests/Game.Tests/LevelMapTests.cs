@@ -167,12 +167,21 @@ public class LevelMapTests : GameTest
         Assert.Equal("locked 0 chest", Shown(Level(17)));
         Assert.Equal("10", Get<Text>(Level(9), "LevelNumTextLocked").text);
 
+        System.Func<int> plays = () => EngineHost.Logs.Count(l => l.Contains("audioclip=="));
+        int before = plays();
         Level(9).GetComponent<Button>().onClick.Invoke();
+        int once = plays() - before;
         EngineHost.Run(0.1f);
         Assert.NotEqual(new Vector3(0, -900, 0), Level(9).transform.localPosition);
         EngineHost.Run(0.3f);
         Assert.Equal(new Vector3(0, -900, 0), Level(9).transform.localPosition);
         Assert.False(GameDataCache.Instance.skillPanel.activeSelf);
+        Level(9).gameObject.SetActive(false); // shown again, a locked level still shakes once a click
+        Level(9).gameObject.SetActive(true);
+        before = plays();
+        Level(9).GetComponent<Button>().onClick.Invoke();
+        Assert.Equal(once, plays() - before);
+        EngineHost.Run(0.4f);
 
         Level(2).GetComponent<Button>().onClick.Invoke();
         Assert.Equal(3, context.GetUserProfiles().curGameLevelIndex);

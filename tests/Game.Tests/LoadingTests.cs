@@ -78,6 +78,8 @@ public class LoadingTests : GameTest
         Assert.True(RunUntilScene((int)SceneBuildIndex.Plot));
         EnterGameLoading enter = Stage.Stand<EnterGameLoading>("Loader");
         Assert.Equal(0.089f, enter.loadingProgress.value);
+        Assert.True(EngineHost.RunUntil(() => enter.loadingProgressText.text != "", 1f));
+        Assert.Equal("0%", enter.loadingProgressText.text); // the first steps show 0%
         Assert.True(EngineHost.RunUntil(() => enter.loadingProgressText.text == "100%", 10f));
         Assert.True(RunUntilScene(3, 1.5f));
         Assert.Equal("xh3_battleScene", ActiveScene);

@@ -33,6 +33,9 @@ public class TutorialMenuTests : GameTest
         Assert.True(m.PreBattle.gameObject.activeSelf);
         EngineHost.Run(0.5f);
         Assert.True(Thumb(t, t.fightBtn.GetComponent<Button>()));
+        TutorialStage.Tap(level1); // a second tap on the level or the map moves the tutorial no further
+        TutorialStage.Tap(chapter);
+        Assert.True(Thumb(t, t.fightBtn.GetComponent<Button>()));
         Assert.Equal(1, PlayerPrefs.GetInt("Tutorial"));
         TutorialStage.Tap(t.fightBtn.GetComponent<Button>());
         Assert.Equal(2, PlayerPrefs.GetInt("Tutorial"));

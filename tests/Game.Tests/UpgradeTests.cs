@@ -19,6 +19,7 @@ public class UpgradeTests : GameTest
         Assert.Equal("500", ball.neededCoin.text);
         Assert.Equal("15/10", ball.currentProgress.text);
         Assert.Equal("24", ball.skillLevel.text);
+        Assert.Equal("25", UpgradeEffectList.GetEffectList(24)[0].next); // the detail's next level
         Assert.Equal(0, MainMenu.LitStars(ball));
         Assert.Equal("10", menu.Cards[(int)PlayerCardType.Defence].skillLevel.text);
         Assert.Equal("1%", menu.Cards[(int)PlayerCardType.PassiveSkill].skillLevel.text);
