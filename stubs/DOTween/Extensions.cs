@@ -87,8 +87,7 @@ namespace DG.Tweening
             foreach (Tween t in DOTween.live.ToArray())
             {
                 if (!ReferenceEquals(t.target, target) || t.killed) continue;
-                if (complete && t.loops >= 0) DOTween.Safely(t, () => t.Goto(t.Full, true, false));
-                t.Kill();
+                DOTween.Kill(t, complete);
                 n++;
             }
             return n;

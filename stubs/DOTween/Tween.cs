@@ -188,10 +188,16 @@ namespace DG.Tweening
             Tween[] all = live.ToArray();
             foreach (Tween t in all)
             {
-                if (complete && !t.killed && t.loops >= 0) Safely(t, () => t.Goto(t.Full, true, false));
-                t.Kill();
+                Kill(t, complete);
             }
             return all.Length;
+        }
+
+        // Kills one tween; with complete, one with finite loops is first sent to its end.
+        internal static void Kill(Tween t, bool complete)
+        {
+            if (complete && !t.killed && t.loops >= 0) Safely(t, () => t.Goto(t.Full, true, false));
+            t.Kill();
         }
 
         internal static void Add(Tween t)
@@ -231,7 +237,7 @@ namespace DG.Tweening
         }
 
         // As the plug-in's safe mode: an error inside a tween is logged and kills that tween.
-        internal static void Safely(Tween t, Action step)
+        static void Safely(Tween t, Action step)
         {
             try { step(); }
             catch (Exception e)

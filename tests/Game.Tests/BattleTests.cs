@@ -79,7 +79,7 @@ public class BattleTests : GameTest
             battle.Return(ball);
         }
         Spine.Animation moving = battle.Hero.GetComponent<Hero>().animationController.GetComponent<Spine.Unity.SkeletonAnimation>().AnimationState.GetCurrent(0).animation;
-        Assert.Equal("walk", typeof(Spine.Animation).GetField("name", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(moving)); // the hero walks to the first ball back
+        Assert.Equal("walk", MainMenu.Field<string>(moving, "name")); // the hero walks to the first ball back
         EngineHost.Run(1f);
         Assert.Equal(rows.Select(y => System.Math.Round(y - 0.9f, 3)), battle.Mobs().Take(rows.Length).Select(m => System.Math.Round(m.transform.localPosition.y, 3)));
         Assert.Equal(2, battle.Grid.currentRound);

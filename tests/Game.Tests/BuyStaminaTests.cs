@@ -3,7 +3,6 @@
 using System;
 using DG.Tweening;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class BuyStaminaTests : GameTest
@@ -65,8 +64,7 @@ public class BuyStaminaTests : GameTest
         BuyHpPanelCtr panel = Stage.Stand<BuyHpPanelCtr>("BuyHpPanel", p =>
         {
             p.gameObject.AddComponent<DoShake>();
-            p.staminaFill = new BuyHpPanelCtr.Fill { text = Stage.Make<Text>("StaminaText", p.transform), image = Stage.Make<Image>("StaminaFill", p.transform) };
-            p.getStamina = new BuyHpPanelCtr.GetStaminaPanel { button = Stage.Make<Button>("GetStaminaButton", p.transform) };
+            MainMenu.BuyHpParts(p);
         });
         EngineHost.Step(); // its Start hides it; the player opens it
         panel.gameObject.SetActive(true);
@@ -74,8 +72,7 @@ public class BuyStaminaTests : GameTest
         Func<string> tip = () =>
         {
             panel.GrayBuyBtn.onClick.Invoke();
-            TipInGame[] shown = panel.GetComponentsInChildren<TipInGame>();
-            return shown[shown.Length - 1].content.text;
+            return MainMenu.BuyHpTip(panel);
         };
         user.stamina = 10;
         user.diamond = 100;

@@ -94,8 +94,7 @@ public partial class MainMenu
         });
         menu.BuyHp = Stage.Stand<BuyHpPanelCtr>("BuyHpPanel", p =>
         {
-            p.staminaFill = new BuyHpPanelCtr.Fill { text = Stage.Make<Text>("StaminaText", p.transform), image = Stage.Make<Image>("StaminaFill", p.transform) };
-            p.getStamina = new BuyHpPanelCtr.GetStaminaPanel { panel = new GameObject("GetStamina"), button = Stage.Make<Button>("GetStaminaButton", p.transform) };
+            BuyHpParts(p);
             Button ad = Stage.Make<Button>("ADButton", p.transform);
             ad.targetGraphic = ad.gameObject.AddComponent<Image>();
             ad.gameObject.AddComponent<ADButton>();
