@@ -71,7 +71,7 @@ public class GameContext : MonoBehaviour
 		private static GameContext instance = null;
 		private static object _lock = new object();
 		private static Dictionary<string, int> hz;
-		DateTime lastChekTime;
+		DateTime lastCheckTime;
 		private bool isRecovering;
 
 		public StoreConfig storeConfig;
@@ -961,19 +961,19 @@ public class GameContext : MonoBehaviour
     /// </summary>
     public string StartStaminaRecover() {
 			this.isRecovering = true;
-			string curTime = PlayerPrefs.GetString( "ssr" );
-			if (curTime != "undefined" && curTime != string.Empty) {
-					this.lastChekTime = Convert.ToDateTime( curTime );
+			string savedTime = PlayerPrefs.GetString( "ssr" );
+			if (savedTime != "undefined" && savedTime != string.Empty) {
+					this.lastCheckTime = Convert.ToDateTime( savedTime );
 			} else {
-					this.lastChekTime = DateTime.Now;
+					this.lastCheckTime = DateTime.Now;
 			}
-			PlayerPrefs.SetString( "ssr", this.lastChekTime.ToString() );
+			PlayerPrefs.SetString( "ssr", this.lastCheckTime.ToString() );
 			return string.Empty;
     }
 
     public string CheckStaminaRecover() {
 			DateTime now = DateTime.Now;
-			TimeSpan ts = now.Subtract(this.lastChekTime);
+			TimeSpan ts = now.Subtract(this.lastCheckTime);
 			if (ts.TotalHours >= 1) {
 				GetUserProfiles().stamina += (int)ts.TotalHours;
 					if (GetUserProfiles().stamina >= this.MAX_STAMINA) {
@@ -982,20 +982,20 @@ public class GameContext : MonoBehaviour
 							SaveAll();
 							return string.Empty;
 					} else {
-						this.lastChekTime = this.lastChekTime.AddHours((int)ts.TotalHours);
-							PlayerPrefs.SetString( "ssr", this.lastChekTime.ToString() );	
+						this.lastCheckTime = this.lastCheckTime.AddHours((int)ts.TotalHours);
+							PlayerPrefs.SetString( "ssr", this.lastCheckTime.ToString() );	
 							SaveAll();
-							TimeSpan ts2 = this.lastChekTime.AddHours(1).Subtract(now);
-							string m2 = ts2.Minutes < 10 ? "0" + ts2.Minutes.ToString() : ts2.Minutes.ToString() ;
-							string s2 = ts2.Seconds < 10 ? "0" + ts2.Seconds.ToString() : ts2.Seconds.ToString() ;
-							return m2 + ":" + s2;
+							TimeSpan timeLeft = this.lastCheckTime.AddHours(1).Subtract(now);
+							string minutes = timeLeft.Minutes < 10 ? "0" + timeLeft.Minutes.ToString() : timeLeft.Minutes.ToString() ;
+							string seconds = timeLeft.Seconds < 10 ? "0" + timeLeft.Seconds.ToString() : timeLeft.Seconds.ToString() ;
+							return minutes + ":" + seconds;
 
 					}
 			} else {
-					TimeSpan ts2 = this.lastChekTime.AddHours(1).Subtract(now);
-					string m2 = ts2.Minutes < 10 ? "0" + ts2.Minutes.ToString() : ts2.Minutes.ToString() ;
-					string s2 = ts2.Seconds < 10 ? "0" + ts2.Seconds.ToString() : ts2.Seconds.ToString() ;
-					return m2 + ":" + s2;
+					TimeSpan timeLeft = this.lastCheckTime.AddHours(1).Subtract(now);
+					string minutes = timeLeft.Minutes < 10 ? "0" + timeLeft.Minutes.ToString() : timeLeft.Minutes.ToString() ;
+					string seconds = timeLeft.Seconds < 10 ? "0" + timeLeft.Seconds.ToString() : timeLeft.Seconds.ToString() ;
+					return minutes + ":" + seconds;
 
 			}
 
