@@ -128,8 +128,7 @@ public class GameContext : MonoBehaviour
 				{
 						level++;
 				}
-				var f = level / 25.0f;
-				return (int)Math.Ceiling(f) - 1;
+				return (int)Math.Ceiling(level / 25.0f) - 1;
 		}
 
 		public static GameContext Instance
@@ -271,9 +270,7 @@ public class GameContext : MonoBehaviour
         {
             AndroidJavaClass androidJavaClass = new AndroidJavaClass("java.util.Locale");
             AndroidJavaObject androidJavaObject = androidJavaClass.CallStatic<AndroidJavaObject>("getDefault");
-            string language = androidJavaObject.Call<string>("getCountry");
-
-            return language;
+            return androidJavaObject.Call<string>("getCountry");
         }
         catch (Exception e)
         {
@@ -523,25 +520,21 @@ public class GameContext : MonoBehaviour
 
 	public int GetCurrentEnergyCost(int type, int level)
 	{
-			int cost = 120;
-			return cost;
+			return 120;
 	}
 	public int GetCurrentMPCost(int type, int level)
 	{
-			int cost = 20;
-			return cost;
+			return 20;
 	}
 
 	public float GetCurrentAttackRange(int type, int level)
 	{
-			float range = 2.0f;
-			return range;
+			return 2.0f;
 	}
 
 	public int GetSkillDamage(int type, int level)
 	{
-			int damage = 30;
-			return damage;
+			return 30;
 	}
 
 	public void ApplyAllSpecialUpgrade()
@@ -633,8 +626,7 @@ public class GameContext : MonoBehaviour
 	public bool[] GetLevelResult(int index)
 	{
 			var arr = this.GetLevelResultStringArray ();
-			var levelRes = DecodeLevelResult (arr [index]);
-			return levelRes;
+			return DecodeLevelResult (arr [index]);
 	}
 
 	public bool[][] GetLevelResult()
