@@ -315,18 +315,18 @@ public class GameContext : MonoBehaviour
         }
     }
 
-    public void SetMusicVolume(float v)
+    public void SetMusicVolume(float volume)
     {
-        Camera.main.GetComponent<AudioSource>().volume = v;
-        gameConfigs.musicVolume = v;
+        Camera.main.GetComponent<AudioSource>().volume = volume;
+        gameConfigs.musicVolume = volume;
     }
 
-    public void SetSoundVolume(float v)
+    public void SetSoundVolume(float volume)
     {
-        gameConfigs.soundVolume = v;
+        gameConfigs.soundVolume = volume;
         if (SoundManager.instance != null)
         {
-            SoundManager.instance.SetSound(v);
+            SoundManager.instance.SetSound(volume);
 
             if (SoundManager.instance != null)
             {
@@ -336,7 +336,7 @@ public class GameContext : MonoBehaviour
                 {
                     if (s.gameObject.scene.name != null  && s.GetComponent<IgnoreSoundCtr>() == null)
                     {
-                        s.volume = v;
+                        s.volume = volume;
                     }
                 }
             }
@@ -514,8 +514,8 @@ public class GameContext : MonoBehaviour
         return GetCharInfo(type).hpUpgradeTable[level];
     }
 
-    public EffectUpgradeItem GetEffectUpgradeItem(CharID type, int leve) {
-        return GetCharInfo(type).effectUpgradeTable[leve];
+    public EffectUpgradeItem GetEffectUpgradeItem(CharID type, int level) {
+        return GetCharInfo(type).effectUpgradeTable[level];
     }
 
 	public int GetCurrentEnergyCost(int type, int level)
@@ -548,19 +548,19 @@ public class GameContext : MonoBehaviour
 
 		BulletSkill arcane = this.arcaneBulletPrefab.GetComponent<BulletSkill> ();
 		BulletSkill fire = this.fireBulletPrefab.GetComponent<BulletSkill> ();
-		BulletSkill jade = this.lightningBulletPrefab.GetComponent<BulletSkill> ();
+		BulletSkill lightning = this.lightningBulletPrefab.GetComponent<BulletSkill> ();
 
 		arcane.Magazine = GetCharInfo (CharID.AO_SHU).GetBulletAmount(ufile.bulletLevel_aoshu);
 		fire.Magazine = GetCharInfo (CharID.HUO_YAN).GetBulletAmount (ufile.bulletLevel_huoyan);
-		jade.Magazine = GetCharInfo (CharID.LEI_DIAN).GetBulletAmount (ufile.bulletLevel_leidian);
+		lightning.Magazine = GetCharInfo (CharID.LEI_DIAN).GetBulletAmount (ufile.bulletLevel_leidian);
 
 		arcane.Damage = GetCharInfo (CharID.AO_SHU).GetBulletDamage (ufile.bulletLevel_aoshu);
 		fire.Damage = GetCharInfo (CharID.HUO_YAN).GetBulletDamage (ufile.bulletLevel_huoyan);
-		jade.Damage = GetCharInfo (CharID.LEI_DIAN ).GetBulletDamage (ufile.bulletLevel_leidian);
+		lightning.Damage = GetCharInfo (CharID.LEI_DIAN ).GetBulletDamage (ufile.bulletLevel_leidian);
 
 		arcane.EffectRate = GetCharInfo (CharID.AO_SHU).GetTriggerRateofLevel (ufile.EffectLevel_aoshu);
 		fire.EffectRate = GetCharInfo (CharID.HUO_YAN).GetTriggerRateofLevel (ufile.EffectLevel_huoyan);
-		jade.EffectRate = GetCharInfo (CharID.LEI_DIAN).GetTriggerRateofLevel (ufile.EffectLevel_leidian);
+		lightning.EffectRate = GetCharInfo (CharID.LEI_DIAN).GetTriggerRateofLevel (ufile.EffectLevel_leidian);
 	}
 
 	public CharState GetCharState(CharID type)
@@ -815,19 +815,19 @@ public class GameContext : MonoBehaviour
 	}
 
 	public void WithdrawReward(AchievementReward reward) {
-			var its = this.GetUserProfiles ();
-			its.Gold += reward.goldReward;
-			its.MagicStone += reward.magicStoneReward;
-			its.hpStone += reward.hpStone;
-			its.dmgStone += reward.dmgStone;
-			its.effectStone += reward.effectStone;
-			its.BookPage += reward.bookPageReward;
-			its.Stamina += reward.staminaReward;
-			its.Diamond += reward.diamondReward;
+			var profiles = this.GetUserProfiles ();
+			profiles.Gold += reward.goldReward;
+			profiles.MagicStone += reward.magicStoneReward;
+			profiles.hpStone += reward.hpStone;
+			profiles.dmgStone += reward.dmgStone;
+			profiles.effectStone += reward.effectStone;
+			profiles.BookPage += reward.bookPageReward;
+			profiles.Stamina += reward.staminaReward;
+			profiles.Diamond += reward.diamondReward;
 
-			var its2 = this.GetAchieveProfiles ();
-			its2.gainGold += reward.goldReward;
-			its2.gainMagicStone += reward.magicStoneReward;
+			var achieveProfiles = this.GetAchieveProfiles ();
+			achieveProfiles.gainGold += reward.goldReward;
+			achieveProfiles.gainMagicStone += reward.magicStoneReward;
 			this.SaveAll ();
 	}
 		
