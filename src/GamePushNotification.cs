@@ -13,8 +13,8 @@ using UnityEngine;
 /// </summary>
 public class GamePushNotification : MonoBehaviour
 {
-    const string siginTitle = "签到奖励";
-    const string siginNotification = "你今天的签到奖励还未领取哦~";
+    const string signInTitle = "签到奖励";
+    const string signInNotification = "你今天的签到奖励还未领取哦~";
     const string energyTitle = "体力已满";
     const string energyNotification = "亲爱的弹球法师，您的体力已经回满啦！";
     const string returnTitle = "准备战斗";
@@ -74,8 +74,8 @@ public class GamePushNotification : MonoBehaviour
             LocalNotification.SendRepeatingNotification(
                 signTime,
                 repeatInterval,
-                siginTitle,
-                siginNotification,
+                signInTitle,
+                signInNotification,
                 color,
                 true, true, true, string.Empty, null, "default",
                 new LocalNotification.Action("NotificationPressed", "title", this));
@@ -106,10 +106,10 @@ public class GamePushNotification : MonoBehaviour
         if (leftStamina > 0) {
             // Each missing stamina point counts as one hour: if MAX_STAMINA were 10 and Stamina 7,
             // the reminder fires in 3 hours; full stamina schedules nothing.
-            TimeSpan timeToFilStamina = new System.TimeSpan(leftStamina, 0, 0);
+            TimeSpan timeToFillStamina = new System.TimeSpan(leftStamina, 0, 0);
 
             LocalNotification.SendNotification(
-                timeToFilStamina,
+                timeToFillStamina,
                 energyTitle,
                 energyNotification,
                 color,
