@@ -104,8 +104,7 @@ public class NewEnemeyEnLanPackageData
 	/// </summary>
 	public int GetFontSize(string fontInfo) {
 		string[] arr = fontInfo.Split(','); 
-		string fontSize = arr[1];
-		return System.Convert.ToInt32(fontSize);
+		return System.Convert.ToInt32(arr[1]);
 	}
 	
 }
@@ -180,8 +179,7 @@ public class NewEnemyDeLanPackageData
 	/// </summary>
 	public int GetFontSize(string fontInfo) {
 		string[] arr = fontInfo.Split(','); 
-		string fontSize = arr[1];
-		return System.Convert.ToInt32(fontSize);
+		return System.Convert.ToInt32(arr[1]);
 	}
 	
 }
@@ -255,8 +253,7 @@ public class NewEnemyFaLanPackageData
 	/// </summary>
 	public int GetFontSize(string fontInfo) {
 		string[] arr = fontInfo.Split(','); 
-		string fontSize = arr[1];
-		return System.Convert.ToInt32(fontSize);
+		return System.Convert.ToInt32(arr[1]);
 	}
 	
 }
@@ -323,8 +320,7 @@ public class NewEnemyPuTaoYaLanPackageData
 	/// </summary>
 	public int GetFontSize(string fontInfo) {
 		string[] arr = fontInfo.Split(','); 
-		string fontSize = arr[1];
-		return System.Convert.ToInt32(fontSize);
+		return System.Convert.ToInt32(arr[1]);
 	}
 	
 }
@@ -391,8 +387,7 @@ public class NewEnemyTuerQiLanPackageData
 	}
 	public int GetFontSize(string fontInfo) {
 		string[] arr = fontInfo.Split(','); 
-		string fontSize = arr[1];
-		return System.Convert.ToInt32(fontSize);
+		return System.Convert.ToInt32(arr[1]);
 	}
 	
 }
@@ -462,8 +457,7 @@ public class NewEnemyXiBanYaLanPackageData
 	/// </summary>
 	public int GetFontSize(string fontInfo) {
 		string[] arr = fontInfo.Split(','); 
-		string fontSize = arr[1];
-		return System.Convert.ToInt32(fontSize);
+		return System.Convert.ToInt32(arr[1]);
 	}
 	
 }
@@ -530,8 +524,7 @@ public class NewEnemyZhFanLanPackageData
 	/// </summary>
 	public int GetFontSize(string fontInfo) {
 		string[] arr = fontInfo.Split(','); 
-		string fontSize = arr[1];
-		return System.Convert.ToInt32(fontSize);
+		return System.Convert.ToInt32(arr[1]);
 	}
 	
 }
@@ -601,8 +594,7 @@ public class NewEnemyZhLanPackageData
 	/// </summary>
 	public int GetFontSize(string fontInfo) {
 		string[] arr = fontInfo.Split(','); 
-		string fontSize = arr[1];
-		return System.Convert.ToInt32(fontSize);
+		return System.Convert.ToInt32(arr[1]);
 	}
 	
 }
