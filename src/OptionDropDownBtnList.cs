@@ -26,15 +26,15 @@ public class OptionDropDownBtnList : MonoBehaviour
         SoundManager.instance.SoundOn = isOn;
     }
 
-    public void SetMusicVolume(float v)
+    public void SetMusicVolume(float volume)
     {
-        Camera.main.GetComponent<AudioSource>().volume = v;
-        GameContext.Instance.GetGameConfigProfiles().musicVolume = v;
+        Camera.main.GetComponent<AudioSource>().volume = volume;
+        GameContext.Instance.GetGameConfigProfiles().musicVolume = volume;
     }
 
-    public void SetSoundVolume(float v)
+    public void SetSoundVolume(float volume)
     {
-        GameContext.Instance.SetSoundVolume(v);
+        GameContext.Instance.SetSoundVolume(volume);
     }
 
     public void restartGame()
