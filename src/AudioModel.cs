@@ -9,7 +9,7 @@ public static class AudioModel
         /// <summary>
         /// 选择角色
         /// </summary>
-        public const int dds = 0;
+        public const int selectRole = 0;
         public const int invalidOperate = 4;
         public const int buy = 6;
     }

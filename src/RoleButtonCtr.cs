@@ -28,7 +28,7 @@ public class RoleButtonCtr : MonoBehaviour
     {
         select.onClick.AddListener(() =>
         {
-            AudioManager.Instance.Play(AudioModel.SE.dds);
+            AudioManager.Instance.Play(AudioModel.SE.selectRole);
             choosingAnimation.Play();
             switch (RolesManager.CurrentRoleID)
             {
