@@ -108,22 +108,22 @@ public class EscapeKeyCtr : Singleton<EscapeKeyCtr>
                 if (!level1Or0)
                 {
                     //获得暂停按钮上的icon变化
-                    bool tag = false;
+                    bool pauseButtonVisible = false;
 
-                    var ctrr = Object.FindObjectOfType<BattlePauseButton>();
-                    if (ctrr == null || (ctrr != null && ctrr.ImageClear()))
+                    var pauseButton = Object.FindObjectOfType<BattlePauseButton>();
+                    if (pauseButton == null || (pauseButton != null && pauseButton.ImageClear()))
                     {
-                        tag = false;
+                        pauseButtonVisible = false;
                     }
-                    else if (ctrr != null && !ctrr.ImageClear())
+                    else if (pauseButton != null && !pauseButton.ImageClear())
                     {
-                        tag = true;
+                        pauseButtonVisible = true;
                     }
 
                     //是在游戏中
                     if (gameObject.scene.name == "xh3_battleScene")
                     {
-                        if (!tag || TutorialManager.Instance.HasTutorialThisLevel)
+                        if (!pauseButtonVisible || TutorialManager.Instance.HasTutorialThisLevel)
                             return;
 
                         var action = GetNextDirection();
@@ -160,21 +160,21 @@ public class EscapeKeyCtr : Singleton<EscapeKeyCtr>
                 if (!level1Or0)
                 {
                     //获得暂停按钮上的icon变化
-                    bool tag = false;
+                    bool pauseButtonVisible = false;
 
-                    var ctrr = Object.FindObjectOfType<BattlePauseButton>();
-                    if (ctrr == null || (ctrr != null && ctrr.ImageClear()))
+                    var pauseButton = Object.FindObjectOfType<BattlePauseButton>();
+                    if (pauseButton == null || (pauseButton != null && pauseButton.ImageClear()))
                     {
-                        tag = false;
+                        pauseButtonVisible = false;
                     }
-                    else if (ctrr != null && !ctrr.ImageClear())
+                    else if (pauseButton != null && !pauseButton.ImageClear())
                     {
-                        tag = true;
+                        pauseButtonVisible = true;
                     }
 
                     if (gameObject.scene.name == "xh3_battleScene")
                     {
-                        if (!tag || TutorialManager.Instance.HasTutorialThisLevel)
+                        if (!pauseButtonVisible || TutorialManager.Instance.HasTutorialThisLevel)
                             return;
 
                         var action = GetNextDirection();
