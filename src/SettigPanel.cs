@@ -258,8 +258,8 @@ public partial class SettigPanel : MonoBehaviour
 	{
 		lanValue = v;
 
-		var muiti = Resources.FindObjectsOfTypeAll<MutiLanButtonCtr>();
-		foreach (var item in muiti)
+		var multiLanButtons = Resources.FindObjectsOfTypeAll<MutiLanButtonCtr>();
+		foreach (var item in multiLanButtons)
 		{
 			item.SetButton(lanValue);
 		}
