@@ -99,15 +99,15 @@ public partial class SettigPanel : MonoBehaviour
 		#region conactUsCallBak
 		contactUs.onClick.AddListener(() =>
 		{
-			AudioManager.Instance.Play(0);
+			AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
 			aboutUs.SetActive(true);
-			EscapeKeyCtr.Instance.AddDirections(() => { aboutUs.transform.DOScale(0.0f, GameUIController.Instance.closeDuration).SetEase(GameUIController.Instance.animationCloseCurve).OnComplete(()=> { aboutUs.SetActive(false); }); AudioManager.Instance.Play(0); });
+			EscapeKeyCtr.Instance.AddDirections(() => { aboutUs.transform.DOScale(0.0f, GameUIController.Instance.closeDuration).SetEase(GameUIController.Instance.animationCloseCurve).OnComplete(()=> { aboutUs.SetActive(false); }); AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK); });
 		});
 		#endregion
 		#region rateUsCallBack
 		rateUs.onClick.AddListener(() =>
 		{
-			AudioManager.Instance.Play(0);
+			AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
 			if (Application.platform == RuntimePlatform.Android)
 			{
 				if (AndroidCall.Call<bool>("GetAppStoreState"))
@@ -126,44 +126,44 @@ public partial class SettigPanel : MonoBehaviour
 		#region otherbuttons
 		otherObjs.buttonEn.onClick.AddListener(() =>
 		{
-			AudioManager.Instance.Play(0);
+			AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
 			SetLangueValue(0);
 		});
 		otherObjs.buttonZh.onClick.AddListener(() =>
 		{
-			AudioManager.Instance.Play(0);
+			AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
 			SetLangueValue(1);
 		});
 		otherObjs.buttonFan.onClick.AddListener(() =>
 		{
-			AudioManager.Instance.Play(0);
+			AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
 			SetLangueValue(2);
 		});
 		otherObjs.buttonFa.onClick.AddListener(() =>
 		{
-			AudioManager.Instance.Play(0);
+			AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
 			SetLangueValue(3);
 		});
 		otherObjs.buttonDe.onClick.AddListener(() =>
 		{
-			AudioManager.Instance.Play(0);
+			AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
 
 
 			SetLangueValue(4);
 		});
 		otherObjs.buttonXiBanYa.onClick.AddListener(() =>
 		{
-			AudioManager.Instance.Play(0);
+			AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
 			SetLangueValue(5);
 		});
 		otherObjs.buttonPutaoYa.onClick.AddListener(() =>
 		{
-			AudioManager.Instance.Play(0);
+			AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
 			SetLangueValue(6);
 		});
 		otherObjs.buttonTuerQi.onClick.AddListener(() =>
 		{
-			AudioManager.Instance.Play(0);
+			AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
 			SetLangueValue(7);
 		});
 		#endregion
@@ -228,7 +228,7 @@ public partial class SettigPanel : MonoBehaviour
 		#region LanguageDisplay
 		languageDisplay.onClick.AddListener(() =>
 		{
-			AudioManager.Instance.Play(0);
+			AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
 			languageDisplayPanel.SetActive(true);
 			EscapeKeyCtr.Instance.AddDirections(() => { languageDisplayPanel.SetActive(false); });
 		});
@@ -292,7 +292,7 @@ public partial class SettigPanel : MonoBehaviour
 	}
 	public void CloseLanguagePanel()
 	{
-		AudioManager.Instance.Play(0);
+		AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
 		languageDisplayPanel.SetActive(false);
 		EscapeKeyCtr.Instance.PopOut();
 	}
@@ -300,7 +300,7 @@ public partial class SettigPanel : MonoBehaviour
 	public void CloseAboutUs_click()
 	{
 		aboutUs.transform.DOScale(0.0f, GameUIController.Instance.closeDuration).SetEase(GameUIController.Instance.animationCloseCurve).OnComplete(() => { aboutUs.SetActive(false); });
-		AudioManager.Instance.Play(0);
+		AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
 		EscapeKeyCtr.Instance.PopOut();
 	}
 
@@ -315,7 +315,7 @@ public partial class SettigPanel : MonoBehaviour
 	{
 		cDKinterface.objects.transform.DOScale(0.0f, GameUIController.Instance.closeDuration).SetEase(GameUIController.Instance.animationCloseCurve).OnComplete(() => { cDKinterface.objects.SetActive(false); });
 		cDKinterface.blackMask.SetActive(false);
-		AudioManager.Instance.Play(0);
+		AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
 	}
 
 	public void CloseCDK_Click()
