@@ -20,7 +20,7 @@ public class BackFromGameLoading : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        StartCoroutine(LoadSceneAsync(2));
+        StartCoroutine(LoadSceneAsync((int)SceneBuildIndex.BattleMainScene));
     }
 
     // Update is called once per frame
