@@ -11,8 +11,7 @@ public class AndroidCall  {
     {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        var returnValue = jo.Call<T>(functionName, parameters);
-        return returnValue;
+        return jo.Call<T>(functionName, parameters);
     }
 
     public static void Call(string functionName, params object[] parameters)

@@ -37,8 +37,7 @@ public class EncryptPasswd : MonoBehaviour
 	private string GeneratePasswordHashAndSalt(string clearTextData, out string salt)
 	{
 		salt = GenerateSalt();
-		string hashedData = GenerateHash(clearTextData, salt);
-		return hashedData;
+		return GenerateHash(clearTextData, salt);
 	}
 
 	private static string GenerateSalt()

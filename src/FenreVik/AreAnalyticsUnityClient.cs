@@ -66,8 +66,7 @@ namespace FenreVik
         {
             using (AndroidJavaClass androidClass = new AndroidJavaClass("magic.vs.monster.brickbreaker.bobble.free.android.FenreVikAndroidClass"))
             {
-                T results = androidClass.CallStatic<T>(functionName, parameters);
-                return results;
+                return androidClass.CallStatic<T>(functionName, parameters);
             }
         }
 
