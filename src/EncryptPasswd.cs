@@ -83,19 +83,19 @@ public class EncryptPasswd : MonoBehaviour
 		}
 	}
 
-	private bool ComparePasswords(string hashedpwd, string salt, string v)
+	private bool ComparePasswords(string hashedpwd, string salt, string clearTextData)
 	{
 		try
 		{
 			// Bad Base64 or an empty salt throws inside the try and returns false; a length
 			// mismatch also falls through to false.
-			byte[] vhashByte = Convert.FromBase64String(GenerateHash(v, salt));
+			byte[] clearTextHashByte = Convert.FromBase64String(GenerateHash(clearTextData, salt));
 			byte[] hashedpwdByte = Convert.FromBase64String(hashedpwd);
-			if (vhashByte.Length == hashedpwdByte.Length)
+			if (clearTextHashByte.Length == hashedpwdByte.Length)
 			{
-				for (int i = 0; i < vhashByte.Length; i++)
+				for (int i = 0; i < clearTextHashByte.Length; i++)
 				{
-					if (vhashByte[i] != hashedpwdByte[i])
+					if (clearTextHashByte[i] != hashedpwdByte[i])
 					{
 						return false;
 					}
