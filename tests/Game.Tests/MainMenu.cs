@@ -1,7 +1,7 @@
 // The main menu scene (build index 2, "BattleMainScene") as Unity would load it: the canvas with the
 // menu controller and its view holders, the buy-stamina panel, the store's tabs and packs, the
 // tutorial manager at rest, and the sounds and red dots the menu loads from Resources. What the
-// menu's jobs read is set; the rest is blank. Later issues add their panels under Canvas.
+// menu's jobs read is set; the rest is blank. Other screens add their panels under Canvas.
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -1,7 +1,7 @@
 // The menu's achievement page as the scene holds it: under the achievement panel, the sorted list (a
 // title row, then one row per kind of achievement with its picture, progress, reward, buttons and
 // background), the award pop-up the claim opens, and the pop-out tips.
-// The rows hold no StaticTextLanguageSelector (a later issue writes it), so the refresh after a
+// The rows hold no StaticTextLanguageSelector, so the refresh after a
 // claim skips it. The rows are awake at load and set up when the menu hides the panel.
 using System;
 using UnityEngine;

@@ -1,7 +1,7 @@
 // The menu's daily sign-in window (its entry, seven day buttons and the claim button) and the settings
 // panel with its gift-code window.
 // The settings panel's music and sound toggles wait on an inactive holder and no language button is
-// stood, so their scripts (a later issue) are not reached.
+// stood, so their scripts are not reached.
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
