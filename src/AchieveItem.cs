@@ -66,7 +66,7 @@ public class AchieveItem : ITextFormatter, IComparable<AchieveItem>
 		GetRewardBtn.onClick.AddListener (() => {
 			itlistItem.OnCompleteCurrentAcheve ();
 
-			AudioManager.Instance.Play (3);
+			AudioManager.Instance.Play (AudioEvent.UI_PLAYERGETASSET);
 
 			panelContentCtr.SetActive ().SetAwardsContent (awardPanle).SetContentsImageInfo().FullScreenClick.AddListener(()=>{
 				RefreshInfo();
@@ -80,7 +80,7 @@ public class AchieveItem : ITextFormatter, IComparable<AchieveItem>
 
 		btNotGet.GetComponent<Button>().onClick.AddListener(()=> {
 
-            AudioManager.Instance.Play (4);
+            AudioManager.Instance.Play (SoundEffectDefine.UI_COMMON_CLICK_INVALID);
 			DoShake ds = GetComponentInChildren<DoShake> ();
 			ds.ShakeSelf ();
 			GamePopOutTips.Instance.CreatTip(9);//点击图标(弹出提示)
