@@ -42,7 +42,7 @@ public class ADButton : MonoBehaviour {
                 Debug.Log("获得金币广告" + GameContext.Instance.admgr.IsGoldAdReady());
 				if (times){
 					AndroidAdMobMgr mgr = GameContext.Instance.admgr as AndroidAdMobMgr;
-					times.text = mgr.GoldAdPlayTimes.ToString ()+"/" + 10;
+					times.text = mgr.GoldAdPlayTimes.ToString ()+"/" + AndroidAdMobMgr.MaxGold;
 				}
                 break;
             case ADTYPE.getRevive:
