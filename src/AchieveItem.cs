@@ -40,7 +40,7 @@ public class AchieveItem : ITextFormatter, IComparable<AchieveItem>
 
 	public Transform framePos;
 
-	private PlayerGetAssetDisplay panelContentCtr; //用于显示奖励（暂定成就内的显示方式不变）
+	private PlayerGetAssetDisplay assetDisplay; //用于显示奖励（暂定成就内的显示方式不变）
 	private AwardsForPlayer awardPanle;
 	private AchievementsSort achievementsSort;
 
@@ -68,7 +68,7 @@ public class AchieveItem : ITextFormatter, IComparable<AchieveItem>
 
 			AudioManager.Instance.Play (AudioEvent.UI_PLAYERGETASSET);
 
-			panelContentCtr.SetActive ().SetAwardsContent (awardPanle).SetContentsImageInfo().FullScreenClick.AddListener(()=>{
+			assetDisplay.SetActive ().SetAwardsContent (awardPanle).SetContentsImageInfo().FullScreenClick.AddListener(()=>{
 				RefreshInfo();
 				GameUIController.Instance.RefreshUserInfo();
 				//红点改变相关
@@ -98,8 +98,8 @@ public class AchieveItem : ITextFormatter, IComparable<AchieveItem>
     void Start()
 	{
 		if (!hasInitialized) {
-			panelContentCtr = FindObjectOfType<PlayerGetAssetDisplay> (); //获得可以用于显示文字的资源对象
-			panelContentCtr.SetTextDisplay (1);
+			assetDisplay = FindObjectOfType<PlayerGetAssetDisplay> (); //获得可以用于显示文字的资源对象
+			assetDisplay.SetTextDisplay (1);
 			init (); //列表项配置文件的初始化
 
             AddThisToAchievementSort();
@@ -141,9 +141,9 @@ public class AchieveItem : ITextFormatter, IComparable<AchieveItem>
         
     }
 
-	int GetIndex(AchievementEnum index)
+	int GetIndex(AchievementEnum achieveType)
     {
-		switch (index) {
+		switch (achieveType) {
 		case AchievementEnum.FinishLevel:
 			return 0;
 		case AchievementEnum.PerfectFinishLevel:
@@ -365,7 +365,7 @@ public class AchieveItem : ITextFormatter, IComparable<AchieveItem>
     private void OnDisable()
     {
         if (!hasInitialized){
-			panelContentCtr = FindObjectOfType<PlayerGetAssetDisplay> (); //获得可以用于显示文字的资源对象
+			assetDisplay = FindObjectOfType<PlayerGetAssetDisplay> (); //获得可以用于显示文字的资源对象
 			init (); //列表项配置文件的初始化
 			AddThisToAchievementSort ();
 			SetThisItemAsInitialized ();
