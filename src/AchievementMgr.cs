@@ -102,35 +102,34 @@ public class AchievementMgr : ScriptableObject
 		if (completedIndex >= achieveItemArray.Length - 1)
         {
 			
-			AbstractAchievement achve = achieveItemArray [achieveItemArray.Length - 1];
-			AchieveListItem list = new AchieveListItem () {
-				achieveType = achve.GetAchieveType (),
+			AbstractAchievement lastAchieve = achieveItemArray [achieveItemArray.Length - 1];
+			return new AchieveListItem () {
+				achieveType = lastAchieve.GetAchieveType (),
 				level = completedIndex,
-				currentValue = achve.GetCurrentValue (),
-				demandValue = achve.GetDemandValue (),
+				currentValue = lastAchieve.GetCurrentValue (),
+				demandValue = lastAchieve.GetDemandValue (),
 				desc = "ALL COMPLETED",
 				reward = null,
 				isComplete = false,
 				isAllComplete = true
 			};
-			return list;
 		}
 
-		AbstractAchievement achve2 = achieveItemArray [achieveItemIndex];
-		AchieveListItem list2 = new AchieveListItem () {
-			achieveType = achve2.GetAchieveType (),
-			currentValue = achve2.GetCurrentValue (),
-			demandValue = achve2.GetDemandValue (),
-			reward = achve2.reward,
+		AbstractAchievement nextAchieve = achieveItemArray [achieveItemIndex];
+		AchieveListItem nextItem = new AchieveListItem () {
+			achieveType = nextAchieve.GetAchieveType (),
+			currentValue = nextAchieve.GetCurrentValue (),
+			demandValue = nextAchieve.GetDemandValue (),
+			reward = nextAchieve.reward,
 			level=achieveItemIndex
 		};
 
-		if (list2.currentValue >= list2.demandValue) {
-			list2.isComplete = true;
+		if (nextItem.currentValue >= nextItem.demandValue) {
+			nextItem.isComplete = true;
 		} else {
-			list2.isComplete = false;
+			nextItem.isComplete = false;
 		}
-		return list2;
+		return nextItem;
 	}
 
 	//领取奖励
