@@ -329,7 +329,7 @@ public class AndroidAdMobMgr : MonoBehaviour,IAdMgr {
         //发货完成后立即刷新商店状态
         PackageGenerater.Instance.RegetStoreList();
     }
-    public void OnRedeemCodeFailed(string erroCode)
+    public void OnRedeemCodeFailed(string errorCode)
     {
         GamePopOutTips.Instance.CreatTip("输入错误的或已使用的兑换码");
     }
