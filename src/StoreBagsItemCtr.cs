@@ -28,7 +28,7 @@ public class StoreBagsItemCtr : MonoBehaviour
 
         buy.onClick.AddListener(() =>
         {
-            AudioManager.Instance.Play(0);
+            AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
             if (AndroidCall.StoreWorked() == false)//如果支付操作不可用
             {
                 GamePopOutTips.Instance.CreatTip("该计费暂不可用");

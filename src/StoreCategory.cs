@@ -25,19 +25,19 @@ public class StoreCategory : MonoBehaviour
         categoryBtns[0].onClick.AddListener(() => 
         {
             FenreVik.AreAnalyticsUnityClient.BrameroDesignEvent("ClickGoldBar");
-            AudioManager.Instance.Play(0);
+            AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
             ClickCategoryButton(0);
         });
         categoryBtns[1].onClick.AddListener(() => 
         {
             FenreVik.AreAnalyticsUnityClient.BrameroDesignEvent("ClickDiamondBar");
-            AudioManager.Instance.Play(0);
+            AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
             ClickCategoryButton(1);
         });
         categoryBtns[2].onClick.AddListener(() => 
         {
             FenreVik.AreAnalyticsUnityClient.BrameroDesignEvent("ClickBackpackBar");
-            AudioManager.Instance.Play(0);
+            AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
             ClickCategoryButton(2);
         });
         // This starting state matches ClickCategoryButton(0) without the item animation, and it

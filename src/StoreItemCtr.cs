@@ -174,7 +174,7 @@ public class StoreItemCtr : StoreItem
                     default:
                         break;
                 }
-            AudioManager.Instance.Play(0);
+            AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
             // Only non-coin items are blocked when billing is unavailable; coin items go on to
             // OnBuyRequest.
             if (AndroidCall.StoreWorked() == false && (int)thisItemType != 0)//如果支付操作不可用 1为钻石 0为金币
