@@ -91,14 +91,14 @@ public class StoreCategory : MonoBehaviour
             if (i == id)
             {
                 scrollviews[i].SetActive(true);
-                StoreItemCtr[] coins;
+                StoreItemCtr[] items;
                 // The items are collected after the page is activated, because
                 // GetComponentsInChildren skips inactive objects by default and would find none on
                 // a hidden page.
-                coins = scrollviews[i].GetComponentsInChildren<StoreItemCtr>();
-                for (int j = 0; j < coins.Length; j++)
+                items = scrollviews[i].GetComponentsInChildren<StoreItemCtr>();
+                for (int j = 0; j < items.Length; j++)
                 {
-                    coins[j].FirstImageAnimation();
+                    items[j].FirstImageAnimation();
                 }
             }
             else
