@@ -257,10 +257,10 @@ public class StoreConfig : ScriptableObject
         return isEnough;
     }
 
-    void ExchangeDiamond2Coin(int v)
+    void ExchangeDiamond2Coin(int diamonds)
     {
-        GameContext.Instance.GetUserProfiles().Diamond -= v;
-        GameContext.Instance.GetUserProfiles().Gold += 20 * v;
+        GameContext.Instance.GetUserProfiles().Diamond -= diamonds;
+        GameContext.Instance.GetUserProfiles().Gold += 20 * diamonds;
         GameContext.Instance.SaveAll();
     }
 
