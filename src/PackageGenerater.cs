@@ -40,7 +40,7 @@ public class PackageGenerater : MonoBehaviour
 
     public void GeneratePackageList()
     {
-        BagAwardList = storeLists[2];
+        BagAwardList = storeLists[(int)StoreItemCtr.ItemType.package];
         GenerateItem(BagAwardList);
     }
 
