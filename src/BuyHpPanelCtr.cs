@@ -73,7 +73,7 @@ public class BuyHpPanelCtr : ITextFormatter
             {
                 useTimes = true;
             }
-            AudioManager.Instance.Play(4);
+            AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK_INVALID);
             int tipNumber = useTimes ? 6 : 5;
             var temp = GamePopOutTips.Instance.CreatTip(tipNumber);
             temp.gameObject.transform.SetParent(this.gameObject.transform);
@@ -247,7 +247,7 @@ public class BuyHpPanelCtr : ITextFormatter
             GrayBuyBtn.onClick.RemoveAllListeners();
             GrayBuyBtn.onClick.AddListener(() =>
            {
-               AudioManager.Instance.Play(4);
+               AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK_INVALID);
                transform.GetComponentInChildren<DoShake>().ShakeSelf();
                var temp = GamePopOutTips.Instance.CreatTip(0);
                temp.gameObject.transform.SetParent(this.gameObject.transform);
@@ -261,7 +261,7 @@ public class BuyHpPanelCtr : ITextFormatter
             GrayBuyBtn.onClick.RemoveAllListeners();
             GrayBuyBtn.onClick.AddListener(() =>
             {
-                AudioManager.Instance.Play(4);
+                AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK_INVALID);
                 transform.GetComponentInChildren<DoShake>().ShakeSelf();
                 var temp = GamePopOutTips.Instance.CreatTip(5);
                 temp.gameObject.transform.SetParent(this.gameObject.transform);
