@@ -148,7 +148,7 @@ public class BuyHpPanelCtr : ITextFormatter
 
     }
 
-    private void RefreshGameObjectDispaly()
+    private void RefreshGameObjectDisplay()
     {
         staminaFill.image.fillAmount = GameContext.Instance.GetUserProfiles().Stamina / 10f;
         staminaFill.text.text = GameContext.Instance.GetUserProfiles().Stamina.ToString() + "/10";
@@ -223,7 +223,7 @@ public class BuyHpPanelCtr : ITextFormatter
         GameContext.Instance.CheckDayChange();
         if(this.gameObject.scene.name != "xh3_battleScene")
         {
-            RefreshGameObjectDispaly();
+            RefreshGameObjectDisplay();
             return;
         }
 
@@ -314,7 +314,7 @@ public class BuyHpPanelCtr : ITextFormatter
         PlayerPrefs.Save();
     }
 
-    internal void ChangeLanguage(string laugType)
+    internal void ChangeLanguage(string language)
     {
         
     }
@@ -376,14 +376,14 @@ public class BuyHpPanelCtr : ITextFormatter
     #endregion
 
     #region 获得体力移动
-    void MoreFlyingGameobject(GameObject obj, Vector3 starPos, int num, Vector3 target, float time, int assetType = 21)
+    void MoreFlyingGameobject(GameObject obj, Vector3 startPos, int num, Vector3 target, float time, int assetType = 21)
     {
         var tempQueue = new Queue<GameObject>();
         for (int i = 0; i < num; i++)
         {
             var tempObj = Instantiate(obj, GameObject.Find("Canvas").transform);
             tempObj.transform.SetAsLastSibling();
-            tempObj.transform.position = starPos;
+            tempObj.transform.position = startPos;
             tempObj.gameObject.SetActive(true);
             tempQueue.Enqueue(tempObj);
         }

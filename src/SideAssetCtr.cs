@@ -100,7 +100,7 @@ public class SideAssetCtr : MonoBehaviour
         diamond.text = GameContext.Instance.GetUserProfiles().diamond.ToString();
     }
 
-    private void MoreFlyingGameobject(GameObject obj,Vector3 starPos, int num, Vector3 target, float time, int assetType = 21, bool isSingleImage = true)
+    private void MoreFlyingGameobject(GameObject obj,Vector3 startPos, int num, Vector3 target, float time, int assetType = 21, bool isSingleImage = true)
     {
         Queue<GameObject> q = new Queue<GameObject>();
         if (!isSingleImage)
@@ -110,7 +110,7 @@ public class SideAssetCtr : MonoBehaviour
                 GameObject tempObj = Instantiate(obj, GameObject.Find("Canvas").transform);
                 tempObj.transform.SetAsLastSibling();
                 tempObj.transform.GetChild(0).GetChild(0).gameObject.SetActive(false);
-                tempObj.transform.position = starPos;
+                tempObj.transform.position = startPos;
                 tempObj.gameObject.SetActive(true);
                 q.Enqueue(tempObj);
             }
@@ -121,7 +121,7 @@ public class SideAssetCtr : MonoBehaviour
             {
                 GameObject tempObj = Instantiate(obj, GameObject.Find("Canvas").transform);
                 tempObj.transform.SetAsLastSibling();
-                tempObj.transform.position = starPos;
+                tempObj.transform.position = startPos;
                 tempObj.gameObject.SetActive(true);
                 q.Enqueue(tempObj);
             }
