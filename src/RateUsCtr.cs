@@ -29,9 +29,8 @@ public class RateUsCtr : Singleton<RateUsCtr>
     private void Start()
     {
         var hasMetRateLevel = PlayerPrefs.GetInt(PlayerPrefabString.hasShowedRateUsTipsAfterLevel2);
-        var showed = showedRateUsWindow;
 
-        if (hasMetRateLevel == 1 && !showed) { Open(""); }
+        if (hasMetRateLevel == 1 && !showedRateUsWindow) { Open(""); }
     }
 
     private void Update()
@@ -40,7 +39,7 @@ public class RateUsCtr : Singleton<RateUsCtr>
     }
 
     [ContextMenu("open")]
-    public void Open(string ot)
+    public void Open(string type)
     {
         if (Application.platform == RuntimePlatform.Android)
         {
@@ -60,7 +59,7 @@ public class RateUsCtr : Singleton<RateUsCtr>
                         }));
 
                 //记录打开方式
-                openType = ot;
+                openType = type;
             }
             else
             {
@@ -121,7 +120,7 @@ public class RateUsCtr : Singleton<RateUsCtr>
     /// <summary>
     /// 总评价打开控制
     /// </summary>
-    void ctrolRateUsEntry()
+    void controlRateUsEntry()
     {
     }
 }
