@@ -50,8 +50,7 @@ public class SignInButtonCtr : MonoBehaviour {
     /// <returns></returns>
     private SignInBtnState GetButtonState(int id)
     {
-        SignInBtnState state = (SignInBtnState)PlayerPrefs.GetInt(buttonID, 1);
-        return state;
+        return (SignInBtnState)PlayerPrefs.GetInt(buttonID, 1);
     }
 
     public void SetBtnState(SignInBtnState signInBtnState)
