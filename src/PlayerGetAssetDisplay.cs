@@ -63,7 +63,7 @@ public class PlayerGetAssetDisplay : MonoBehaviour
     GameObject objectPool;
 
     bool fly = true;
-    bool echo = true;
+    bool canClose = true;
     public void CleanObjectPool()
     {
         if (objectPool)
@@ -81,9 +81,9 @@ public class PlayerGetAssetDisplay : MonoBehaviour
 
     public PlayerGetAssetDisplay Wait()
     {
-        echo = false;
+        canClose = false;
         Sequence time = DOTween.Sequence();
-        time.AppendInterval(1).AppendCallback(() => { echo = true; });
+        time.AppendInterval(1).AppendCallback(() => { canClose = true; });
         return this;
     }
 
@@ -95,7 +95,7 @@ public class PlayerGetAssetDisplay : MonoBehaviour
         content = transform.Find("Panel").Find("Content");
         screenBtn.onClick.AddListener(() =>
         {
-            if (!echo)
+            if (!canClose)
             {
                 return;
             }
@@ -110,7 +110,7 @@ public class PlayerGetAssetDisplay : MonoBehaviour
     }
     void EscapeClose()
     {
-        if (!echo)
+        if (!canClose)
         {
             return;
         }
