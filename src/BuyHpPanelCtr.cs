@@ -371,7 +371,7 @@ public class BuyHpPanelCtr : ITextFormatter
     {
         var tempAdMobMgr = GameContext.Instance.admgr as AndroidAdMobMgr;
         freeGetEnergy.text = tempAdMobMgr.EnergyAdPlayTimes.ToString() +
-            "/" + 5.ToString();
+            "/" + AndroidAdMobMgr.MaxEnergy;
     }
     #endregion
 

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 public class RedPointPoolManager : MonoBehaviour
 {
-    #region kkkkk
+    #region Instance
     private static RedPointPoolManager _instance;
     public static RedPointPoolManager Instance
     {

@@ -44,7 +44,7 @@ public class StoreBagsItemCtr : MonoBehaviour
     /// </summary>
     private void PopOutShoppingDetails()
     {
-        AudioManager.Instance.Play(6);
+        AudioManager.Instance.Play(AudioModel.SE.buy);
         Package pack = itemInfo.pack;
         AwardsForPlayer awards = new AwardsForPlayer();
         AddAward(awards, AwardsForPlayer.AwardItem.coin, pack.goldReward);

@@ -222,7 +222,7 @@ public class StoreItemCtr : StoreItem
     /// </summary>
     private void PopOutShoppingDetails()
     {
-        AudioManager.Instance.Play(6);
+        AudioManager.Instance.Play(AudioModel.SE.buy);
         // The reload only changes itemInfo, so the popup still shows the awardPanleContent built
         // earlier; BuyGoods later rebuilds it from the reloaded data, doubled as InitThisItemInfo does.
         RegetStoreUIListItem();
