@@ -41,7 +41,7 @@ public class AchieveItem : ITextFormatter, IComparable<AchieveItem>
 	public Transform framePos;
 
 	private PlayerGetAssetDisplay assetDisplay; //用于显示奖励（暂定成就内的显示方式不变）
-	private AwardsForPlayer awardPanle;
+	private AwardsForPlayer awardPanel;
 	private AchievementsSort achievementsSort;
 
 	public AchievementEnum m_type;
@@ -68,7 +68,7 @@ public class AchieveItem : ITextFormatter, IComparable<AchieveItem>
 
 			AudioManager.Instance.Play (AudioEvent.UI_PLAYERGETASSET);
 
-			assetDisplay.SetActive ().SetAwardsContent (awardPanle).SetContentsImageInfo().FullScreenClick.AddListener(()=>{
+			assetDisplay.SetActive ().SetAwardsContent (awardPanel).SetContentsImageInfo().FullScreenClick.AddListener(()=>{
 				RefreshInfo();
 				GameUIController.Instance.RefreshUserInfo();
 				//红点改变相关
@@ -243,13 +243,13 @@ public class AchieveItem : ITextFormatter, IComparable<AchieveItem>
 			texOther.text = itlistItem.reward.magicStoneReward.ToString ();
 			ControlContentElements (texOther);
 
-			awardPanle = new AwardsForPlayer ();
+			awardPanel = new AwardsForPlayer ();
 			if (itlistItem.reward.goldReward != 0)
-				awardPanle.contentInfoDic.Add (AwardsForPlayer.AwardItem.coin, itlistItem.reward.goldReward);
+				awardPanel.contentInfoDic.Add (AwardsForPlayer.AwardItem.coin, itlistItem.reward.goldReward);
 			if (itlistItem.reward.diamondReward != 0)
-				awardPanle.contentInfoDic.Add (AwardsForPlayer.AwardItem.diamond, itlistItem.reward.diamondReward);
+				awardPanel.contentInfoDic.Add (AwardsForPlayer.AwardItem.diamond, itlistItem.reward.diamondReward);
 			if (itlistItem.reward.magicStoneReward != 0)
-				awardPanle.contentInfoDic.Add (AwardsForPlayer.AwardItem.magicStone, itlistItem.reward.magicStoneReward);
+				awardPanel.contentInfoDic.Add (AwardsForPlayer.AwardItem.magicStone, itlistItem.reward.magicStoneReward);
 		}
 
         //这里已经获取到了成就的状态

@@ -20,7 +20,7 @@ public class PanelContentCtr : MonoBehaviour
 
     private Button screenBtn;
     private Transform content;
-    private AwardsForPlayer m_awardPanle;
+    private AwardsForPlayer m_awardPanel;
 
     private GameObject diamondFly;
     private GameObject coinFly;
@@ -109,11 +109,11 @@ public class PanelContentCtr : MonoBehaviour
     public PanelContentCtr SetContentsImageInfo()
     {
         // SetAwardsContent must be called first, because this reads the stored panel's dictionary.
-        Dictionary<AwardsForPlayer.AwardItem, int> infoDic = m_awardPanle.contentInfoDic;
+        Dictionary<AwardsForPlayer.AwardItem, int> infoDic = m_awardPanel.contentInfoDic;
 
         if (infoDic.ContainsKey(AwardsForPlayer.AwardItem.coin))
         {
-            GameObject coinImage = CreatContentObj(contentSprite.coin, infoDic[AwardsForPlayer.AwardItem.coin]);
+            GameObject coinImage = CreateContentObj(contentSprite.coin, infoDic[AwardsForPlayer.AwardItem.coin]);
             // Clones the row's icon onto the object named Canvas and hides it until the tap, so it
             // can fly outside the content layout.
             coinFly = Instantiate(coinImage, GameObject.Find("Canvas").transform);
@@ -122,20 +122,20 @@ public class PanelContentCtr : MonoBehaviour
 
         if (infoDic.ContainsKey(AwardsForPlayer.AwardItem.diamond))
         {
-            GameObject diamondImage = CreatContentObj(contentSprite.diamond, infoDic[AwardsForPlayer.AwardItem.diamond]);
+            GameObject diamondImage = CreateContentObj(contentSprite.diamond, infoDic[AwardsForPlayer.AwardItem.diamond]);
             diamondFly = Instantiate(diamondImage, GameObject.Find("Canvas").transform);
             diamondFly.SetActive(false);
         }
 
         if (infoDic.ContainsKey(AwardsForPlayer.AwardItem.magicStone))
         {
-            CreatContentObj(contentSprite.magicStone, infoDic[AwardsForPlayer.AwardItem.magicStone]);
+            CreateContentObj(contentSprite.magicStone, infoDic[AwardsForPlayer.AwardItem.magicStone]);
         }
 
         return this;
     }
 
-    private GameObject CreatContentObj(Sprite sprite, int count)
+    private GameObject CreateContentObj(Sprite sprite, int count)
     {
         ContentObj item = Instantiate(contentObj.gameObject, content).GetComponent<ContentObj>();
         item.SetImage(sprite, count.ToString());
@@ -148,9 +148,9 @@ public class PanelContentCtr : MonoBehaviour
         return this;
     }
 
-    public PanelContentCtr SetAwardsContent(AwardsForPlayer awardPanleContent)
+    public PanelContentCtr SetAwardsContent(AwardsForPlayer awardPanelContent)
     {
-        m_awardPanle = awardPanleContent;
+        m_awardPanel = awardPanelContent;
         return this;
     }
 

@@ -35,7 +35,7 @@ public class PlayerGetAssetDisplay : MonoBehaviour
     #region 内部属性和对象
     Button screenBtn;
     Transform content;
-    AwardsForPlayer m_awardPanle;
+    AwardsForPlayer m_awardPanel;
 
     #region 需要飞的物品
     GameObject diamondFly;
@@ -237,40 +237,40 @@ public class PlayerGetAssetDisplay : MonoBehaviour
     /// </summary>
     public PlayerGetAssetDisplay SetContentsImageInfo()
     {
-        if (m_awardPanle.contentInfoDic.ContainsKey(AwardsForPlayer.AwardItem.coin))
+        if (m_awardPanel.contentInfoDic.ContainsKey(AwardsForPlayer.AwardItem.coin))
         {
-            var obj = CreatContentObj(contentSprite.coin, m_awardPanle.contentInfoDic[AwardsForPlayer.AwardItem.coin]);
+            var obj = CreateContentObj(contentSprite.coin, m_awardPanel.contentInfoDic[AwardsForPlayer.AwardItem.coin]);
             coinFly = Instantiate(obj, GameObject.Find("Canvas").transform);
             coinFly.SetActive(false);
 
         }
-        if (m_awardPanle.contentInfoDic.ContainsKey(AwardsForPlayer.AwardItem.diamond))
+        if (m_awardPanel.contentInfoDic.ContainsKey(AwardsForPlayer.AwardItem.diamond))
         {
-            var obj = CreatContentObj(contentSprite.diamond, m_awardPanle.contentInfoDic[AwardsForPlayer.AwardItem.diamond]);
+            var obj = CreateContentObj(contentSprite.diamond, m_awardPanel.contentInfoDic[AwardsForPlayer.AwardItem.diamond]);
             diamondFly = Instantiate(obj, GameObject.Find("Canvas").transform);
             diamondFly.SetActive(false);
         }
-        if (m_awardPanle.contentInfoDic.ContainsKey(AwardsForPlayer.AwardItem.stamina))
+        if (m_awardPanel.contentInfoDic.ContainsKey(AwardsForPlayer.AwardItem.stamina))
         {
-            var obj = CreatContentObj(contentSprite.stamina, m_awardPanle.contentInfoDic[AwardsForPlayer.AwardItem.stamina]);
+            var obj = CreateContentObj(contentSprite.stamina, m_awardPanel.contentInfoDic[AwardsForPlayer.AwardItem.stamina]);
             staminaFly = Instantiate(obj, GameObject.Find("Canvas").transform);
             staminaFly.SetActive(false);
         }
-        if (m_awardPanle.contentInfoDic.ContainsKey(AwardsForPlayer.AwardItem.magicStone))
+        if (m_awardPanel.contentInfoDic.ContainsKey(AwardsForPlayer.AwardItem.magicStone))
         {
-            var obj = CreatContentObj(contentSprite.magicStone, m_awardPanle.contentInfoDic[AwardsForPlayer.AwardItem.magicStone]);
+            var obj = CreateContentObj(contentSprite.magicStone, m_awardPanel.contentInfoDic[AwardsForPlayer.AwardItem.magicStone]);
             greenStoneFly = Instantiate(obj, GameObject.Find("Canvas").transform);
             greenStoneFly.SetActive(false);
         }
-        if (m_awardPanle.contentInfoDic.ContainsKey(AwardsForPlayer.AwardItem.purpleStone))
+        if (m_awardPanel.contentInfoDic.ContainsKey(AwardsForPlayer.AwardItem.purpleStone))
         {
-            var obj = CreatContentObj(contentSprite.purpleStone, m_awardPanle.contentInfoDic[AwardsForPlayer.AwardItem.purpleStone]);
+            var obj = CreateContentObj(contentSprite.purpleStone, m_awardPanel.contentInfoDic[AwardsForPlayer.AwardItem.purpleStone]);
             purpleStoneFly = Instantiate(obj, GameObject.Find("Canvas").transform);
             purpleStoneFly.SetActive(false);
         }
-        if (m_awardPanle.contentInfoDic.ContainsKey(AwardsForPlayer.AwardItem.yellowStone))
+        if (m_awardPanel.contentInfoDic.ContainsKey(AwardsForPlayer.AwardItem.yellowStone))
         {
-            var obj = CreatContentObj(contentSprite.yellowStone, m_awardPanle.contentInfoDic[AwardsForPlayer.AwardItem.yellowStone]);
+            var obj = CreateContentObj(contentSprite.yellowStone, m_awardPanel.contentInfoDic[AwardsForPlayer.AwardItem.yellowStone]);
             yellowStoneFly = Instantiate(obj, GameObject.Find("Canvas").transform);
             yellowStoneFly.SetActive(false);
         }
@@ -278,7 +278,7 @@ public class PlayerGetAssetDisplay : MonoBehaviour
         return this;
     }
 
-    GameObject CreatContentObj(Sprite sprite, int text)
+    GameObject CreateContentObj(Sprite sprite, int text)
     {
         var obj = Instantiate(contentObj.gameObject, content);
         obj.GetComponent<ContentObj>().SetImage(sprite, text.ToString());
@@ -309,9 +309,9 @@ public class PlayerGetAssetDisplay : MonoBehaviour
                     }));
     }
 
-    public PlayerGetAssetDisplay SetAwardsContent(AwardsForPlayer awardPanleContent)
+    public PlayerGetAssetDisplay SetAwardsContent(AwardsForPlayer awardPanelContent)
     {
-        m_awardPanle = awardPanleContent;
+        m_awardPanel = awardPanelContent;
 
         return this;
     }

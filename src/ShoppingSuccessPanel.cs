@@ -18,8 +18,8 @@ public class ShoppingSuccessPanel : MonoBehaviour
     public ContentObj contentObj;
     private Button screenBtn;
     private Transform content;
-    private AwardsForPlayer m_awardPanle;
-    private AwardsForPlayer awardPanleContent;
+    private AwardsForPlayer m_awardPanel;
+    private AwardsForPlayer awardPanelContent;
     private GameObject diamondFly;
     private GameObject coinFly;
     private GameObject staminaFly;
@@ -128,21 +128,21 @@ public class ShoppingSuccessPanel : MonoBehaviour
     /// <returns></returns>
     public ShoppingSuccessPanel SetContentsImageInfo()
     {
-        if (m_awardPanle.contentInfoDic.ContainsKey(AwardsForPlayer.AwardItem.coin))
+        if (m_awardPanel.contentInfoDic.ContainsKey(AwardsForPlayer.AwardItem.coin))
         {
-            GameObject goldObj = CreatContentObj(contentSprite.coin, m_awardPanle.contentInfoDic[AwardsForPlayer.AwardItem.coin]);
+            GameObject goldObj = CreateContentObj(contentSprite.coin, m_awardPanel.contentInfoDic[AwardsForPlayer.AwardItem.coin]);
             coinFly = Instantiate(goldObj, GameObject.Find("Canvas").transform);
             coinFly.SetActive(false);
         }
-        if (m_awardPanle.contentInfoDic.ContainsKey(AwardsForPlayer.AwardItem.diamond))
+        if (m_awardPanel.contentInfoDic.ContainsKey(AwardsForPlayer.AwardItem.diamond))
         {
-            GameObject diamondObj = CreatContentObj(contentSprite.diamond, m_awardPanle.contentInfoDic[AwardsForPlayer.AwardItem.diamond]);
+            GameObject diamondObj = CreateContentObj(contentSprite.diamond, m_awardPanel.contentInfoDic[AwardsForPlayer.AwardItem.diamond]);
             diamondFly = Instantiate(diamondObj, GameObject.Find("Canvas").transform);
             diamondFly.SetActive(false);
         }
-        if (m_awardPanle.contentInfoDic.ContainsKey(AwardsForPlayer.AwardItem.stamina))
+        if (m_awardPanel.contentInfoDic.ContainsKey(AwardsForPlayer.AwardItem.stamina))
         {
-            GameObject staminaObj = CreatContentObj(contentSprite.stamina, m_awardPanle.contentInfoDic[AwardsForPlayer.AwardItem.stamina]);
+            GameObject staminaObj = CreateContentObj(contentSprite.stamina, m_awardPanel.contentInfoDic[AwardsForPlayer.AwardItem.stamina]);
             staminaFly = Instantiate(staminaObj, GameObject.Find("Canvas").transform);
             staminaFly.SetActive(false);
         }
@@ -155,7 +155,7 @@ public class ShoppingSuccessPanel : MonoBehaviour
     /// <param name="sprite"></param>
     /// <param name="text"></param>
     /// <returns></returns>
-    private GameObject CreatContentObj(Sprite sprite, int text)
+    private GameObject CreateContentObj(Sprite sprite, int text)
     {
         GameObject instance = Instantiate(contentObj.gameObject, content);
         instance.GetComponent<ContentObj>().SetImage(sprite, text.ToString());
@@ -173,11 +173,11 @@ public class ShoppingSuccessPanel : MonoBehaviour
     /// <summary>
     /// 设置内容
     /// </summary>
-    /// <param name="awardPanleContent"></param>
+    /// <param name="awardPanelContent"></param>
     /// <returns></returns>
-    public ShoppingSuccessPanel SetAwardsContent(AwardsForPlayer awardPanleContent)
+    public ShoppingSuccessPanel SetAwardsContent(AwardsForPlayer awardPanelContent)
     {
-        this.m_awardPanle = awardPanleContent;
+        this.m_awardPanel = awardPanelContent;
         return this;
     }
     /// <summary>

@@ -103,7 +103,7 @@ public class StoreItemCtr : StoreItem
     /// Holds the reward amounts passed to the popup; InitThisItemInfo and RefreshItemInfo rebuild
     /// it, and it stays unset for package items.
     /// </summary>
-    private AwardsForPlayer awardPanleContent;
+    private AwardsForPlayer awardPanelContent;
     /// <summary>
     /// OnRedeemSuccess is captured once in InitGoods, so later list reloads do not change it.
     /// </summary>
@@ -223,7 +223,7 @@ public class StoreItemCtr : StoreItem
     private void PopOutShoppingDetails()
     {
         AudioManager.Instance.Play(AudioModel.SE.buy);
-        // The reload only changes itemInfo, so the popup still shows the awardPanleContent built
+        // The reload only changes itemInfo, so the popup still shows the awardPanelContent built
         // earlier; BuyGoods later rebuilds it from the reloaded data, doubled as InitThisItemInfo does.
         RegetStoreUIListItem();
         if(thisItemType == ItemType.diamond)
@@ -232,19 +232,19 @@ public class StoreItemCtr : StoreItem
             // GotoEnterGame instead of waiting for a screen tap.
             if (!CanvasRoot.Instance.FromEnterGame())
             {
-                shopSuccessPanel.SetActive().SetAwardsContent(awardPanleContent).SetContentsImageInfo().FullScreenClick.AddListener(() =>
+                shopSuccessPanel.SetActive().SetAwardsContent(awardPanelContent).SetContentsImageInfo().FullScreenClick.AddListener(() =>
                 {
                     BuyGoods();
                 });
             }
             else
             {
-                shopSuccessPanel.SetActive().SetAwardsContent(awardPanleContent).SetContentsImageInfo().GotoEnterGame();
+                shopSuccessPanel.SetActive().SetAwardsContent(awardPanelContent).SetContentsImageInfo().GotoEnterGame();
             }
         }
         else
         {
-            shopSuccessPanel.SetActive().SetAwardsContent(awardPanleContent).SetContentsImageInfo().FullScreenClick.AddListener(() =>
+            shopSuccessPanel.SetActive().SetAwardsContent(awardPanelContent).SetContentsImageInfo().FullScreenClick.AddListener(() =>
             {
                 BuyGoods();
             });
@@ -279,8 +279,8 @@ public class StoreItemCtr : StoreItem
                 text_price.text = storeUIListItem.priceString.ToString();
                 objHot.SetActive(storeUIListItem.isDouble);
 
-                awardPanleContent = new AwardsForPlayer();
-                awardPanleContent.contentInfoDic.Add(AwardsForPlayer.AwardItem.coin, total_coin);
+                awardPanelContent = new AwardsForPlayer();
+                awardPanelContent.contentInfoDic.Add(AwardsForPlayer.AwardItem.coin, total_coin);
                 break;
             case ItemType.diamond:
                 int total_diamond = storeUIListItem.isDouble ? storeUIListItem.pack.diamondReward * 2 : storeUIListItem.pack.diamondReward;
@@ -288,8 +288,8 @@ public class StoreItemCtr : StoreItem
                 text_price.text = storeUIListItem.priceString.ToString();
                 objHot.SetActive(storeUIListItem.isDouble);
 
-                awardPanleContent = new AwardsForPlayer();
-                awardPanleContent.contentInfoDic.Add(AwardsForPlayer.AwardItem.diamond, total_diamond);
+                awardPanelContent = new AwardsForPlayer();
+                awardPanelContent.contentInfoDic.Add(AwardsForPlayer.AwardItem.diamond, total_diamond);
                 break;
             case ItemType.package:
                 // Package items get no labels and no popup content.
@@ -307,16 +307,16 @@ public class StoreItemCtr : StoreItem
                 text1.text = storeUIListItem.pack.goldReward.ToString();
                 text_price.text = storeUIListItem.priceString.ToString();
 
-                awardPanleContent = new AwardsForPlayer();
-                awardPanleContent.contentInfoDic.Add(AwardsForPlayer.AwardItem.coin, storeUIListItem.isDouble ? storeUIListItem.pack.goldReward * 2 : storeUIListItem.pack.goldReward);
+                awardPanelContent = new AwardsForPlayer();
+                awardPanelContent.contentInfoDic.Add(AwardsForPlayer.AwardItem.coin, storeUIListItem.isDouble ? storeUIListItem.pack.goldReward * 2 : storeUIListItem.pack.goldReward);
 
                 objHot.SetActive(storeUIListItem.isDouble);
                 break;
             case ItemType.diamond:
                 text1.text = storeUIListItem.pack.diamondReward.ToString();
                 text_price.text = storeUIListItem.priceString.ToString();
-                awardPanleContent = new AwardsForPlayer();
-                awardPanleContent.contentInfoDic.Add(AwardsForPlayer.AwardItem.diamond, storeUIListItem.isDouble ? storeUIListItem.pack.diamondReward * 2 : storeUIListItem.pack.diamondReward);
+                awardPanelContent = new AwardsForPlayer();
+                awardPanelContent.contentInfoDic.Add(AwardsForPlayer.AwardItem.diamond, storeUIListItem.isDouble ? storeUIListItem.pack.diamondReward * 2 : storeUIListItem.pack.diamondReward);
 
                 objHot.SetActive(storeUIListItem.isDouble);
                 break;
