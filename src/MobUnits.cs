@@ -22,7 +22,7 @@ public class RangerUnit: BaseUnit
     /// <summary>
     /// Counts turns since the last shot and is reset to 0 when a shot is allowed.
     /// </summary>
-    private int coolDownProgess;
+    private int coolDownProgress;
     
     public float fireDelay = 0.4f;
 
@@ -58,11 +58,11 @@ public class RangerUnit: BaseUnit
         }
         // Post-increment: with shootCoolDown 2, successive in-range calls read 0, 1 and 2, and
         // only the third passes, so a ranger fires every shootCoolDown + 1 turns.
-        if (coolDownProgess++ < shootCoolDown)
+        if (coolDownProgress++ < shootCoolDown)
         {
             return false;
         }
-        coolDownProgess = 0;
+        coolDownProgress = 0;
 
         return true;
     }
@@ -76,7 +76,7 @@ public class RangerUnit: BaseUnit
         }
         // Looks one turn ahead without counting. It passes once the counter reaches shootCoolDown
         // - 1, one call before CheckAttackCondition would pass, and leaves the counter as it is.
-        if (coolDownProgess + 1 < shootCoolDown)
+        if (coolDownProgress + 1 < shootCoolDown)
         {
             return false;
         }

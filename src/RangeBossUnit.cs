@@ -9,7 +9,7 @@ public class RangeBossUnit : BaseBossUnit
     public float shootRange;
     [Tooltip("隔几回合射击一次")]
     public int shootCoolDown;
-    private int coolDownProgess;
+    private int coolDownProgress;
     public Transform gunPoint;
     public AudioClip shootSound;
     public GameObject bulletPrefab;
@@ -49,13 +49,13 @@ public class RangeBossUnit : BaseBossUnit
         }
         else
         {
-            if (coolDownProgess++ < shootCoolDown)
+            if (coolDownProgress++ < shootCoolDown)
             {
                 return false;
             }
             else
             {
-                coolDownProgess = 0;
+                coolDownProgress = 0;
                 return true;
             }
         }
