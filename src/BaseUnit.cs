@@ -122,7 +122,7 @@ public class BaseUnit : MonoBehaviour
         buffMgr = new BuffMgr(this, MAX_BUFF_INSTANCE);
     }
 
-    private int InitEnemeyBaseHp(int PlayerAtk, int PlayerBallNum)
+    private int InitEnemyBaseHp(int PlayerAtk, int PlayerBallNum)
     {
         return PlayerAtk * PlayerBallNum;
 
