@@ -637,6 +637,6 @@ public class BaseUnit : MonoBehaviour
     private IEnumerator _ReturnEffect(Transform effect, float delay)
     {
         yield return new WaitForSeconds(delay);
-        effect.parent = (PathologicalGames.PoolManager.Pools["sfxPool"] as PathologicalGames.SpawnPool).transform;
+        effect.parent = PathologicalGames.PoolManager.Pools["sfxPool"].transform;
     }
 }
