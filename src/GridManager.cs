@@ -103,16 +103,16 @@ public class GridManager : MonoBehaviour {
 	}
 
 	internal void removeEnemy(GameObject gameObject) {
-		BaseUnit c = gameObject.GetComponent<BaseUnit>();
+		BaseUnit unit = gameObject.GetComponent<BaseUnit>();
 
 
 		// 宝藏---
 
-		if(c is TreasureChestUnit) {
+		if(unit is TreasureChestUnit) {
 
 		} else {
 
-			int energyCount = c.energy / 5;
+			int energyCount = unit.energy / 5;
 			if(energyCount > 0 && GameContext.Instance.GetUserProfiles().curLevelIndex > 3) {
 				for (int i = 0; i < energyCount; ++i) {
 					TestGameManager.instance.CreateEnergyParticle(gameObject.transform.position, gzpaneltran);
@@ -120,8 +120,8 @@ public class GridManager : MonoBehaviour {
 			}
 		}
 		
-		if (enemyList.Contains(c)) {
-			enemyList.Remove(c);
+		if (enemyList.Contains(unit)) {
+			enemyList.Remove(unit);
 			Destroy(gameObject);
 
 			if (enemyList.Count == 0) { // 强行切下一轮
