@@ -3,15 +3,15 @@ using UnityEngine;
 public class BuffMgr
 {
     private BuffEntity[] buffArray;
-    private readonly int lenth;
+    private readonly int length;
 
     private int curIndex;
 
     public BuffMgr(BaseUnit t, int len)
     {
         target = t;
-        lenth = len;
-        buffArray = new BuffEntity[lenth];
+        length = len;
+        buffArray = new BuffEntity[length];
     }
 
     public BaseUnit target { get; set; }
@@ -19,7 +19,7 @@ public class BuffMgr
     public bool AddBuff(BuffEntity buf)
     {        
         buf.Index = -1;
-        for (int i = 0; i < lenth; i++)
+        for (int i = 0; i < length; i++)
         {
             if (buffArray[i] == null)
             {
@@ -50,7 +50,7 @@ public class BuffMgr
 
     public void RemoveAll()
     {
-        for (int i = 0; i < lenth; i++)
+        for (int i = 0; i < length; i++)
         {
             if (buffArray[i] != null)
             {
@@ -62,7 +62,7 @@ public class BuffMgr
 
     public void UpdateAll()
     {
-        for (int i = 0; i < lenth; i++)
+        for (int i = 0; i < length; i++)
         {
             if (buffArray[i] != null)
             {
@@ -74,7 +74,7 @@ public class BuffMgr
 
     public bool  IsBuffExist(BuffTemplate.BuffType type)
     {
-        for (int i = 0; i < lenth; i++)
+        for (int i = 0; i < length; i++)
         {
             if (this.buffArray[i] != null && this.buffArray[i].getType() == type)
             {
