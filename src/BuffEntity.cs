@@ -51,8 +51,8 @@ public class BuffEntity
 
         if (buffTempl.endEffectName != null && buffTempl.endEffectName != string.Empty)
         {
-            Transform param = PoolManager.Pools["sfxPool"].Spawn(buffTempl.endEffectName, target.transform.position, target.transform.rotation);
-            PoolManager.Pools["sfxPool"].Despawn(param, 0.9f);
+            Transform endEffect = PoolManager.Pools["sfxPool"].Spawn(buffTempl.endEffectName, target.transform.position, target.transform.rotation);
+            PoolManager.Pools["sfxPool"].Despawn(endEffect, 0.9f);
         }
         buffTempl.OnRemove(target);
     }
