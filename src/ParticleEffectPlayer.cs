@@ -104,9 +104,9 @@ public class ParticleEffectPlayer : MonoBehaviour
         }
     }
 
-    public void Stop(float mil)
+    public void Stop(float delay)
     {
-        Invoke("Stop", mil);
+        Invoke("Stop", delay);
     }
 
     public void Roate(float rad)
