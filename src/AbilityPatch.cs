@@ -14,8 +14,7 @@ public class AbilityPatch : ScriptableObject
         {
             if (abilityModifers[i] != null)
             {
-                AbilityModifier m = abilityModifers[i];
-                m.OnActive(skill);
+                abilityModifers[i].OnActive(skill);
             }
         }
     }

@@ -34,8 +34,7 @@ public class AbilityTrigger : ScriptableObject
             BuffTemplate b = abilityBuffs[i];
             if (b != null)
             {
-                BuffEntity be = new BuffEntity(b);
-                unit.AddBuff(be);
+                unit.AddBuff(new BuffEntity(b));
             }
         }	
     }
