@@ -6,7 +6,6 @@ public class HpDecreaseHalfEvent : AbilityEvent
     public string skillname = "arcane";
     public override void OnEventTriggered(BaseUnit target)
     {
-        int hpDecrease = target.Currenthp / 2;
-        target.takeDamage(skillname, hpDecrease, Vector2.zero, false);
+        target.takeDamage(skillname, target.Currenthp / 2, Vector2.zero, false);
     }
 }

@@ -7,7 +7,6 @@ public class SplashDamageEvent : AbilityEvent
     public string skillname = "lightning";
     public override void OnEventTriggered(BaseUnit target)
     {
-        int hpDecrease = BulletsManager.instance.curSkill.Damage;
-        target.takeDamage(skillname, hpDecrease, Vector2.zero, false);
+        target.takeDamage(skillname, BulletsManager.instance.curSkill.Damage, Vector2.zero, false);
     }
 }
