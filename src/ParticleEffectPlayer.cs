@@ -40,8 +40,7 @@ public class ParticleEffectPlayer : MonoBehaviour
 
         for (var i = 0; i < renderers.Length; i++)
         {
-            var renderer = renderers[i];
-            renderer.sortingOrder += value;
+            renderers[i].sortingOrder += value;
         }
     }
 
@@ -55,8 +54,7 @@ public class ParticleEffectPlayer : MonoBehaviour
 
         for (var i = 0; i < effects.Length; i++)
         {
-            var effect = effects[i];
-            var main = effect.main;
+            var main = effects[i].main;
             if (main.loop) {
                 return -1;
             }
@@ -80,8 +78,7 @@ public class ParticleEffectPlayer : MonoBehaviour
 
         for (var i = 0; i < effects.Length; i++)
         {
-            var effect = effects[i];
-            effect.Play();
+            effects[i].Play();
         }
     }
 
@@ -99,8 +96,7 @@ public class ParticleEffectPlayer : MonoBehaviour
 
         for (var i = 0; i < effects.Length; i++)
         {
-            var effect = effects[i];
-            effect.Stop();
+            effects[i].Stop();
         }
     }
 
@@ -118,8 +114,7 @@ public class ParticleEffectPlayer : MonoBehaviour
 
         for (var i = 0; i < effects.Length; i++)
         {
-            var effect = effects[i];
-            var main = effect.main;
+            var main = effects[i].main;
             main.startRotation = rad;
         }
     }
