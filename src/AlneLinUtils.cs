@@ -24,7 +24,7 @@ public class AlneLinUtils
         worldPos.z = 0;
         return worldPos;
     }
-    public static Vector3 CalculateCubicBezierPoint(float t, Vector3 p0, Vector3 p1, Vector3 p2)
+    public static Vector3 CalculateQuadraticBezierPoint(float t, Vector3 p0, Vector3 p1, Vector3 p2)
     {
         // A quadratic Bezier curve is defined as follows:
         // B(t) = (1 - t)^2 * p0 + 2 * (1 - t) * t * p1 + t^2 * p2
@@ -35,16 +35,16 @@ public class AlneLinUtils
         float oneMinusTSquared = oneMinusT * oneMinusT;
 
         // Calculate each term of the formula
-        Vector3 term0 = oneMinusTSquared * p0;
-        term0 += 2 * oneMinusT * t * p1;
+        Vector3 point = oneMinusTSquared * p0;
+        point += 2 * oneMinusT * t * p1;
         // At t = 0.5 the weights for p0, p1 and p2 are 0.25, 0.5 and 0.25.
-        term0 += tSquared * p2;
+        point += tSquared * p2;
 
         // Return the result
-        return term0;
+        return point;
     }
 
-    public static Vector3[] GetBeizerList(Vector3 startPoint, Vector3 controlPoint, Vector3 endPoint, int segmentNum)
+    public static Vector3[] GetBezierList(Vector3 startPoint, Vector3 controlPoint, Vector3 endPoint, int segmentNum)
     {
         Vector3[] path = new Vector3[segmentNum];
         // Samples t from 1/n up to 1, so the start point is left out and the last entry equals
@@ -53,8 +53,7 @@ public class AlneLinUtils
         for (int i = 1; i <= segmentNum; i++)
         {
             float t = i / (float)segmentNum;
-            Vector3 pixel = CalculateCubicBezierPoint(t, startPoint, controlPoint, endPoint);
-            path[i - 1] = pixel;
+            path[i - 1] = CalculateQuadraticBezierPoint(t, startPoint, controlPoint, endPoint);
             Debug.Log(path[i - 1]);
         }
         return path;

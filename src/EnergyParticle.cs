@@ -79,7 +79,7 @@ public class EnergyParticle : MonoBehaviour
     /// <returns></returns>
     private Vector3 CalcCurrentPoint()
     {
-        return AlneLinUtils.CalculateCubicBezierPoint(
+        return AlneLinUtils.CalculateQuadraticBezierPoint(
             (segmentCount * 1.0f) / segment,
            startPoint, controlPoint, endPoint);
     }
