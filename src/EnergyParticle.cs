@@ -33,21 +33,21 @@ public class EnergyParticle : MonoBehaviour
     /// <summary>
     /// 初始化参数
     /// </summary>
-    /// <param name="s">起始点坐标</param>
-    /// <param name="e">终点</param>
-    public void Init(Vector3 s, Transform e)
+    /// <param name="start">起始点坐标</param>
+    /// <param name="end">终点</param>
+    public void Init(Vector3 start, Transform end)
     {
         //设置到起始坐标
-        transform.position = s;
+        transform.position = start;
 
         segmentCount = 1;
 
-        startPoint = s;
+        startPoint = start;
         //控制点在起始点附近
-        Vector3 random = Random.insideUnitCircle * this.random;
-        controlPoint = s + random;
-        endTran = e;
-        endPoint = e.position;
+        Vector3 offset = Random.insideUnitCircle * random;
+        controlPoint = start + offset;
+        endTran = end;
+        endPoint = end.position;
 
         startPoint.z = 0;
         controlPoint.z = 0;
