@@ -43,7 +43,7 @@ public class Bullet : MonoBehaviour
 
     public int damage = 1;
 
-    public void Instiate(BulletSkill bulletSkill) {
+    public void Init(BulletSkill bulletSkill) {
         BallRb2d = GetComponent<Rigidbody2D>();
         visualEffect = GetComponent<ParticleEffectPlayer>();
         this.bulletSkill = bulletSkill;

@@ -40,7 +40,7 @@ public class BulletSkill : SimpleSkill {
         for (int i = 0; i < length; i++)
         {
             Bullet b = GameObject.Instantiate(bulletsPrefab).GetComponent<Bullet>();
-            b.Instiate(this);
+            b.Init(this);
             b.OnHit = OnNormalHit;
             b.type = Bullet.bulletType.normal;
             b.damage = Damage;
@@ -62,7 +62,7 @@ public class BulletSkill : SimpleSkill {
             for (int i = 0; i < def; i++)
             {
                 Bullet b = GameObject.Instantiate(bulletsPrefab).GetComponent<Bullet>();
-                b.Instiate(this);
+                b.Init(this);
                 b.OnHit = OnNormalHit;
                 b.type = Bullet.bulletType.normal;
                 if (normalBullets != null 
@@ -87,7 +87,7 @@ public class BulletSkill : SimpleSkill {
         for (int i = 0; i < length; i++)
         {
             Bullet b = GameObject.Instantiate(superBulletPrefab).GetComponent<Bullet>();
-            b.Instiate(this);
+            b.Init(this);
             b.OnHit = OnSuperHit;
             b.type = Bullet.bulletType.ultra;
 
@@ -118,7 +118,7 @@ public class BulletSkill : SimpleSkill {
             for (int i = 0; i < def; i++)
             {
                 Bullet b = GameObject.Instantiate(superBulletPrefab).GetComponent<Bullet>();
-                b.Instiate(this);
+                b.Init(this);
                 b.OnHit = OnSuperHit;
                 b.type = Bullet.bulletType.ultra;
                 if (superBullets != null 
