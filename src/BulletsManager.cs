@@ -199,15 +199,15 @@ public class BulletsManager : MonoBehaviour
 
     }
 
-    internal void OnBulletOut(Bullet testBall)
+    internal void OnBulletOut(Bullet bullet)
     {
         if (NoneBulletsRecycled())
         {
-            TestGameManager.instance.saveInitPosRot(testBall.transform);
+            TestGameManager.instance.saveInitPosRot(bullet.transform);
         }
 
         //destroy ball here
-        testBall.resetBall();
+        bullet.resetBall();
 
         totalDeactiveBullets++;
         //如果所有方块都回收，开始下一个回合
