@@ -77,7 +77,7 @@ public class SimpleSkill : MonoBehaviour {
         EnergyCost = defaultEnergyCost;
         useLimit = GameContext.Instance.GetUserProfiles().skillAmount;
         targets = new List<BaseUnit>();
-        skillArea = transform.Find("Range").gameObject as GameObject;
+        skillArea = transform.Find("Range").gameObject;
         targetArea = skillArea.GetComponent<SkillAreaTrigger>();
         targetArea.stopScanning();
         patchedList = new List<AbilityPatch>();

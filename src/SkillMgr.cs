@@ -29,11 +29,11 @@ public class SkillMgr : MonoBehaviour {
     }
 	// Use this for initialization
 	void Start () {
-        GameObject skillObj1 = Instantiate(skillPrefab1) as GameObject;
+        GameObject skillObj1 = Instantiate(skillPrefab1);
         skill1 = skillObj1.GetComponent<SimpleSkill>();
-        GameObject skillObj2 = Instantiate(skillPrefab2) as GameObject;
+        GameObject skillObj2 = Instantiate(skillPrefab2);
         skill2 = skillObj2.GetComponent<SimpleSkill>();
-        GameObject skillObj3 = Instantiate(skillPrefab3) as GameObject;
+        GameObject skillObj3 = Instantiate(skillPrefab3);
         skill3 = skillObj3.GetComponent<SimpleSkill>();
 
         skillObj1.transform.parent = transform;
