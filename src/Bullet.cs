@@ -101,8 +101,7 @@ public class Bullet : MonoBehaviour
     private void AdjustBallRotation()
     {
         float angle = Vector2.SignedAngle(Vector2.up, BallRb2d.velocity);
-        Quaternion newRot = Quaternion.Euler(0, 0, angle);
-        transform.rotation = newRot;
+        transform.rotation = Quaternion.Euler(0, 0, angle);
     }
 
     private void resetInitPosRot()
