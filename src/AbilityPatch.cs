@@ -8,7 +8,7 @@ public class AbilityPatch : ScriptableObject
     public AbilityModifier[] abilityModifers;
     public AbilityTrigger[] abilityTriggers;
 
-    public void ApplyModifers(SimpleSkill skill)
+    public void ApplyModifiers(SimpleSkill skill)
     {
         for(int i = 0; i < abilityModifers.Length; i++)
         {

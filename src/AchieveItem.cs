@@ -64,7 +64,7 @@ public class AchieveItem : ITextFormatter, IComparable<AchieveItem>
 		achievementsSort = GetComponentInParent<AchievementsSort>();
 
 		GetRewardBtn.onClick.AddListener (() => {
-			itlistItem.OnCompleteCurrentAcheve ();
+			itlistItem.OnCompleteCurrentAchieve ();
 
 			AudioManager.Instance.Play (AudioEvent.UI_PLAYERGETASSET);
 

@@ -11,7 +11,7 @@ public class AchieveListItem
 	public int currentValue;
 	public AchievementReward reward;
 
-	public Action OnCompleteCurrentAcheve;
+	public Action OnCompleteCurrentAchieve;
 
 	public override string ToString ()
 	{

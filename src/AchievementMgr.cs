@@ -36,56 +36,56 @@ public class AchievementMgr : ScriptableObject
 		
 		List<AchieveListItem> list = new List<AchieveListItem> ();
 		AchieveListItem achieveItem = GetCurrentAchieveItemInfo(profile.CompletedLevel,completeLevel);
-		achieveItem.OnCompleteCurrentAcheve = delegate() {
+		achieveItem.OnCompleteCurrentAchieve = delegate() {
 			profile.CompletedLevel++;
             CompleteAchieve(profile.CompletedLevel, completeLevel);
 		};
 		list.Add (achieveItem);
 
 		achieveItem = GetCurrentAchieveItemInfo (profile.CompletedPerfectLevel, perfectCompleteLevel);
-		achieveItem.OnCompleteCurrentAcheve = delegate() {
+		achieveItem.OnCompleteCurrentAchieve = delegate() {
 			profile.CompletedPerfectLevel++;
 			CompleteAchieve (profile.CompletedPerfectLevel, perfectCompleteLevel);
 		};
 		list.Add (achieveItem);
 
 		achieveItem = GetCurrentAchieveItemInfo (profile.CompletedkillMonsters, killMob);
-		achieveItem.OnCompleteCurrentAcheve = delegate() {
+		achieveItem.OnCompleteCurrentAchieve = delegate() {
 			profile.CompletedkillMonsters++;
 			CompleteAchieve (profile.CompletedkillMonsters,killMob);
 		};
 		list.Add (achieveItem);
 
 		achieveItem = GetCurrentAchieveItemInfo (profile.CompletedComboTimes, combo);
-		achieveItem.OnCompleteCurrentAcheve = delegate() {
+		achieveItem.OnCompleteCurrentAchieve = delegate() {
 			profile.CompletedComboTimes++;
 			CompleteAchieve (profile.CompletedComboTimes, combo);
 		};
 		list.Add (achieveItem);
 
 		achieveItem = GetCurrentAchieveItemInfo (profile.CompletedGainGold, gainGold);
-		achieveItem.OnCompleteCurrentAcheve = delegate() {
+		achieveItem.OnCompleteCurrentAchieve = delegate() {
 			profile.CompletedGainGold++;
 			CompleteAchieve (profile.CompletedGainGold, gainGold);
 		};
 		list.Add (achieveItem);
 
 		achieveItem = GetCurrentAchieveItemInfo (profile.CompletedUpgradeTimes, upgrade);
-		achieveItem.OnCompleteCurrentAcheve = delegate() {
+		achieveItem.OnCompleteCurrentAchieve = delegate() {
 			profile.CompletedUpgradeTimes++;
 			CompleteAchieve (profile.CompletedUpgradeTimes,upgrade);
 		};
 		list.Add (achieveItem);
 
 		achieveItem = GetCurrentAchieveItemInfo (profile.CompletedLearnGZ, learnGZ);
-		achieveItem.OnCompleteCurrentAcheve = delegate() {
+		achieveItem.OnCompleteCurrentAchieve = delegate() {
 			profile.CompletedLearnGZ++;
 			CompleteAchieve (profile.CompletedLearnGZ, learnGZ);
 		};
 		list.Add (achieveItem);
 
 		achieveItem = GetCurrentAchieveItemInfo (profile.CompletedLearnSpell, learnSpell);
-		achieveItem.OnCompleteCurrentAcheve = delegate() {
+		achieveItem.OnCompleteCurrentAchieve = delegate() {
 			profile.CompletedLearnSpell++;
 			CompleteAchieve (profile.CompletedLearnSpell, learnSpell);
 		};

@@ -282,24 +282,24 @@ public class BaseUnit : MonoBehaviour
 
         if (isCritical)
         {
-            HitEffectManager.instance.PlayDamgeNumber(transform, ballDamage, Color.red);
+            HitEffectManager.instance.PlayDamageNumber(transform, ballDamage, Color.red);
         }
         else
         {
             if (skillname == "arcane")
             {
                 tryArcaneHit();
-                HitEffectManager.instance.PlayDamgeNumber(transform, ballDamage, new Color(0.539f, 0.167f, 0.882f));
+                HitEffectManager.instance.PlayDamageNumber(transform, ballDamage, new Color(0.539f, 0.167f, 0.882f));
             }
             else if (skillname == "fire")
             {
                 tryFireHit();
-                HitEffectManager.instance.PlayDamgeNumber(transform, ballDamage, new Color(1, 0.843f, 0));
+                HitEffectManager.instance.PlayDamageNumber(transform, ballDamage, new Color(1, 0.843f, 0));
             }
             else
             {
                 tryHit();
-                HitEffectManager.instance.PlayDamgeNumber(transform, ballDamage, new Color(0.117f, 0.564f, 1));
+                HitEffectManager.instance.PlayDamageNumber(transform, ballDamage, new Color(0.117f, 0.564f, 1));
             }
         }
 
@@ -354,11 +354,11 @@ public class BaseUnit : MonoBehaviour
 
         if (isCritical)
         {
-            HitEffectManager.instance.PlayDamgeNumber(transform, ballDamage,Color.red);
+            HitEffectManager.instance.PlayDamageNumber(transform, ballDamage,Color.red);
         }
         else
         {
-             HitEffectManager.instance.PlayDamgeNumber(transform, ballDamage);
+             HitEffectManager.instance.PlayDamageNumber(transform, ballDamage);
         }
 
         
@@ -391,7 +391,7 @@ public class BaseUnit : MonoBehaviour
 
     internal void takeBufDmg(int dmg)
     {
-        HitEffectManager.instance.PlayDamgeNumber(transform, dmg);
+        HitEffectManager.instance.PlayDamageNumber(transform, dmg);
         currenthp -= dmg;
 
 

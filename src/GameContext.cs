@@ -640,7 +640,7 @@ public class GameContext : MonoBehaviour
 			return resArray;
 	}
 
-  public int GetHitstoryStar(int levelIndex)
+  public int GetHistoryStar(int levelIndex)
   {
       var arr = this.GetLevelResultStringArray();
 
@@ -658,7 +658,7 @@ public class GameContext : MonoBehaviour
       int star;
       var res = curLevelResult.GetStar(out star);
 
-      int history_star = GetHitstoryStar(userProfiles.curGameLevelIndex);
+      int history_star = GetHistoryStar(userProfiles.curGameLevelIndex);
       if (star > 0 && history_star<=0)
       {
           OnLevelCompleted(userProfiles.curGameLevelIndex);
@@ -799,7 +799,7 @@ public class GameContext : MonoBehaviour
 			return false;
 	}
 		
-	public bool DeDuctStamina(int need)
+	public bool DeductStamina(int need)
 	{
 			need = levelDatas [userProfiles.curGameLevelIndex].stamina;
 			if (CheckStamina (need)) {
@@ -910,7 +910,7 @@ public class GameContext : MonoBehaviour
 		/// <summary>
 		///使用奥大招
 		/// </summary>
-		public void OnSpellArcance()
+		public void OnSpellArcane()
 		{
 				this.achievementProfiles.useArcaneSpellTimes += 1;
 				Debug.Log("成就记录更新：使用奥技能 " + achievementProfiles.useArcaneSpellTimes);

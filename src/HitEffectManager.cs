@@ -189,7 +189,7 @@ public class HitEffectManager : MonoBehaviour
 		});
 	}
 
-	public void PlayDamgeNumber(Transform tran, int dmg)
+	public void PlayDamageNumber(Transform tran, int dmg)
 	{
 		Vector2 screenPos = RectTransformUtility.WorldToScreenPoint(Camera.main, tran.position) + Vector2.up * 40;
 		Vector3 worldPos = Vector3.zero;
@@ -209,7 +209,7 @@ public class HitEffectManager : MonoBehaviour
 		});
 	}
 
-	public void PlayDamgeNumber(Transform tran, int dmg, Color color)
+	public void PlayDamageNumber(Transform tran, int dmg, Color color)
 	{
 		Vector2 screenPos = RectTransformUtility.WorldToScreenPoint(Camera.main, tran.position) + Vector2.up * 50;
 		Vector3 worldPos = Vector3.zero;

@@ -147,7 +147,7 @@ public class LevelResult
         int curStar;
         GetStar(out curStar);
         GameContext ctx = GameContext.Instance;
-        int HisStar = ctx.GetHitstoryStar(ctx.GetUserProfiles().curGameLevelIndex); //历史星级
+        int HisStar = ctx.GetHistoryStar(ctx.GetUserProfiles().curGameLevelIndex); //历史星级
 
         if (curStar <= HisStar)
         {

@@ -217,7 +217,7 @@ public class SelectSkillPanel : ITextFormatter, ITextFormatterDynamic
         {
             // Charges 2 stamina. On failure the UI state is stored and the buy panel opens, and
             // enterGame stays false so the button works again.
-            if (!GameContext.Instance.DeDuctStamina(2))
+            if (!GameContext.Instance.DeductStamina(2))
             {
                 Debug.Log("Not Stamina To Play Game...");
                 CanvasRoot.Instance.StoreTotalUIState();

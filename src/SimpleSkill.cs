@@ -50,7 +50,7 @@ public class SimpleSkill : MonoBehaviour {
     }
     public void Patch(AbilityPatch patch)
     {
-        patch.ApplyModifers(this);
+        patch.ApplyModifiers(this);
         if(patch.abilityTriggers.Length>0)
         {
             for (int x = patchedList.Count-1; x >=0; x--)
@@ -112,7 +112,7 @@ public class SimpleSkill : MonoBehaviour {
         if(skillName == "fire") {
             GameContext.Instance.OnSpellFire();
         } else if(skillName =="arcane") {
-            GameContext.Instance.OnSpellArcance();
+            GameContext.Instance.OnSpellArcane();
         } else {
             GameContext.Instance.OnSpellLightning();
         } 

@@ -536,7 +536,7 @@ public class WinLosePaneCallBack : MonoBehaviour
         }
         else
         {
-            if (!GameContext.Instance.DeDuctStamina(2))
+            if (!GameContext.Instance.DeductStamina(2))
             {
                 Debug.Log("Not Stamina To Play Game...");
                 OpenBuyHpPanel();

@@ -85,7 +85,7 @@ public class AchievementTests : GameTest
             AchieveListItem next = kills();
             Assert.Equal(step, next.level);
             Assert.True(next.isComplete);
-            next.OnCompleteCurrentAcheve();
+            next.OnCompleteCurrentAchieve();
         }
         AchieveListItem done = kills();
         Assert.True(done.isAllComplete);
