@@ -92,7 +92,7 @@ public class BattlePausePanel : MonoBehaviour
         {
             YesButton.onClick.AddListener(delegate
             {
-                ConfirmExcit();
+                ConfirmExit();
                 AudioManager.Instance.Play(0);
             });
             NoButton.onClick.AddListener(delegate
@@ -145,7 +145,7 @@ public class BattlePausePanel : MonoBehaviour
         YesButton.onClick.RemoveAllListeners();
         YesButton.onClick.AddListener(delegate
         {
-            ConfirmExcit();
+            ConfirmExit();
         });
 
         SetConfirmWindow(true);
@@ -155,7 +155,7 @@ public class BattlePausePanel : MonoBehaviour
             SetConfirmWindow(false);
         });
     }
-    void ConfirmExcit()
+    void ConfirmExit()
     {
         Time.timeScale = 1;
         TestGameManager.instance.StopAllCoroutines();

@@ -426,15 +426,15 @@ public class WinLosePaneCallBack : MonoBehaviour
 
             AllFlyingAssetFinished = () =>
             {
-                ExcitGame();
+                ExitGame();
             };
         }
         else
         {
-            ExcitGame();
+            ExitGame();
         }
 
-        HasExcitCurrentGame(true);
+        HasExitCurrentGame(true);
     }
 
     bool hasClickExit = false;
@@ -443,12 +443,12 @@ public class WinLosePaneCallBack : MonoBehaviour
     [ContextMenuItem("看广告得金币", "FlyingADCoin")]
     public string watchADGetCoin;
 
-    private void HasExcitCurrentGame(bool exit)
+    private void HasExitCurrentGame(bool exit)
     {
         hasClickExit = exit;
     }
 
-    private void ExcitGame()
+    private void ExitGame()
     {
         FenreVik.AreAnalyticsUnityClient.AresDesignEvent("ClickNextgamelevel");
         if (GameContext.Instance.admgr.IsInterstitialAdAvailable()&&TestGameManager.instance.isLose)
@@ -500,13 +500,13 @@ public class WinLosePaneCallBack : MonoBehaviour
         {
             FenreVik.AreAnalyticsUnityClient.AresDesignEvent("ClickLoseRetart");
 
-            HasExcitCurrentGame(true);
+            HasExitCurrentGame(true);
 
             RestartGame();
             if (!hasClickExit) return;
         }
 
-        HasExcitCurrentGame(true);
+        HasExitCurrentGame(true);
     }
     #endregion
 
@@ -540,7 +540,7 @@ public class WinLosePaneCallBack : MonoBehaviour
             {
                 Debug.Log("Not Stamina To Play Game...");
                 OpenBuyHpPanel();
-                HasExcitCurrentGame(false);
+                HasExitCurrentGame(false);
                 return;
             }
 
@@ -729,7 +729,7 @@ public class WinLosePaneCallBack : MonoBehaviour
         {
             Replay3StarAnima();
 
-            RefershTo3Star();
+            RefreshTo3Star();
 
             AchievementReward reward = TestGameManager.instance.currentLevelResult.GetReward(3);
             SetAwardDetail(reward.diamondReward, reward.goldReward, reward.bookPageReward, reward.dmgStone, reward.hpStone, reward.effectStone);
@@ -745,7 +745,7 @@ public class WinLosePaneCallBack : MonoBehaviour
         }
     }
 
-    void RefershTo3Star()
+    void RefreshTo3Star()
     {
         GameContext.Instance.SetLevelResult3Stars();
 
