@@ -6,7 +6,7 @@ public class BattlePauseButton : MCSingleton.Singleton<BattlePauseButton>
     public GameObject battlePausePanel;
     public void OnClick()
     {
-        AudioManager.Instance.Play(0);
+        AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
 
         battlePausePanel.SetActive(true);
         Time.timeScale = 0;

@@ -51,7 +51,7 @@ public class BattlePausePanel : MonoBehaviour
 
             Camera.main.GetComponent<AudioSource>().enabled = clickMusicCounts == -1 ? false : true;
 
-            AudioManager.Instance.Play(0);
+            AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
         });
 
         music_Sound.buttonMusicOff.onClick.AddListener(() =>
@@ -61,7 +61,7 @@ public class BattlePausePanel : MonoBehaviour
             PlayerPrefs.SetInt("Music", clickMusicCounts);//保存用户设定
             Camera.main.GetComponent<AudioSource>().enabled = clickMusicCounts == -1 ? false : true;
 
-            AudioManager.Instance.Play(0);
+            AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
 
 
         });
@@ -75,7 +75,7 @@ public class BattlePausePanel : MonoBehaviour
             SoundManager.instance.SoundOn = clickSoundCounts == -1 ? false : true;
 
 
-            soundAudio.PlayOneShot(AudioManager.Instance.audioClips[0]);
+            soundAudio.PlayOneShot(AudioManager.Instance.audioClips[SoundEffectDefine.UI_COMMON_CLICK]);
         });
 
         music_Sound.buttonSoundOff.onClick.AddListener(() =>
@@ -85,7 +85,7 @@ public class BattlePausePanel : MonoBehaviour
             PlayerPrefs.SetInt("Sound", clickSoundCounts);//保存用户设定
             SoundManager.instance.SoundOn = clickSoundCounts == -1 ? false : true;
 
-            soundAudio.PlayOneShot(AudioManager.Instance.audioClips[0]);
+            soundAudio.PlayOneShot(AudioManager.Instance.audioClips[SoundEffectDefine.UI_COMMON_CLICK]);
         });
 
         if (YesButton != null)
@@ -93,12 +93,12 @@ public class BattlePausePanel : MonoBehaviour
             YesButton.onClick.AddListener(delegate
             {
                 ConfirmExit();
-                AudioManager.Instance.Play(0);
+                AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
             });
             NoButton.onClick.AddListener(delegate
             {
                 SetConfirmWindow(false);
-                AudioManager.Instance.Play(0);
+                AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
             });
         }
     }
@@ -112,7 +112,7 @@ public class BattlePausePanel : MonoBehaviour
 
         EscapeKeyCtr.Instance.AddDirections(() =>
         {
-            AudioManager.Instance.Play(0);
+            AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
             this.gameObject.SetActive(true);
             Time.timeScale = 0;
             TestGameManager.instance.SetInteractable(false);
@@ -140,7 +140,7 @@ public class BattlePausePanel : MonoBehaviour
 
     public void OnExitClick()
     {
-        AudioManager.Instance.Play(0);
+        AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
         FenreVik.AreAnalyticsUnityClient.AresDesignEvent("ClickPauseinterfaceReturntohomepage");
         YesButton.onClick.RemoveAllListeners();
         YesButton.onClick.AddListener(delegate
@@ -168,7 +168,7 @@ public class BattlePausePanel : MonoBehaviour
 
     public void OnResumeClickForEscapeKey()
     {
-        AudioManager.Instance.Play(0);
+        AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
         this.gameObject.SetActive(false);
 
         Time.timeScale = 1;
@@ -178,7 +178,7 @@ public class BattlePausePanel : MonoBehaviour
     public void OnResumeClick()
     {
         EscapeKeyCtr.Instance.PopOut();
-        AudioManager.Instance.Play(0);
+        AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
         this.gameObject.SetActive(false);
 
         Time.timeScale = 1;
@@ -238,7 +238,7 @@ public class BattlePausePanel : MonoBehaviour
     {
         EscapeKeyCtr.Instance.AddDirections(() =>
         {
-            AudioManager.Instance.Play(0);
+            AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
             this.gameObject.SetActive(true);
             Time.timeScale = 0;
             TestGameManager.instance.SetInteractable(false);
@@ -249,7 +249,7 @@ public class BattlePausePanel : MonoBehaviour
     {
         EscapeKeyCtr.Instance.AddDirections(() =>
         {
-            AudioManager.Instance.Play(0);
+            AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
             this.gameObject.SetActive(false);
             Time.timeScale = 1;
             TestGameManager.instance.SetInteractable(true);

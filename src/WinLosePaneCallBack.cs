@@ -90,7 +90,7 @@ public class WinLosePaneCallBack : MonoBehaviour
 
         addHpBtn.onClick.AddListener(delegate ()
         {
-            AudioManager.Instance.Play(0);
+            AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
             FenreVik.AreAnalyticsUnityClient.AresDesignEvent("ClicktSrengthStatusBar");
 
             OpenBuyHpPanel();
@@ -99,7 +99,7 @@ public class WinLosePaneCallBack : MonoBehaviour
         addCoinBtn = top_Coin.Find("addcoinButton").GetComponent<Button>();
         addCoinBtn.onClick.AddListener(delegate ()
         {
-            AudioManager.Instance.Play(0);
+            AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
 
             FenreVik.AreAnalyticsUnityClient.AresDesignEvent("ClickGoldBar");
             SceneManager.LoadScene(1);
@@ -111,7 +111,7 @@ public class WinLosePaneCallBack : MonoBehaviour
         addDiamondBtn = top_Diamond.Find("adddiamondButton").GetComponent<Button>();
         addDiamondBtn.onClick.AddListener(delegate ()
         {
-            AudioManager.Instance.Play(0);
+            AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
 
             FenreVik.AreAnalyticsUnityClient.AresDesignEvent("ClickDiamondBar");
             SceneManager.LoadScene(1);
@@ -392,7 +392,7 @@ public class WinLosePaneCallBack : MonoBehaviour
     #region 回合结束选择切换页面
     public void Exit()
     {
-        AudioManager.Instance.Play(0);
+        AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
 
         if (hasClickExit) return;
 
@@ -459,7 +459,7 @@ public class WinLosePaneCallBack : MonoBehaviour
 
     public void OnRestartClick()
     {
-        AudioManager.Instance.Play(0);
+        AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
 
         if (hasClickExit) return;
 
