@@ -111,7 +111,7 @@ public class ResurrectGameObjCtr : MonoBehaviour,IObservable
         }
 
         AndroidAdMobMgr m = GameContext.Instance.admgr as AndroidAdMobMgr;
-        times.text = m.ReviveAdPlayTimes.ToString() + "/" + 10.ToString();
+        times.text = m.ReviveAdPlayTimes.ToString() + "/" + AndroidAdMobMgr.MaxRevive.ToString();
     }
 
 
