@@ -29,12 +29,12 @@ public class ResurrectGameObjCtr : MonoBehaviour,IObservable
 
     void Awake()
     {
-        var temp = Resources.FindObjectsOfTypeAll<WinLosePaneCallBack>();
-        for(int i=0;i<temp.Length;i++)
+        var panels = Resources.FindObjectsOfTypeAll<WinLosePaneCallBack>();
+        for(int i=0;i<panels.Length;i++)
         {
-            if(temp[i].PanelID == 0)
+            if(panels[i].PanelID == 0)
             {
-                lose = temp[i];
+                lose = panels[i];
             }
         }
     }
