@@ -9,12 +9,12 @@ using UnityEngine.Events;
 
 public class WinSpineAnimation : MonoBehaviour
 {
-    private GameObject m_gameObject;
+    private GameObject animationObject;
     public WinLosePaneCallBack win;
     public UnityAction OnEnd;
     private void Awake()
     {
-        m_gameObject = transform.GetChild(0).gameObject;
+        animationObject = transform.GetChild(0).gameObject;
     }
 
     // Start is called before the first frame update
@@ -22,13 +22,13 @@ public class WinSpineAnimation : MonoBehaviour
     {
         // The child starts hidden, so a SetActive(true) made before this Start runs is undone
         // here.
-        m_gameObject.SetActive(false);
+        animationObject.SetActive(false);
     }
 
-    public void SetActive(bool _true)
+    public void SetActive(bool active)
     {
-        m_gameObject.SetActive(_true);
-        if (_true)
+        animationObject.SetActive(active);
+        if (active)
         {
             win.PlaySongOfWin();
         }
