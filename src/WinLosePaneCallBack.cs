@@ -784,7 +784,7 @@ public class WinLosePaneCallBack : MonoBehaviour
         }
     }
 
-    void MoreFlyingGameobject(GameObject obj, Vector3 starPos, int num, Vector3 target, float time, int assetType = 21, bool isSingleImage = false)
+    void MoreFlyingGameobject(GameObject obj, Vector3 startPos, int num, Vector3 target, float time, int assetType = 21, bool isSingleImage = false)
     {
 
         Queue<GameObject> flying = new Queue<GameObject>();
@@ -796,7 +796,7 @@ public class WinLosePaneCallBack : MonoBehaviour
                 _flyObject.transform.SetAsLastSibling();
                 _flyObject.transform.GetChild(0).GetChild(0).gameObject.SetActive(false);
 
-                _flyObject.transform.position = starPos;
+                _flyObject.transform.position = startPos;
                 _flyObject.gameObject.SetActive(true);
 
                 flying.Enqueue(_flyObject);
@@ -809,7 +809,7 @@ public class WinLosePaneCallBack : MonoBehaviour
                 GameObject _flyObject = Instantiate(obj, GameObject.Find("Canvas").transform);
                 _flyObject.transform.SetAsLastSibling();
 
-                _flyObject.transform.position = starPos;
+                _flyObject.transform.position = startPos;
                 _flyObject.gameObject.SetActive(true);
 
                 flying.Enqueue(_flyObject);
@@ -826,11 +826,11 @@ public class WinLosePaneCallBack : MonoBehaviour
         {
             Sequence move_scale = DOTween.Sequence();
 
-            GameObject gameObject = flying.Dequeue();
-            move_scale.Append(gameObject.transform.DOMove(target, time)).OnComplete(() =>
+            GameObject flyObject = flying.Dequeue();
+            move_scale.Append(flyObject.transform.DOMove(target, time)).OnComplete(() =>
             {
                 AudioManager.Instance.Play(assetType);
-                Destroy(gameObject);
+                Destroy(flyObject);
             });
             yield return new WaitForSeconds(intervalTime / 5);
         }
