@@ -188,19 +188,19 @@ public class WinLosePaneCallBack : MonoBehaviour
             }
         }
 
-        LevelData SelectedLevelData = GameContext.Instance.GetSelectedLevelData();
+        LevelData selectedLevelData = GameContext.Instance.GetSelectedLevelData();
 
         if (ReplayNeed != null)
         {
-            ReplayNeed.text = SelectedLevelData.stamina.ToString();
+            ReplayNeed.text = selectedLevelData.stamina.ToString();
         }
 
         if (NextNeed != null)
         {
-            NextNeed.text = SelectedLevelData.stamina.ToString();
+            NextNeed.text = selectedLevelData.stamina.ToString();
         }
 
-        staminaNeed = SelectedLevelData.stamina;
+        staminaNeed = selectedLevelData.stamina;
     }
 
     public GameObject TutorialBlack;
@@ -308,13 +308,13 @@ public class WinLosePaneCallBack : MonoBehaviour
         GetComponent<DOTweenAnimation>().DOPlay();
 
 
-        int starTemp;
-        bool[] starScore = result.GetStar(out starTemp);
+        int starCount;
+        bool[] starScore = result.GetStar(out starCount);
 
         if (result.IsWin)
         {
             SetAwardDetail(result.GetFinalReward().diamondReward, result.GetFinalReward().goldReward, result.GetFinalReward().bookPageReward, result.GetFinalReward().dmgStone, result.GetFinalReward().hpStone, result.GetFinalReward().effectStone)
-                .SetScore(starTemp, result);
+                .SetScore(starCount, result);
 
             AchievementReward tempAward = result.GetFinalReward();
             lastAward = tempAward;
@@ -609,11 +609,11 @@ public class WinLosePaneCallBack : MonoBehaviour
         EnterGameTip[] tips = GetComponentsInChildren<EnterGameTip>();
 
         int temp;
-        bool[] bl = result.GetStar(out temp);
+        bool[] starScore = result.GetStar(out temp);
 
         foreach (var item in tips)
         {
-            item.SetBg_Spot_Star( item.orderID, bl);
+            item.SetBg_Spot_Star( item.orderID, starScore);
         }
 
         for (int i = 0; i < star; i++)
@@ -844,8 +844,8 @@ public class WinLosePaneCallBack : MonoBehaviour
 
     public void RollingCoinText(int coin)
     {
-        int text = int.Parse(detail.coin.text);
-        int nextShowText = text + coin;
+        int shownCoin = int.Parse(detail.coin.text);
+        int nextShowText = shownCoin + coin;
         GameUITool.RollingNumber(detail.coin, nextShowText);
     }
 
