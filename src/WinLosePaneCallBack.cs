@@ -734,14 +734,14 @@ public class WinLosePaneCallBack : MonoBehaviour
             AchievementReward reward = TestGameManager.instance.currentLevelResult.GetReward(3);
             SetAwardDetail(reward.diamondReward, reward.goldReward, reward.bookPageReward, reward.dmgStone, reward.hpStone, reward.effectStone);
 
-            AchievementReward reward2 = new AchievementReward();
-            reward2.diamondReward = reward.diamondReward - lastAward.diamondReward;
-            reward2.goldReward = reward.goldReward - lastAward.goldReward;
-            reward2.bookPageReward = reward.bookPageReward - lastAward.bookPageReward;
-            reward2.dmgStone = reward.dmgStone - lastAward.dmgStone;
-            reward2.hpStone = reward.hpStone - lastAward.hpStone;
-            reward2.effectStone = reward.effectStone - lastAward.effectStone;
-            UpdateUserProfiles(reward2);
+            AchievementReward extraReward = new AchievementReward();
+            extraReward.diamondReward = reward.diamondReward - lastAward.diamondReward;
+            extraReward.goldReward = reward.goldReward - lastAward.goldReward;
+            extraReward.bookPageReward = reward.bookPageReward - lastAward.bookPageReward;
+            extraReward.dmgStone = reward.dmgStone - lastAward.dmgStone;
+            extraReward.hpStone = reward.hpStone - lastAward.hpStone;
+            extraReward.effectStone = reward.effectStone - lastAward.effectStone;
+            UpdateUserProfiles(extraReward);
         }
     }
 
