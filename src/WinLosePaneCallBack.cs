@@ -353,13 +353,13 @@ public class WinLosePaneCallBack : MonoBehaviour
         SetTopBarAssetValue();
 
         SoundManager.instance.PlayAt(Vector3.zero, openSound, true);
-        var _audio = (Camera.main).GetComponent<AudioSource>();
-        var v = _audio.volume;
-        _audio.volume = 0;
+        var music = (Camera.main).GetComponent<AudioSource>();
+        var musicVolume = music.volume;
+        music.volume = 0;
         int t = 0;
         DOTween.To(() => t, x => t = x, 1, 3f).OnComplete(() =>
         {
-            _audio.volume = v;
+            music.volume = musicVolume;
         });
         MCSingleton.Singleton<GameStateViewer>.Instance.gameState = GameState.WaitingBack2MainMenu;
         return this;
@@ -367,13 +367,13 @@ public class WinLosePaneCallBack : MonoBehaviour
 
     internal void PlaySongOfWin()
     {
-        var _audio = (Camera.main).GetComponent<AudioSource>();
-        var v = _audio.volume;
-        _audio.volume = 0;
+        var music = (Camera.main).GetComponent<AudioSource>();
+        var musicVolume = music.volume;
+        music.volume = 0;
         int t = 0;
         DOTween.To(() => t, x => t = x, 1, 7.4f).OnComplete(() =>
         {
-            _audio.volume = v;
+            music.volume = musicVolume;
         });
         SoundManager.instance.PlayAt(Vector3.zero, openSound, true);
     }
