@@ -147,9 +147,9 @@ public class LevelResult
         int curStar;
         GetStar(out curStar);
         GameContext ctx = GameContext.Instance;
-        int HisStar = ctx.GetHistoryStar(ctx.GetUserProfiles().curGameLevelIndex); //历史星级
+        int historyStar = ctx.GetHistoryStar(ctx.GetUserProfiles().curGameLevelIndex); //历史星级
 
-        if (curStar <= HisStar)
+        if (curStar <= historyStar)
         {
             return new AchievementReward() { goldReward = 30 };
         }
