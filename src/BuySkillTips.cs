@@ -61,14 +61,14 @@ public class BuySkillTips : MonoBehaviour, IObserver
         buyEnergy = new UnityEngine.Events.UnityAction(BuyEnergy);
         AddMagicEnergyBtn.onClick.AddListener(() =>
         {
-            AudioManager.Instance.Play(0);
+            AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
             FenreVik.AreAnalyticsUnityClient.AresDesignEvent("ClickInGameBuySuperball");
             BuyEnergyTips.SetActive(true);
         });
         UseDiamondBuyBtn.onClick.AddListener(buyEnergy);
         grayButton.onClick.AddListener(() => {
             GamePopOutTips.Instance.CreatTip(0);
-            AudioManager.Instance.Play(4);
+            AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK_INVALID);
             var temp = GetComponentInChildren<DoShake>();
             temp.ShakeSelf();
         });
