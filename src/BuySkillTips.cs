@@ -69,8 +69,7 @@ public class BuySkillTips : MonoBehaviour, IObserver
         grayButton.onClick.AddListener(() => {
             GamePopOutTips.Instance.CreatTip(0);
             AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK_INVALID);
-            var temp = GetComponentInChildren<DoShake>();
-            temp.ShakeSelf();
+            GetComponentInChildren<DoShake>().ShakeSelf();
         });
     }
 

@@ -75,8 +75,7 @@ public class BuySpellTips : MonoBehaviour,IObserver
             GamePopOutTips.Instance.CreatTip(0);
             AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK_INVALID);
             //偷个懒，不想创建变量存储了
-            DoShake a = GetComponentInChildren<DoShake>();
-            a.ShakeSelf();
+            GetComponentInChildren<DoShake>().ShakeSelf();
         });
     }
 
