@@ -118,22 +118,22 @@ public class BuySkillTips : MonoBehaviour, IObserver
 
                 //Raycast using the Graphics Raycaster and mouse click position
                 m_Raycaster.Raycast(m_PointerEventData, results);
-                bool buyOtherElse = false;
-                bool buyNotEnough = false;
+                bool clickedBuyButton = false;
+                bool clickedCannotBuy = false;
                 //For every result returned, output the name of the GameObject on the Canvas hit by the Ray
                 foreach (RaycastResult result in results)
                 {
                     Debug.Log(result);
                     if (result.gameObject.name == "buyBtn")
-                        buyOtherElse = true;
+                        clickedBuyButton = true;
                     if (result.gameObject.name == "CannotBuy")
-                        buyNotEnough = true;
+                        clickedCannotBuy = true;
                 }
 
-                if (!buyOtherElse)
+                if (!clickedBuyButton)
                     if (UseDiamondBuyBtn.gameObject.activeInHierarchy)
                         CloseBuySkill();
-                if (!buyNotEnough)
+                if (!clickedCannotBuy)
                     if (grayButton.gameObject.activeInHierarchy)
                         CloseBuySkill();
             }

@@ -124,32 +124,32 @@ public class BuySpellTips : MonoBehaviour,IObserver
                 //Raycast using the Graphics Raycaster and mouse click position
                 m_Raycaster.Raycast(m_PointerEventData, results);
 
-                bool ClickButton = false;
-                bool CloseToolTipsPanel = false;
+                bool clickedBuyButton = false;
+                bool clickedCannotBuy = false;
                 foreach (var item in results)
                 {
                     Debug.Log(item);
                     if (item.gameObject.name == "buyBtn")
                     {
-                        ClickButton = true;
+                        clickedBuyButton = true;
                         break;
                     }
                     else
                     {
                         if (item.gameObject.name == "CannotBuy")
                         {
-                            CloseToolTipsPanel = true;
+                            clickedCannotBuy = true;
                         }
                     }
                 }
 
-                if (!ClickButton && UseDiamondBuyBtn.gameObject.activeInHierarchy)
+                if (!clickedBuyButton && UseDiamondBuyBtn.gameObject.activeInHierarchy)
                 {
                     CloseBuySkill();
                     
                 }
 
-                if (!CloseToolTipsPanel && grayButton.gameObject.activeInHierarchy)
+                if (!clickedCannotBuy && grayButton.gameObject.activeInHierarchy)
                 {
                     CloseBuySkill();
 
