@@ -47,9 +47,9 @@ public class BuySpellTips : MonoBehaviour,IObserver
         UseDiamondBuyBtn.gameObject.SetActive(EnoughDiamondBuyMagicEnergy);
         CannotBuy.SetActive(!EnoughDiamondBuyMagicEnergy);
         SetMoreEnergyBtn();
-        string a = GameContext.Instance.combatPurchase.spellPrice.ToString();
-        diamond.text = a;
-        diamondCannotBuy.text = a;
+        string price = GameContext.Instance.combatPurchase.spellPrice.ToString();
+        diamond.text = price;
+        diamondCannotBuy.text = price;
     }
 
     void SetMoreEnergyBtn()
