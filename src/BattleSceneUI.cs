@@ -36,8 +36,7 @@ public class BattleSceneUI : Singleton<BattleSceneUI>
 
     public GameObject Warning(Vector3 pos, Transform parent)
     {
-        GameObject go = GameObject.Instantiate(warning , pos , Quaternion.identity, parent);
-        return go;
+        return GameObject.Instantiate(warning , pos , Quaternion.identity, parent);
 
     }
 }
