@@ -257,10 +257,10 @@ public class TestGameManager : MonoBehaviour
     /// <summary>
     /// The first ball back marks where the next launch starts: the hero moves there along its line.
     /// </summary>
-    public void saveInitPosRot(Transform transform)
+    public void saveInitPosRot(Transform bullet)
     {
         Transform hero = HeroController.instance.transform;
-        hero.GetComponent<Hero>().MoveToPosition(new Vector3(transform.position.x, hero.position.y, hero.position.z));
+        hero.GetComponent<Hero>().MoveToPosition(new Vector3(bullet.position.x, hero.position.y, hero.position.z));
     }
 
     public void CreateEnergyParticle(Vector3 position, Transform gzPanelTran)
