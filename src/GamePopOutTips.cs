@@ -99,17 +99,17 @@ public class GamePopOutTips : MonoBehaviour
             tipsLanguageID = LanguageIDRecord.LanguageID;
 
             //获取正确的数据"SO"类
-            UnityEngine.Object getTipsPackage = GetTipsPackage();
+            UnityEngine.Object tipsPackage = GetTipsPackage();
 
             //使用反射机制获取包中tips数组
-            Type t = getTipsPackage.GetType();
-            Array tipsArray = (Array)t.GetField("dataArray").GetValue(getTipsPackage);
+            Type t = tipsPackage.GetType();
+            Array tipsArray = (Array)t.GetField("dataArray").GetValue(tipsPackage);
 
-            Type iEnTipsTipDataType = tipsArray.GetValue(0).GetType();
+            Type rowType = tipsArray.GetValue(0).GetType();
             for (int i = 0; i < tipsArray.Length; i++)
             {
-                object temp = tipsArray.GetValue(i);
-                string content = iEnTipsTipDataType.GetProperty("Tips").GetValue(temp, null).ToString();
+                object row = tipsArray.GetValue(i);
+                string content = rowType.GetProperty("Tips").GetValue(row, null).ToString();
                 GameRunTimeTips.Add(content);
             }
             return GameRunTimeTips[index];
