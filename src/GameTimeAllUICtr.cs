@@ -72,16 +72,16 @@ public class GameTimeAllUICtr : MonoBehaviour
     private Image[] GetImagesFromChildrenExceptSpecified()
     {
         Image[] images = GetComponentsInChildren<Image>();
-        List<Image> thatIDNotHaveTheComponentimages = new List<Image>();
+        List<Image> imagesToFade = new List<Image>();
         //这些一定是要显示的
         for (int i = 0; i < images.Length; i++)
         {
             if (images[i].GetComponent<IgnoreThisImage>())
                 continue;
             else
-                thatIDNotHaveTheComponentimages.Add(images[i]);
+                imagesToFade.Add(images[i]);
         }
-        return thatIDNotHaveTheComponentimages.ToArray();
+        return imagesToFade.ToArray();
     }
 
 
