@@ -30,8 +30,8 @@ public class SpellGameObjectsCtr : MonoBehaviour {
     }
     public void CreatAddSpellEffect()
     {
-        var value = Instantiate(SpellEffectPrefab,SpellEffectPrefabParent) as GameObject;
-        Destroy(value, 0.5f);
+        var spellEffect = Instantiate(SpellEffectPrefab,SpellEffectPrefabParent);
+        Destroy(spellEffect, 0.5f);
     }
     private void Awake()
     {
