@@ -92,9 +92,9 @@ public class GridAnimation : MonoBehaviour
     /// <summary>
     /// 值 和 下一个值都归零
     /// </summary>
-    public void ResetValue(Slider v1, ref float v2)
+    public void ResetValue(Slider slider, ref float nextValue)
     {
-        v1.value = v2 = 0;
+        slider.value = nextValue = 0;
     }
 
     public void Use()
