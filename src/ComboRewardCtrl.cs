@@ -70,9 +70,7 @@ public class ComboRewardCtrl : MonoBehaviour
     }
 
     private void SetSmallText(int rewardTipsID){
-        int x = LanguageIDRecord.LanguageID;
-        string d = battleRewardTips[x][rewardTipsID];
-        smallText.text = d;
+        smallText.text = battleRewardTips[LanguageIDRecord.LanguageID][rewardTipsID];
         smallText.font = en_zh_Fonts[1];
     }
     public void SetCrtReward(float value)
@@ -161,7 +159,7 @@ public class ComboRewardCtrl : MonoBehaviour
 
             Vector3 targetPos = allIconFlyPos[curIconIndex].position;
             curFlyIcon.enabled = true;
-            int closureInt = curIconIndex;
+            int iconIndex = curIconIndex;
 
         SoundManager.instance.PlayBattleUpgrade();
 
@@ -169,7 +167,7 @@ public class ComboRewardCtrl : MonoBehaviour
             curFlyIcon.transform.DOScale(0.3f, 0.5f).OnComplete(() =>
             {
                 curFlyIcon.enabled = false;
-                switch (closureInt)
+                switch (iconIndex)
                 {
                     case 1:
                         crtRate.text = "+" + crtRateTotal + "%";
