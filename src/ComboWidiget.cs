@@ -12,7 +12,7 @@ public class ComboWidiget : MonoBehaviour
     private int currentCombo;
     private Image currentComment;
     public ParticleEffectPlayer ef1, ef2, ef3, ef4;
-    private int PefectCount = 80;
+    private int perfectCount = 80;
     private int excellentCount = 60;
     private int wondfulCount = 40;
     private int goodCount = 20;
@@ -82,7 +82,7 @@ public class ComboWidiget : MonoBehaviour
 
     public void Finish()
     {
-        if (currentCombo >= PefectCount)
+        if (currentCombo >= perfectCount)
         {
             currentComment = perfect;
             currentComment.enabled = true;
