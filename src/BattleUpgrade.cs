@@ -34,12 +34,7 @@ public class BattleUpgrade : MonoBehaviour
             Instance = this;
         }
 
-        int ahpLength = hpIncr.Length;
-        int aAmoLength = bulletAmountIncr.Length;
-        int adLength = bulletDamageIncr.Length;
-        int acLength = crtDamageRate.Length;
-
-        levelMax = Mathf.Min(new int[] { ahpLength, aAmoLength, adLength, acLength }); ;
+        levelMax = Mathf.Min(new int[] { hpIncr.Length, bulletAmountIncr.Length, bulletDamageIncr.Length, crtDamageRate.Length });
     }
 
     public void OnComboComplete(int combo)
