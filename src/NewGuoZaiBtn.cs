@@ -182,9 +182,9 @@ public class NewGuoZaiBtn : MonoBehaviour, UnityEngine.EventSystems.IPointerDown
         return GameContext.Instance.GetUserProfiles().guoZaiAmount > 0;
     }
 
-    private void AddGZAmount(int i)
+    private void AddGZAmount(int amount)
     {
-        profiles.guoZaiAmount += i;
+        profiles.guoZaiAmount += amount;
         if (profiles.guoZaiAmount > 3)
         {
             profiles.guoZaiAmount = 3;
@@ -198,7 +198,7 @@ public class NewGuoZaiBtn : MonoBehaviour, UnityEngine.EventSystems.IPointerDown
     {
         icon.material = null;
         effect.enabled = true;
-        Spine.TrackEntry track = effect.AnimationState.SetAnimation(0, "ready_birth", false);
+        effect.AnimationState.SetAnimation(0, "ready_birth", false);
     }
     void ActiveState()
     {
