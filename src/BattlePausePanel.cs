@@ -19,8 +19,8 @@ public class BattlePausePanel : MonoBehaviour
     }
 
     public Music_Sound music_Sound;
-    private int clickMusicCounts;
-    private int clickSoundCounts;
+    private int musicSwitch;
+    private int soundSwitch;
 
     public Toggle musicToggle;
     public Toggle soundToggle;
@@ -43,23 +43,23 @@ public class BattlePausePanel : MonoBehaviour
         music_Sound.buttonMusicOn.onClick.AddListener(() =>
         {
 
-            clickMusicCounts = -1;
-            SetMusicVolume(clickMusicCounts);//关闭音乐
+            musicSwitch = -1;
+            SetMusicVolume(musicSwitch);//关闭音乐
 
-            PlayerPrefs.SetInt("Music", clickMusicCounts);//保存用户设定
+            PlayerPrefs.SetInt("Music", musicSwitch);//保存用户设定
                                                           //进入第一章主界面的背景music关闭
 
-            Camera.main.GetComponent<AudioSource>().enabled = clickMusicCounts == -1 ? false : true;
+            Camera.main.GetComponent<AudioSource>().enabled = musicSwitch == -1 ? false : true;
 
             AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
         });
 
         music_Sound.buttonMusicOff.onClick.AddListener(() =>
         {
-            clickMusicCounts = 1;
-            SetMusicVolume(clickMusicCounts);//开启音乐
-            PlayerPrefs.SetInt("Music", clickMusicCounts);//保存用户设定
-            Camera.main.GetComponent<AudioSource>().enabled = clickMusicCounts == -1 ? false : true;
+            musicSwitch = 1;
+            SetMusicVolume(musicSwitch);//开启音乐
+            PlayerPrefs.SetInt("Music", musicSwitch);//保存用户设定
+            Camera.main.GetComponent<AudioSource>().enabled = musicSwitch == -1 ? false : true;
 
             AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
 
@@ -67,12 +67,12 @@ public class BattlePausePanel : MonoBehaviour
         });
         music_Sound.buttonSoundOn.onClick.AddListener(() =>
         {
-            clickSoundCounts = -1;
+            soundSwitch = -1;
 
-            SetSoundVolume(clickSoundCounts);//关闭音效
-            PlayerPrefs.SetInt("Sound", clickSoundCounts);//保存用户设定
+            SetSoundVolume(soundSwitch);//关闭音效
+            PlayerPrefs.SetInt("Sound", soundSwitch);//保存用户设定
 
-            SoundManager.instance.SoundOn = clickSoundCounts == -1 ? false : true;
+            SoundManager.instance.SoundOn = soundSwitch == -1 ? false : true;
 
 
             soundAudio.PlayOneShot(AudioManager.Instance.audioClips[SoundEffectDefine.UI_COMMON_CLICK]);
@@ -80,10 +80,10 @@ public class BattlePausePanel : MonoBehaviour
 
         music_Sound.buttonSoundOff.onClick.AddListener(() =>
         {
-            clickSoundCounts = 1;
-            SetSoundVolume(clickSoundCounts);//开启音效
-            PlayerPrefs.SetInt("Sound", clickSoundCounts);//保存用户设定
-            SoundManager.instance.SoundOn = clickSoundCounts == -1 ? false : true;
+            soundSwitch = 1;
+            SetSoundVolume(soundSwitch);//开启音效
+            PlayerPrefs.SetInt("Sound", soundSwitch);//保存用户设定
+            SoundManager.instance.SoundOn = soundSwitch == -1 ? false : true;
 
             soundAudio.PlayOneShot(AudioManager.Instance.audioClips[SoundEffectDefine.UI_COMMON_CLICK]);
         });

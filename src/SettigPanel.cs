@@ -51,13 +51,13 @@ public partial class SettigPanel : MonoBehaviour
 
 	private int lastLanValue;
 	//记录按按钮的计数
-	private int clickMusicCounts;
-	private int clickSoundCounts;
+	private int musicSwitch;
+	private int soundSwitch;
 	void  Awake()
 	{
 		lastLanValue = lanValue;
-		clickMusicCounts = PlayerPrefs.GetInt("Music", 1);
-		clickSoundCounts = PlayerPrefs.GetInt("Sound", 1);
+		musicSwitch = PlayerPrefs.GetInt("Music", 1);
+		soundSwitch = PlayerPrefs.GetInt("Sound", 1);
 	}
 
 	//music静音控制
@@ -173,22 +173,22 @@ public partial class SettigPanel : MonoBehaviour
 			 AudioManager.Instance.Play(19);
 			 musicBtn.OnButtonClick();
 
-			 if (clickMusicCounts == 1)
+			 if (musicSwitch == 1)
 			 {
 				 //关掉声音
-				 clickMusicCounts = -1;
-				 SetMusicVolume(clickMusicCounts);
-				 PlayerPrefs.SetInt("Music", clickMusicCounts);
+				 musicSwitch = -1;
+				 SetMusicVolume(musicSwitch);
+				 PlayerPrefs.SetInt("Music", musicSwitch);
 				 Debug.Log("buttonMusicOff");
 
 			 }
 			 else
 			 {
 				 //打开声音
-				 clickMusicCounts = 1;
-				 SetMusicVolume(clickMusicCounts);
+				 musicSwitch = 1;
+				 SetMusicVolume(musicSwitch);
 
-				 PlayerPrefs.SetInt("Music", clickMusicCounts);
+				 PlayerPrefs.SetInt("Music", musicSwitch);
 				 Debug.Log("buttonMusicOn");
 
 			 }
@@ -201,23 +201,23 @@ public partial class SettigPanel : MonoBehaviour
 		 {
 			 soundBtn.GetComponent<AudioSource>().PlayOneShot(AudioManager.Instance.audioClips[19]);
 			 soundBtn.OnButtonClick();
-			 if (clickSoundCounts == 1)
+			 if (soundSwitch == 1)
 			 {
 				 //关掉声音
-				 clickSoundCounts = -1;
-				 SetSoundVolume(clickSoundCounts);
+				 soundSwitch = -1;
+				 SetSoundVolume(soundSwitch);
 
-				 PlayerPrefs.SetInt("Sound", clickSoundCounts);
+				 PlayerPrefs.SetInt("Sound", soundSwitch);
 				 Debug.Log("buttonSoundOff");
 
 			 }
 			 else
 			 {
 				 //打开声音
-				 clickSoundCounts = 1;
-				 SetSoundVolume(clickSoundCounts);
+				 soundSwitch = 1;
+				 SetSoundVolume(soundSwitch);
 
-				 PlayerPrefs.SetInt("Sound", clickSoundCounts);
+				 PlayerPrefs.SetInt("Sound", soundSwitch);
 				 Debug.Log("buttonSoundOn");
 			 }
 
