@@ -88,7 +88,7 @@ public class BeforeFightingUI : ITextFormatter
 
     void PlayStartSound()
     {
-        AudioClip audioClip = AudioManager.Instance.Play(27);
+        AudioClip audioClip = AudioManager.Instance.Play(AudioID.战斗开始);
         float clipLength = audioClip.length;
         Sequence seq = DOTween.Sequence();
         seq.AppendInterval(clipLength).AppendCallback(() =>

@@ -317,7 +317,7 @@ public class LevelBtnCtr : MonoBehaviour
         if (!isPassed)/*只有已经通关的关卡才可以被选中*/
             return;
 
-        AudioManager.Instance.Play(0);
+        AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
 
         Debug.Log("这是第" + buttonIndex.ToString() + "关");
 
