@@ -70,7 +70,7 @@ public class LevelBtnCtr : MonoBehaviour
     /// null counts as none.
     /// </summary>
     private bool[] score;//得分。
-    private bool[] temp;
+    private bool[] previousScore;
     private bool isChoosingLevel;//正在选择关卡的状态。
 
     private StarLevelCtr[] starLevelCtrs;
@@ -140,7 +140,7 @@ public class LevelBtnCtr : MonoBehaviour
         if (GameDataCache.LevelResult != null)
         {
             score = GameDataCache.LevelResult[levelID];
-            temp = GameDataCache.LevelResult[levelID - 1];//似乎是测试代码；
+            previousScore = GameDataCache.LevelResult[levelID - 1];//似乎是测试代码；
         }
         else
         {
@@ -221,11 +221,8 @@ public class LevelBtnCtr : MonoBehaviour
 
     private bool IsChooseLevel()
     {
-        int tempIdx2 = 0;
-        tempIdx2 = ButtonIndex;
-
         // The current button is the one whose global number equals the profile's curLevelIndex.
-        if (tempIdx2 == GameContext.Instance.GetUserProfiles().curLevelIndex)
+        if (ButtonIndex == GameContext.Instance.GetUserProfiles().curLevelIndex)
         {
             return true;
         }
@@ -266,7 +263,7 @@ public class LevelBtnCtr : MonoBehaviour
         //设置正常尺寸
         SetNativeSize(BossButtonPassed.GetComponent<Image>(), BossButton.GetComponent<Image>(), NormalButton.GetComponent<Image>(), NormalButtonPassed.GetComponent<Image>());
 
-        ThisButton(isChoosing);
+        ShowPlayingState(isChoosing);
     }
 
     private void SetNativeSize(params Image[] imgs)
@@ -277,11 +274,11 @@ public class LevelBtnCtr : MonoBehaviour
         }
     }
 
-    private void SetActive(bool _true, params GameObject[] gameObjects)
+    private void SetActive(bool active, params GameObject[] gameObjects)
     {
         foreach (GameObject g in gameObjects)
         {
-            g.SetActive(_true);
+            g.SetActive(active);
         }
     }
 
@@ -289,7 +286,7 @@ public class LevelBtnCtr : MonoBehaviour
     /// 正在玩的按钮状态
     /// </summary>
     /// <param name="isChoosing"></param>
-    private void ThisButton(bool isChoosing)
+    private void ShowPlayingState(bool isChoosing)
     {
         // Playing markers are shown for both types, and the inactive parent hides the unused one.
         SetActive(isChoosing, PlayingBoss, PlayingNormal);
