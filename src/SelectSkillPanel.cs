@@ -152,7 +152,7 @@ public class SelectSkillPanel : ITextFormatter, ITextFormatterDynamic
         }
     }
 
-    public void ChangeLanguage(string _lan)
+    public void ChangeLanguage(string language)
     {
     }
 
@@ -167,31 +167,31 @@ public class SelectSkillPanel : ITextFormatter, ITextFormatterDynamic
         {
             // A scene object named "FlyStaminaPosition" must exist; the flying icon is parented
             // under it.
-            GameObject temp = Instantiate(staminaPrefab, GameObject.Find("FlyStaminaPosition").transform);
+            GameObject flyingStamina = Instantiate(staminaPrefab, GameObject.Find("FlyStaminaPosition").transform);
             enterGame = true;
 
             Sequence sequence = DOTween.Sequence();
             // A 0.3 s linear move to the target; the callback then snaps the icon exactly onto the
             // target.
-            sequence.Append(temp.transform.DOMove(
+            sequence.Append(flyingStamina.transform.DOMove(
                     staminaPrefabMoveTo.position,
                     0.3f
                 ).SetEase(Ease.Linear)
             )
             .AppendCallback(() =>
             {
-                temp.transform.position = staminaPrefabMoveTo.position;
+                flyingStamina.transform.position = staminaPrefabMoveTo.position;
                 // Unfreezes the Spine effect and plays its "animation" once on track 0.
                 effect.freeze = false;
                 effect.AnimationState.SetAnimation(0, "animation", false);
                 AudioManager.Instance.Play(AudioID.特效火花);
-                float nextTimeSale = 0;
+                float delay = 0;
 
                 // Tweens a throwaway local float from 0 to 1 over 0.467 s, so it serves only as a
                 // delay before the scene load.
                 DOTween.To(
-                        () => nextTimeSale,
-                        x => nextTimeSale = x,
+                        () => delay,
+                        x => delay = x,
                         1,
                         0.467f
                     ).OnComplete(() =>
@@ -225,26 +225,26 @@ public class SelectSkillPanel : ITextFormatter, ITextFormatterDynamic
                 return;
             }
 
-            GameObject temp = Instantiate(staminaPrefab, GameObject.Find("FlyStaminaPosition").transform);
+            GameObject flyingStamina = Instantiate(staminaPrefab, GameObject.Find("FlyStaminaPosition").transform);
             enterGame = true;
 
             Sequence sequence = DOTween.Sequence();
-            sequence.Append(temp.transform.DOMove(
+            sequence.Append(flyingStamina.transform.DOMove(
                     staminaPrefabMoveTo.position,
                     0.3f
                 ).SetEase(Ease.Linear)
             )
             .AppendCallback(() =>
             {
-                temp.transform.position = staminaPrefabMoveTo.position;
+                flyingStamina.transform.position = staminaPrefabMoveTo.position;
                 effect.freeze = false;
                 effect.AnimationState.SetAnimation(0, "animation", false);
                 AudioManager.Instance.Play(AudioID.特效火花);
-                float nextTimeSale = 0;
+                float delay = 0;
 
                 DOTween.To(
-                        () => nextTimeSale,
-                        x => nextTimeSale = x,
+                        () => delay,
+                        x => delay = x,
                         1,
                         0.467f
                     )
