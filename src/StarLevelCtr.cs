@@ -53,10 +53,10 @@ public class StarLevelCtr : MonoBehaviour
     void CombineStar(bool[] boolScore)
     {
         // Counts earned stars, and a null array counts as zero.
-        int temp = 0;
+        int starCount = 0;
         if (boolScore == null)
         {
-            temp = 0;
+            starCount = 0;
         }
         else
         {
@@ -64,14 +64,14 @@ public class StarLevelCtr : MonoBehaviour
             {
                 if (boolScore[i])
                 {
-                    temp++;
+                    starCount++;
                 }
             }
         }
         // Sprite index 1 is the empty star and 2 the filled one, so two stars give a filled left
         // and middle and an empty right. A count above 3 matches no case and leaves the images as
         // they were.
-        switch (temp)
+        switch (starCount)
         {
             case -1:
                 {
