@@ -32,8 +32,8 @@ public class BeforeFightingUI : ITextFormatter
             GameContext.Instance.SetMusicVolume(0);
         }
 
-        float to = 0f;
-        DOTween.To(() => to, x => to = x, 1, 0.8f).OnComplete(delegate
+        float delay = 0f;
+        DOTween.To(() => delay, x => delay = x, 1, 0.8f).OnComplete(delegate
         {
             // 首次流程三秒觉醒前出现ui
             if (!TutorialManager.Instance.IsPrimeTutorial)
@@ -54,26 +54,26 @@ public class BeforeFightingUI : ITextFormatter
     {
         parent.gameObject.SetActive(true);
         titleImage.gameObject.SetActive(true);
-        DoTweenAnimationMc[] doList = GetComponentsInChildren<DoTweenAnimationMc>(true);
-        for (int i = 0; i < doList.Length; i++)
+        DoTweenAnimationMc[] animations = GetComponentsInChildren<DoTweenAnimationMc>(true);
+        for (int i = 0; i < animations.Length; i++)
         {
-            if (doList[i].ID == 0) doList[i].PlayAnimation();
+            if (animations[i].ID == 0) animations[i].PlayAnimation();
         }
 
-        float to = 0f;
-        DOTween.To(() => to, x => to = x, 1, 2f).OnComplete(delegate
+        float titleDelay = 0f;
+        DOTween.To(() => titleDelay, x => titleDelay = x, 1, 2f).OnComplete(delegate
         {
             titleImage.gameObject.SetActive(false);
             startImage.gameObject.SetActive(true);
 
-            for (int i = 0; i < doList.Length; i++)
+            for (int i = 0; i < animations.Length; i++)
             {
-                if (doList[i].ID == 1)
-                    doList[i].PlayAnimation();
+                if (animations[i].ID == 1)
+                    animations[i].PlayAnimation();
             }
 
-            float temp = 0f;
-            DOTween.To(() => temp, x => temp = x, 1, 0.5f).OnComplete(delegate
+            float startDelay = 0f;
+            DOTween.To(() => startDelay, x => startDelay = x, 1, 0.5f).OnComplete(delegate
             {
                 startImage.gameObject.SetActive(false);
                 parent.gameObject.SetActive(false);
@@ -94,9 +94,9 @@ public class BeforeFightingUI : ITextFormatter
         seq.AppendInterval(clipLength).AppendCallback(() =>
         {
             BattlePausePanel[] panels = Resources.FindObjectsOfTypeAll<BattlePausePanel>();
-            foreach (var pPanel in panels)
+            foreach (var panel in panels)
             {
-                pPanel.SetMusicVolume(PlayerPrefs.GetInt("Music", 1));
+                panel.SetMusicVolume(PlayerPrefs.GetInt("Music", 1));
             }
         });
     }
@@ -113,14 +113,14 @@ public class BeforeFightingUI : ITextFormatter
         MCSingleton.Singleton<GameStateViewer>.Instance.gameState = GameState.Clearing;
         parent.gameObject.SetActive(true);
         EndText.SetActive(true);
-        DoTweenAnimationMc[] rtList = GetComponentsInChildren<DoTweenAnimationMc>(true);
-        for (int i = 0; i < rtList.Length; i++)
+        DoTweenAnimationMc[] animations = GetComponentsInChildren<DoTweenAnimationMc>(true);
+        for (int i = 0; i < animations.Length; i++)
         {
-            if (rtList[i].ID == 2) rtList[i].PlayAnimation();
+            if (animations[i].ID == 2) animations[i].PlayAnimation();
         }
 
-        int temp = 0;
-        DOTween.To(() => temp, x => temp = x, 1, 3f).OnComplete(delegate
+        int endDelay = 0;
+        DOTween.To(() => endDelay, x => endDelay = x, 1, 3f).OnComplete(delegate
         {
             EndText.SetActive(false);
             parent.gameObject.SetActive(false);
