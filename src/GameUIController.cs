@@ -183,8 +183,7 @@ public class GameUIController : MonoBehaviour
             ClickChapterBtn();
             if (!TutorialManager.Instance.HasTutorialThisLevel)
             {
-                UnityAction back = delegate { BackToMainMenu(); };
-                Singleton<EscapeKeyCtr>.Instance.AddDirections(back);
+                Singleton<EscapeKeyCtr>.Instance.AddDirections(delegate { BackToMainMenu(); });
             }
 
             AudioManager.Instance.Play((int)AudioManager.AudioEffect.upSucceed);
@@ -470,8 +469,8 @@ public class GameUIController : MonoBehaviour
         InitUserTreasureInfo();
         SetCharacterRedPoint();
         GameUITool.Log("刷新资源");
-        PlayerAttributeContentCtr[] crts = CanvasRoot.Instance.GetComponentsInChildren<PlayerAttributeContentCtr>(true);
-        foreach (var item in crts)
+        PlayerAttributeContentCtr[] attributeContents = CanvasRoot.Instance.GetComponentsInChildren<PlayerAttributeContentCtr>(true);
+        foreach (var item in attributeContents)
         {
             item.ReInit();
         }
@@ -489,7 +488,7 @@ public class GameUIController : MonoBehaviour
         DOTween.To(() => textV, (x) => textV = x, Mathf.Clamp(num, 0, 999999), 0.5f)
             .OnUpdate(delegate
             {
-                text.text = textV.ToString(); ;
+                text.text = textV.ToString();
             });
     }
 
