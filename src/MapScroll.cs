@@ -4,7 +4,7 @@ using UnityEngine.EventSystems;
 
 public class MapScroll : MonoBehaviour,IBeginDragHandler,IEndDragHandler {
     ScrollRect scrollRect;
-    bool isDraging = false;
+    bool isDragging = false;
     public float smooth = 4.0f;
     float targetPosition =1f;
     float[] pageArray = { 0f, 0.33333f, 0.66666f, 1f };
@@ -16,7 +16,7 @@ public class MapScroll : MonoBehaviour,IBeginDragHandler,IEndDragHandler {
 	
 	// Update is called once per frame
 	void Update () {
-        if(!isDraging)
+        if(!isDragging)
         {
             scrollRect.verticalNormalizedPosition = Mathf.Lerp(scrollRect.verticalNormalizedPosition, targetPosition, Time.deltaTime * smooth);
         }
@@ -24,23 +24,23 @@ public class MapScroll : MonoBehaviour,IBeginDragHandler,IEndDragHandler {
 
     public void OnBeginDrag(PointerEventData eventData)
     {
-        isDraging = true;
+        isDragging = true;
     }
 
     public void OnEndDrag(PointerEventData eventData)
     {
-        isDraging = false;
+        isDragging = false;
         float value = scrollRect.verticalNormalizedPosition;
         int index = 0;
-        float offset = 1.0f;
+        float nearestDistance = 1.0f;
 
         for (int i = 0; i < pageArray.Length; i++)
         {
-            float dis = Mathf.Abs(pageArray[i] - value);
-            if (dis<offset)
+            float distance = Mathf.Abs(pageArray[i] - value);
+            if (distance<nearestDistance)
             {
                 index = i;
-                offset = dis;
+                nearestDistance = distance;
             }
         }
 
