@@ -14,9 +14,7 @@ public partial class LevelIcon : MonoBehaviour
     void Start()
     {
         skillSelectPanel = GameObject.Find("Canvas").transform.Find("selectSkillPanel").gameObject;
-        int curLevel = GameContext.Instance.GetUserProfiles().curLevelIndex;
-
-        SetState(curLevel);
+        SetState(GameContext.Instance.GetUserProfiles().curLevelIndex);
     }
 
     // Update is called once per frame
