@@ -17,8 +17,7 @@ public class PlayerSkillContentCtr : MonoBehaviour
     {
         get
         {
-            UpgradeWindowInfoPack upGradeWindowInfoPanle = new UpgradeWindowInfoPack();
-            return upGradeWindowInfoPanle.GetUpgradeCard((CharID)CurrentRoleID)[(int)m_CardType];
+            return new UpgradeWindowInfoPack().GetUpgradeCard((CharID)CurrentRoleID)[(int)m_CardType];
         }
     }
 
@@ -157,9 +156,9 @@ public class PlayerSkillContentCtr : MonoBehaviour
         SetScore(Score);
     }
 
-    void SetTemplatePanleSprite(int currtRoleID)
+    void SetTemplatePanleSprite(int currentRoleID)
     {
-        templateImage.sprite = SpritesSource[currtRoleID];
+        templateImage.sprite = SpritesSource[currentRoleID];
         templateImage.SetNativeSize();
     }
 
