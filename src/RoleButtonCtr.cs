@@ -112,19 +112,19 @@ public class RoleButtonCtr : MonoBehaviour
     private void GetNewRole()
     {
         //添加获得新角色窗口
-        var getNewRolePanel =Instantiate(Resources.Load("Prefabs/GetNewRole"), GameObject.Find("Canvas").transform) as GameObject;
-        GetNewRolePanel GetNewRoleCtr = getNewRolePanel.GetComponent<GetNewRolePanel>();
-        GetNewRoleCtr.DisplayNewRole(RolesManager.CurrentRoleID);
-        GetNewRoleCtr.GetNewRole.AddListener(() =>
+        var newRoleObject =Instantiate(Resources.Load("Prefabs/GetNewRole"), GameObject.Find("Canvas").transform) as GameObject;
+        GetNewRolePanel newRolePanel = newRoleObject.GetComponent<GetNewRolePanel>();
+        newRolePanel.DisplayNewRole(RolesManager.CurrentRoleID);
+        newRolePanel.GetNewRole.AddListener(() =>
         {
             //解锁指定角色
             rolesManager.Roles[RolesManager.CurrentRoleID].M_Unlockchar.Unlock.Invoke();
             //刷新
             rolesManager.Roles[RolesManager.CurrentRoleID].RefereshRole();
             //刷新玩家角色面板（玩家属性面板和玩家升级面板）
-            var tt = GameUITool.FindObjectsInScene<PlayerAttributeContentCtr>();
+            var attributePanels = GameUITool.FindObjectsInScene<PlayerAttributeContentCtr>();
 
-            foreach (var item in tt)
+            foreach (var item in attributePanels)
             {
                 item.RefreshUpgradePanel();
             }
