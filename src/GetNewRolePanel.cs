@@ -50,7 +50,7 @@ public class GetNewRolePanel : MonoBehaviour
     {
         switch (id)
         {
-            case 1:
+            case (int)Character.Fire:
                 FireRole.SetActive(true);
                 go2Use.onClick.AddListener(() =>
                 {
@@ -66,7 +66,7 @@ public class GetNewRolePanel : MonoBehaviour
                 });        
               
                 break;
-            case 2:
+            case (int)Character.Lightning:
              
                 LightingRole.SetActive(true);
                 go2Use.onClick.RemoveAllListeners();

@@ -32,13 +32,13 @@ public class RoleButtonCtr : MonoBehaviour
             choosingAnimation.Play();
             switch (RolesManager.CurrentRoleID)
             {
-                case 0:
+                case (int)Character.Arcane:
                     FenreVik.AreAnalyticsUnityClient.AresDesignEvent("ClickArcane");
                     break;
-                case 1:
+                case (int)Character.Fire:
                     FenreVik.AreAnalyticsUnityClient.AresDesignEvent("ClickFire");
                     break;
-                case 2:
+                case (int)Character.Lightning:
                     FenreVik.AreAnalyticsUnityClient.AresDesignEvent("ClickThunder");
                     break;
                 default:
@@ -159,13 +159,13 @@ public class RoleButtonCtr : MonoBehaviour
         rolesManager.CurrentSelectedID = RolesManager.CurrentRoleID;
         switch (rolesManager.CurrentSelectedID)
         {
-            case 0:
+            case (int)Character.Arcane:
                 GameContext.Instance.SelectArcane();
                 break;
-            case 1:
+            case (int)Character.Fire:
                 GameContext.Instance.SelectFire();
                 break;
-            case 2:
+            case (int)Character.Lightning:
                 GameContext.Instance.SelectLightning();
                 break;
             default:
