@@ -157,7 +157,7 @@ public class RoleCtr : MonoBehaviour
             }
             else
             {
-                if (_rolesManager.CurrentSelectedID == (int)0)
+                if (_rolesManager.CurrentSelectedID == (int)RoleID.Arcane)
                 {
                     buttonState = ButtonState.selected;
                 }

@@ -208,7 +208,7 @@ public class RolesManager : MCSingleton.Singleton<RolesManager>
         // otherwise：前台不显示
         ButtonCtr.SetButtonAppearance(Roles[id].M_ButtonState);
 
-        if(id >= 3)
+        if(id >= (int)RoleCtr.RoleID.CommingSoon)
         {
             ButtonCtr.SetButtonAppearance(RoleCtr.ButtonState.dontShow);
         }
