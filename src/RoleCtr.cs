@@ -184,10 +184,10 @@ public class RoleCtr : MonoBehaviour
         M_ButtonState = ButtonState.selected;
     }
 
-    internal void SetActive(bool v, RoleID id)
+    internal void SetActive(bool active, RoleID id)
     {
-        transform.GetChild(0).gameObject.SetActive(v);
-        GameUITool.SetActive(v, ActivedRole);//设置对应的角色形象,在角色被解锁时采取行动
+        transform.GetChild(0).gameObject.SetActive(active);
+        GameUITool.SetActive(active, ActivedRole);//设置对应的角色形象,在角色被解锁时采取行动
         if (IsFireOrLigting)
         {
             if(id != m_RoleID)
