@@ -66,9 +66,6 @@ public class UnlockNewRoleCtr : MonoBehaviour
         }
 
 
-        GameContext instance = GameContext.Instance;
-        UserProfiles p = instance.GetUserProfiles();
-
         // Fires once, when curLevelIndex is 3 or more: index 2 shows nothing, while index 3 opens
         // the prompt and sets the flag.
         if (GameContext.Instance.GetUserProfiles().curLevelIndex >= 3 && PlayerPrefs.GetInt(PlayerPrefabString.hasShowedRateUsTipsAfterLevel2) == 0)
