@@ -22,7 +22,7 @@ public class UnlockNewRoleCtr : MonoBehaviour
     }
 
     //当从解锁角色关卡返回后，显示解锁面板。
-    internal void DisPlayUnlockNewRole(int id)
+    internal void DisplayUnlockNewRole(int id)
     {
         // Loads the panel prefab from Resources and parents it to the object named Canvas.
         GameObject newRolePrefab = Instantiate(Resources.Load("Prefabs/GetNewRole2"), GameObject.Find("Canvas").transform) as GameObject;
@@ -54,14 +54,14 @@ public class UnlockNewRoleCtr : MonoBehaviour
             PlayerPrefs.SetInt("ShowedHuoyan", 1);
             // Uses the first UnlockNewRoleCtr found in the scene, not necessarily this instance.
             UnlockNewRoleCtr unlocknewrole= FindObjectOfType<UnlockNewRoleCtr>();
-            unlocknewrole.DisPlayUnlockNewRole(1);
+            unlocknewrole.DisplayUnlockNewRole(1);
             GameContext.Instance.UnlockChar(CharID.HUO_YAN);
         }
         else if (isUnlockLeidian && PlayerPrefs.GetInt("ShowedLeiDian") == 0)
         {
             PlayerPrefs.SetInt("ShowedLeiDian", 1);
             UnlockNewRoleCtr unlocknewrole = FindObjectOfType<UnlockNewRoleCtr>();
-            unlocknewrole.DisPlayUnlockNewRole(2);
+            unlocknewrole.DisplayUnlockNewRole(2);
             GameContext.Instance.UnlockChar(CharID.LEI_DIAN);
         }
 
