@@ -182,7 +182,7 @@ public class PlayerAttributeContentCtr : MonoBehaviour
                     shake.ShakeSelf();
                 }
 
-                AudioManager.Instance.Play(4);
+                AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK_INVALID);
                 RefreshUpgradePanel();
             }
 
