@@ -152,9 +152,9 @@ public class PlayerAttributeContentCtr : MonoBehaviour
                 AudioManager.Instance.Play(1);
                 // Passing true includes inactive achievement items, so hidden ones are refreshed
                 // too.
-                AchieveItem[] componentsInChildren = CanvasRoot.Instance.GetComponentsInChildren<AchieveItem>(true);
+                AchieveItem[] achieveItems = CanvasRoot.Instance.GetComponentsInChildren<AchieveItem>(true);
 
-                foreach (AchieveItem item in componentsInChildren)
+                foreach (AchieveItem item in achieveItems)
                 {
                     item.RefreshAchieveItem();
                 }
