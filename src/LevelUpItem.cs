@@ -35,10 +35,8 @@ public class LevelUpItem : MonoBehaviour
     {
     }
 
-    public void Init(UpgradeEffectItem _item)
+    public void Init(UpgradeEffectItem item)
     {
-        UpgradeEffectItem item = _item;
-
         _thisUpgradeType = item.type;
 
         SetTextsLan(_thisUpgradeType);
