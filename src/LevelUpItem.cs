@@ -128,10 +128,10 @@ public class LevelUpItem : MonoBehaviour
 
         // Language entries are keyed by the enum name, so the HP type looks up "HP". The entry
         // supplies the text, a font key passed to GetFont, and a font size.
-        LanguageItemData temp = StaticTextLanguagePackageManager.Instance.GetLanguageItemData(type.ToString());
-        textImaDiscription.text = temp.Content;
-        textImaDiscription.font = StaticTextLanguagePackageManager.Instance.GetFont(temp.Font);
-        textImaDiscription.fontSize = temp.Fontsize;
+        LanguageItemData entry = StaticTextLanguagePackageManager.Instance.GetLanguageItemData(type.ToString());
+        textImaDiscription.text = entry.Content;
+        textImaDiscription.font = StaticTextLanguagePackageManager.Instance.GetFont(entry.Font);
+        textImaDiscription.fontSize = entry.Fontsize;
     }
 
     public void Func1()
