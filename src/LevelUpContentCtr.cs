@@ -30,24 +30,24 @@ public class LevelUpContentCtr : MonoBehaviour
     {
     }
 
-    private void AddItem2Content(GameObject preLevelUpItem, List<UpgradeEffectItem> vs)
+    private void AddItem2Content(GameObject preLevelUpItem, List<UpgradeEffectItem> effects)
     {
-        for (int i = 0; i < vs.Count; i++)
+        for (int i = 0; i < effects.Count; i++)
         {
             GameObject g = Instantiate(preLevelUpItem, transform);
-            g.GetComponent<LevelUpItem>().Init(vs[i]);
+            g.GetComponent<LevelUpItem>().Init(effects[i]);
 
             currentContent.Add(g);
         }
     }
 
-    public void RefreshContentInfo(List<UpgradeEffectItem> vs)
+    public void RefreshContentInfo(List<UpgradeEffectItem> effects)
     {
-        // Rows are reused by position: vs must hold at least as many entries as there are rows,
-        // and extra entries are ignored.
+        // Rows are reused by position: effects must hold at least as many entries as there are
+        // rows, and extra entries are ignored.
         for (int i = 0; i < currentContent.Count; i++)
         {
-            currentContent[i].GetComponent<LevelUpItem>().Init(vs[i]);
+            currentContent[i].GetComponent<LevelUpItem>().Init(effects[i]);
         }
     }
 
