@@ -15,8 +15,7 @@ public class UpgradePanelDetail {
 public class UpgradeEffectList {
     public static List<UpgradeEffectItem> GetEffectList(int curlv) {
         List<UpgradeEffectItem> list = new List<UpgradeEffectItem>();
-        UpgradeEffectItem item1 = new UpgradeEffectItem(UpgradeType.LEVEL, String.Empty + curlv, String.Empty + (curlv + 1));
-        list.Add(item1);
+        list.Add(new UpgradeEffectItem(UpgradeType.LEVEL, String.Empty + curlv, String.Empty + (curlv + 1)));
         return list;
     }
 
