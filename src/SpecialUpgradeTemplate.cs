@@ -53,8 +53,7 @@ public class SpecialUpgradeTemplate : ScriptableObject
 
     public SimpleSkill GetSkill()
     {
-        SimpleSkill skill = skillObject.GetComponent<SimpleSkill>();
-        return skill;
+        return skillObject.GetComponent<SimpleSkill>();
     }
 
     public bool IsResourceEnoughToUpgrade(int level, int gold, int stone)
