@@ -23,7 +23,7 @@ public class UpgradeSkillItem : MonoBehaviour
     //技能信息
     private string skillName;
     private string currentUpgradeInfo;
-    private string currentUpgradeDamgeInfo;
+    private string currentUpgradeDamageInfo;
     private string currentUpgradeAmmoInfo;
     private int currentUpgradeGoldCost;
     private int currentUpgradePointCost;
