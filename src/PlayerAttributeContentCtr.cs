@@ -18,7 +18,7 @@ public class PlayerAttributeContentCtr : MonoBehaviour
 
     /// <summary>
     /// Indexed by role ID, or by the profile's curBullet at first draw, so it needs an entry for
-    /// every value that reaches SetTemplatePanleSprite.
+    /// every value that reaches SetTemplatePanelSprite.
     /// </summary>
     public Sprite[] SpritesSource;
 
@@ -400,7 +400,7 @@ public class PlayerAttributeContentCtr : MonoBehaviour
             SetUpSkillButtonAppearanceUnlock(CanUpdate);  // 是否可升级
         }
 
-        SetTemplatePanleSprite(CurrentRoleID);
+        SetTemplatePanelSprite(CurrentRoleID);
 
         SetNeededCoin(CoinNeed);
 
@@ -431,7 +431,7 @@ public class PlayerAttributeContentCtr : MonoBehaviour
             SetUpSkillButtonAppearanceUnlock(CanUpdate);  // 是否可升级
         }
 
-        SetTemplatePanleSprite(GameContext.Instance.GetUserProfiles().curBullet);
+        SetTemplatePanelSprite(GameContext.Instance.GetUserProfiles().curBullet);
 
         SetNeededCoin(CoinNeed);
 
@@ -459,7 +459,7 @@ public class PlayerAttributeContentCtr : MonoBehaviour
             SetUpSkillButtonAppearanceUnlock(CanUpdate);  // 是否可升级
         }
 
-        SetTemplatePanleSprite(CurrentRoleID);
+        SetTemplatePanelSprite(CurrentRoleID);
 
         SetNeededCoin(CoinNeed);
 
@@ -477,7 +477,7 @@ public class PlayerAttributeContentCtr : MonoBehaviour
     }
 
     ///<description> 设置模板贴图 </description>
-    private void SetTemplatePanleSprite(int currentRoleID)
+    private void SetTemplatePanelSprite(int currentRoleID)
     {
         // SetNativeSize resizes the image to the new sprite, so templates of different sizes keep
         // their own proportions.

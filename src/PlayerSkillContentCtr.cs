@@ -137,7 +137,7 @@ public class PlayerSkillContentCtr : MonoBehaviour
     void InitUpgradePanel()
     {
         SetUpSkillButtonState(IsLock);
-        SetTemplatePanleSprite(CurrentRoleID);
+        SetTemplatePanelSprite(CurrentRoleID);
         SetUpSkillButtonAppearance(CanUpdate);
 
         SetNeededCoin(CoinNeed);
@@ -148,7 +148,7 @@ public class PlayerSkillContentCtr : MonoBehaviour
     public void RefreshUpgradePanel()
     {
         SetUpSkillButtonState(IsLock);
-        SetTemplatePanleSprite(CurrentRoleID);
+        SetTemplatePanelSprite(CurrentRoleID);
         SetUpSkillButtonAppearance(CanUpdate);
 
         SetNeededCoin(CoinNeed);
@@ -156,7 +156,7 @@ public class PlayerSkillContentCtr : MonoBehaviour
         SetScore(Score);
     }
 
-    void SetTemplatePanleSprite(int currentRoleID)
+    void SetTemplatePanelSprite(int currentRoleID)
     {
         templateImage.sprite = SpritesSource[currentRoleID];
         templateImage.SetNativeSize();
