@@ -31,7 +31,7 @@ class TutorialClass5_UpgradeMagicBall : TutorialClass
                 manager.ShowGuideDialogueContent();
                 manager.GoUpgrade.onClick.AddListener(() =>
                 {
-                    AudioManager.Instance.Play(0);
+                    AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
                     GameUIController.Instance.GotoCharacterStage();
                     GameUITool.SetActive(false, manager.GoUpgrade.gameObject, manager.animaThumbSpine.transform.GetChild(0).gameObject);
                     GameUITool.SetActive(false, manager.GuideTips.gameObject);

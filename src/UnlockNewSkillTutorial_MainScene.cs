@@ -25,7 +25,7 @@ class UnlockNewSkillTutorial_MainScene : TutorialClass
         switch (step)
         {
             case 0:
-                AudioManager.Instance.Play(8);
+                AudioManager.Instance.Play(SEConfigs.GUIDE);
                 manager.ShowUnlockNewSkillAtLevel3();
                 EnterNextTutorial(new MagicBallUsingTTR(manager), 7);
                 break;

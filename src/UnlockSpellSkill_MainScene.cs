@@ -25,7 +25,7 @@ class UnlockSpellSkill_MainScene : TutorialClass
         switch (step)
         {
             case 0:
-                AudioManager.Instance.Play(8);
+                AudioManager.Instance.Play(SEConfigs.GUIDE);
                 manager.ShowUnlockNewSkillAtLevel10();
                 EnterNextTutorial(new SpellSkillUseTTR(manager), 9);
                 break;
