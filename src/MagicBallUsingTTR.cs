@@ -25,7 +25,7 @@ class MagicBallUsingTTR : TutorialClass
 
     public override void NextStep(int step)
     {
-        FullScreenButon.onClick.RemoveAllListeners();
+        FullScreenButton.onClick.RemoveAllListeners();
         switch (step)
         {
             case 0:
@@ -61,7 +61,7 @@ class MagicBallUsingTTR : TutorialClass
                     manager.CreatRedArrow("ArrowSkillBall");
                 }).AppendInterval(manager.tipsStayTime).AppendCallback(() =>
                 {
-                    FullScreenButon.onClick.AddListener(delegate
+                    FullScreenButton.onClick.AddListener(delegate
                     {
                         Change2NextStep();
                     });
@@ -118,7 +118,7 @@ class MagicBallUsingTTR : TutorialClass
                 sq = DOTween.Sequence();
                 sq.AppendCallback(() => GameUITool.SetActive(true, manager.FingerSliding, manager.shootTrackTutorial)).AppendInterval(2f).AppendCallback(() =>
                 {
-                    FullScreenButon.image.raycastTarget = false;
+                    FullScreenButton.image.raycastTarget = false;
                     TestGameManager.instance.SetInteractable(true);         //开启全屏游戏交互
 
                     AimLine.CloseTutorial = () =>

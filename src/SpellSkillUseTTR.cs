@@ -30,7 +30,7 @@ class SpellSkillUseTTR : TutorialClass
     /// <param name="step"></param>
     public override void NextStep(int step)
     {
-        FullScreenButon.onClick.RemoveAllListeners();
+        FullScreenButton.onClick.RemoveAllListeners();
         switch (step)
         {
             case 0:
@@ -59,7 +59,7 @@ class SpellSkillUseTTR : TutorialClass
                     outPut_MaskParent.gameObject.transform.localPosition = (Vector3)origin2WindowMaskCanvas;
                 }).AppendInterval(manager.tipsStayTime).AppendCallback(() =>
                 {
-                    FullScreenButon.onClick.AddListener(delegate
+                    FullScreenButton.onClick.AddListener(delegate
                     {
                         Change2NextStep();
                     });
@@ -83,7 +83,7 @@ class SpellSkillUseTTR : TutorialClass
 
                 //展示魔咒攻击方式
                 ShowSpellExplanation();
-                FullScreenButon.image.color = Color.clear;
+                FullScreenButton.image.color = Color.clear;
                 sq = DOTween.Sequence();
 
                 sq.AppendInterval(3f).AppendCallback(() =>
@@ -93,7 +93,7 @@ class SpellSkillUseTTR : TutorialClass
                         TestGameManager.instance.switchToSkillMode(0);  //点击消除箱子
                         TestGameManager.instance.SetInteractable(true);
 
-                        FullScreenButon.image.raycastTarget = false;
+                        FullScreenButton.image.raycastTarget = false;
                         Change2NextStep();
                     };
                 });

@@ -7,21 +7,21 @@ using UnityEngine.UI;
 public class TutorialClass
 {
     protected TutorialManager manager;
-    protected Button FullScreenButon;
+    protected Button FullScreenButton;
 
     public TutorialObject tto;
 
     public TutorialClass(TutorialManager tutorialManager)
     {
         manager = tutorialManager;
-        FullScreenButon = manager.FullScreenTranslucentBlack.GetComponent<Button>();
+        FullScreenButton = manager.FullScreenTranslucentBlack.GetComponent<Button>();
     }
 
 
     public virtual void NextStep(int step)
     {
 
-        FullScreenButon.onClick.RemoveAllListeners();
+        FullScreenButton.onClick.RemoveAllListeners();
 
     }
 
@@ -38,7 +38,7 @@ public class TutorialClass
 
         InActiveAllTutorialObjects();
 
-        FullScreenButon.image.raycastTarget = true;
+        FullScreenButton.image.raycastTarget = true;
         if (TestGameManager.instance != null)
             TestGameManager.instance.SetInteractable(false);
     }

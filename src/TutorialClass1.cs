@@ -44,7 +44,7 @@ public class TutorialClass1 : TutorialClass
                     {
                         UIActions.PrintingFinished = () =>
                         {
-                            FullScreenButon.onClick.AddListener(() =>
+                            FullScreenButton.onClick.AddListener(() =>
                             {
                                 manager.ClearRedArrowChildren();
                                 manager.ClearWindowPosChild();
@@ -52,7 +52,7 @@ public class TutorialClass1 : TutorialClass
                                 {
                                     manager.ChangeNextStep();
                                 });
-                                FullScreenButon.onClick.RemoveAllListeners();
+                                FullScreenButton.onClick.RemoveAllListeners();
                             });
                         };
                         manager.CreatRedArrow("Arrow2Enemies");
@@ -83,7 +83,7 @@ public class TutorialClass1 : TutorialClass
                     {
                         UIActions.PrintingFinished = () =>
                         {
-                            FullScreenButon.onClick.AddListener(() =>
+                            FullScreenButton.onClick.AddListener(() =>
                             {
                                 manager.ClearRedArrowChildren();
                                 manager.ClearWindowPosChild();
@@ -92,7 +92,7 @@ public class TutorialClass1 : TutorialClass
                                     manager.ChangeNextStep();
                                 });
 
-                                FullScreenButon.onClick.RemoveAllListeners();
+                                FullScreenButton.onClick.RemoveAllListeners();
                             });
                         };
                         manager.CreatRedArrow("ArrowDefence");
@@ -120,7 +120,7 @@ public class TutorialClass1 : TutorialClass
                     {
                         UIActions.PrintingFinished = () =>
                         {
-                            FullScreenButon.onClick.AddListener(() =>
+                            FullScreenButton.onClick.AddListener(() =>
                             {
                                 manager.ClearRedArrowChildren();
                                 manager.ClearWindowPosChild();
@@ -129,7 +129,7 @@ public class TutorialClass1 : TutorialClass
                                     manager.ChangeNextStep();
                                 });
 
-                                FullScreenButon.onClick.RemoveAllListeners();
+                                FullScreenButton.onClick.RemoveAllListeners();
                             });
                         };
                         manager.CreatRedArrow("ArrowComboBar");
@@ -156,7 +156,7 @@ public class TutorialClass1 : TutorialClass
                     }).AppendInterval(1.5f)
                     .AppendCallback(() =>
                     {
-                        FullScreenButon.image.raycastTarget = false;
+                        FullScreenButton.image.raycastTarget = false;
                         TestGameManager.instance.SetInteractable(true);
                         // 瞄准结束之前让这个界面无法响应
                         AimLine.CloseTutorial = () =>

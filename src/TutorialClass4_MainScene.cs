@@ -29,7 +29,7 @@ class TutorialClass4_MainScene : TutorialClass
 
                 manager.AddContentsToDialogue(manager.dialogueContent[8], manager.dialogueContent[9]);
                 manager.ShowGuideDialogueContent();
-                FullScreenButon.onClick.AddListener(() =>
+                FullScreenButton.onClick.AddListener(() =>
                 {
                     manager.ChangeNextStep();
                 });
@@ -40,7 +40,7 @@ class TutorialClass4_MainScene : TutorialClass
                 Sequence _Sequence = DOTween.Sequence();
                 _Sequence.AppendInterval(1).AppendCallback(() =>
                 {
-                    FullScreenButon.onClick.AddListener(() =>
+                    FullScreenButton.onClick.AddListener(() =>
                     {
                         manager.ChangeNextStep();
 
@@ -49,7 +49,7 @@ class TutorialClass4_MainScene : TutorialClass
                 break;
             case 2:
                 FenreVik.AreAnalyticsUnityClient.BrameroDesignEvent("NewBieGiftShow");
-                FullScreenButon.gameObject.SetActive(false);
+                FullScreenButton.gameObject.SetActive(false);
 
                 manager.ShowNewBieAward();
 

@@ -56,7 +56,7 @@ class TutorialClass5_UpgradeMagicBall : TutorialClass
                     }).AppendInterval(manager.tipsStayTime)
                     .AppendCallback(() =>
                     {
-                        FullScreenButon.onClick.AddListener(() =>
+                        FullScreenButton.onClick.AddListener(() =>
                         {
                             manager.ChangeNextStep();
                         });
