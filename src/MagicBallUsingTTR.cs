@@ -40,7 +40,7 @@ class MagicBallUsingTTR : TutorialClass
                     manager.windowMaskPos.SetActive(true);
 
                     //遮罩的生成
-                    GameObject outPut_MaskParent = manager.CreatWindowCut("windowMask_SkillMagicBall");
+                    GameObject outPut_MaskParent = manager.CreateWindowCut("windowMask_SkillMagicBall");
                     //定位相对坐标创建白色箭头
                     //计算WorldFingerBtns的屏幕（像素）坐标
                     GameObject go = GameObject.FindGameObjectWithTag("MagicBallSkill");
@@ -58,7 +58,7 @@ class MagicBallUsingTTR : TutorialClass
                 }).AppendInterval(manager.Arrow_Tips_IntervalTime).AppendCallback(() =>
                 {
                     manager.ArrowTipsPos.SetActive(true);
-                    manager.CreatRedArrow("ArrowSkillBall");
+                    manager.CreateRedArrow("ArrowSkillBall");
                 }).AppendInterval(manager.tipsStayTime).AppendCallback(() =>
                 {
                     FullScreenButton.onClick.AddListener(delegate
@@ -82,7 +82,7 @@ class MagicBallUsingTTR : TutorialClass
                 GameUITool.SetActive(true, manager.FullScreenTranslucentBlack);
                 manager.windowMaskPos.SetActive(true);
                 //遮罩的生成
-                GameObject outPut_MaskParent0 = manager.CreatWindowCut("windowMask_SkillMagicBall");
+                GameObject outPut_MaskParent0 = manager.CreateWindowCut("windowMask_SkillMagicBall");
                 //定位相对坐标创建白色箭头
                 //计算WorldFingerBtns的屏幕（像素）坐标
                 GameObject go1 = GameObject.FindGameObjectWithTag("MagicBallSkill");

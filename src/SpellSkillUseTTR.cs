@@ -48,8 +48,8 @@ class SpellSkillUseTTR : TutorialClass
                 }).AppendInterval(manager.Arrow_Tips_IntervalTime).AppendCallback(() =>
                 {
                     //高亮
-                    manager.CreatRedArrow("ArrowSpellBtn");
-                    GameObject outPut_MaskParent = manager.CreatWindowCut("windowMask_SkillSpellBtn");
+                    manager.CreateRedArrow("ArrowSpellBtn");
+                    GameObject outPut_MaskParent = manager.CreateWindowCut("windowMask_SkillSpellBtn");
                                                                                              //定位相对坐标创建白色箭头
                                                                                              //计算WorldFingerBtns的屏幕（像素）坐标
                     GameObject go = GameObject.FindGameObjectWithTag("SpellSkill");

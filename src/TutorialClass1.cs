@@ -24,7 +24,7 @@ public class TutorialClass1 : TutorialClass
                     .AppendCallback(() =>
                     {
                         GameUITool.SetActive(true, manager.FullScreenTranslucentBlack);
-                        GameObject cut = manager.CreatWindowCut("windowMask_2Enemies");
+                        GameObject cut = manager.CreateWindowCut("windowMask_2Enemies");
                         Vector2 pos1 = GameUITool.WorldPoint2ScreenPoint(GridManager.instance.enemyList[0].transform);
                         Vector2 pos2 = GameUITool.WorldPoint2ScreenPoint(GridManager.instance.enemyList[1].transform);
                         Vector2 pos = new Vector2((pos1.x + pos2.x) / 2, (pos1.y + pos2.y) / 2);
@@ -55,12 +55,12 @@ public class TutorialClass1 : TutorialClass
                                 FullScreenButton.onClick.RemoveAllListeners();
                             });
                         };
-                        manager.CreatRedArrow("Arrow2Enemies");
+                        manager.CreateRedArrow("Arrow2Enemies");
                     });
                 break;
             case 1:
                 FenreVik.AreAnalyticsUnityClient.BrameroDesignEvent("HighLightDenfence");
-                GameObject cut1 = manager.CreatWindowCut("windowMask_DefenceBar");
+                GameObject cut1 = manager.CreateWindowCut("windowMask_DefenceBar");
 
                 GameObject shield = GameObject.FindGameObjectWithTag("DefenceBar");
 
@@ -95,12 +95,12 @@ public class TutorialClass1 : TutorialClass
                                 FullScreenButton.onClick.RemoveAllListeners();
                             });
                         };
-                        manager.CreatRedArrow("ArrowDefence");
+                        manager.CreateRedArrow("ArrowDefence");
                     });
                 break;
             case 2:
                 FenreVik.AreAnalyticsUnityClient.BrameroDesignEvent("HighLightComboBonusPool");
-                GameObject cut2 = manager.CreatWindowCut("windowMask_ComboRewardBar");
+                GameObject cut2 = manager.CreateWindowCut("windowMask_ComboRewardBar");
 
                 GameObject combobar = GameObject.Find("comboBar");
                 var cam = GameObject.FindGameObjectWithTag("UICam").GetComponent<Camera>();
@@ -132,7 +132,7 @@ public class TutorialClass1 : TutorialClass
                                 FullScreenButton.onClick.RemoveAllListeners();
                             });
                         };
-                        manager.CreatRedArrow("ArrowComboBar");
+                        manager.CreateRedArrow("ArrowComboBar");
                     });
                 break;
             case 3:

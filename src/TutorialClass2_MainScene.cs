@@ -75,7 +75,7 @@ public class TutorialClass2_MainScene : TutorialClass
                         });
                     }).AppendCallback(() =>
                     {
-                        manager.CreatRedArrow("ArrowChapter");
+                        manager.CreateRedArrow("ArrowChapter");
                     });
                break;
             case 1:

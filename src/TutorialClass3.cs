@@ -47,7 +47,7 @@ class TutorialClass3 : TutorialClass
                     .AppendCallback(() =>
                     {
                         manager.FullScreenTranslucentBlack.GetComponent<Button>().image.color = colorTemp;
-                        manager.CreatWindowCut("windowMask_BounceUseEnemies");
+                        manager.CreateWindowCut("windowMask_BounceUseEnemies");
                     }).AppendInterval(manager.TipShowDelay)
                     .AppendCallback(() =>
                     {
@@ -73,7 +73,7 @@ class TutorialClass3 : TutorialClass
                     }).AppendInterval(manager.Arrow_Tips_IntervalTime)
                     .AppendCallback(() =>
                     {
-                        manager.CreatRedArrow("ArrowBounceEnemiesShort");
+                        manager.CreateRedArrow("ArrowBounceEnemiesShort");
                     });
                 break;
             case 1:

@@ -41,7 +41,7 @@ class TutorialClass5_UpgradeMagicBall : TutorialClass
             case 1:
                 FenreVik.AreAnalyticsUnityClient.BrameroDesignEvent("HighLightUpgradeItem");
                 GameUITool.SetActive(true, manager.windowMaskPos, manager.FullScreenTranslucentBlack, manager.ArrowTipsPos);
-                GameObject cut = manager.CreatWindowCut("windowMask_SkillUpgradeBar");
+                GameObject cut = manager.CreateWindowCut("windowMask_SkillUpgradeBar");
                 GameObject mask = GameObject.Find("windowCutDefence");
                 cut.transform.position = new Vector3(cut.transform.position.x, mask.transform.position.y, cut.transform.position.z);
                 Sequence _Sequence = DOTween.Sequence();

@@ -592,10 +592,10 @@ public class TutorialManager : MonoBehaviour {
         GuideTips.transform.SetParent(FullScreenTranslucentBlack.GetComponent<RectTransform>());
 
         //清空guidePos下的东西
-        ClearGuidPos();
+        ClearGuidePos();
 
         //提示文本的组件
-        GameObject guidePos = CreatGuidePos();
+        GameObject guidePos = CreateGuidePos();
         GuideTips.transform.SetParent(guidePos.GetComponent<RectTransform>());
         GuideTips.transform.localPosition = Vector2.zero;
     }
@@ -607,7 +607,7 @@ public class TutorialManager : MonoBehaviour {
         tutorialtipsText.GetComponent<TextTyperCtr>().ShowNextContent();
     }
 
-    private void ClearGuidPos()
+    private void ClearGuidePos()
     {
         if (GuideTipsPos.transform.childCount > 0)
         {
@@ -619,7 +619,7 @@ public class TutorialManager : MonoBehaviour {
     }
 
     int curTips;
-    private GameObject CreatGuidePos()
+    private GameObject CreateGuidePos()
     {
         var prefab = Instantiate(TipsPos[curTips], GuideTipsPos.transform);
         curTips++;
@@ -780,7 +780,7 @@ public class TutorialManager : MonoBehaviour {
                 animaThumbSpine.transform.GetChild(0).gameObject);
     }
 
-    public GameObject CreatWindowCut(string path)
+    public GameObject CreateWindowCut(string path)
     {
 
         if (path == null)
@@ -795,7 +795,7 @@ public class TutorialManager : MonoBehaviour {
 
     }
 
-    public GameObject CreatRedArrow(string path)
+    public GameObject CreateRedArrow(string path)
     {
         if (path == null)
         {
