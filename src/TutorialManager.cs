@@ -106,13 +106,13 @@ public class TutorialManager : MonoBehaviour {
     {
         get
         {
-            GameObject[] x = new GameObject[2];
+            GameObject[] children = new GameObject[2];
             for (int i = 0; i < transform.childCount; i++)
             {
-                x[i] = transform.GetChild(i).gameObject;
+                children[i] = transform.GetChild(i).gameObject;
             }
 
-            return x;
+            return children;
         }
     }
 
@@ -602,9 +602,7 @@ public class TutorialManager : MonoBehaviour {
 
     public void PrintNextDialogueContent()
     {
-        GameObject tutorialtipsText = tutorialTipsText;
-
-        tutorialtipsText.GetComponent<TextTyperCtr>().ShowNextContent();
+        tutorialTipsText.GetComponent<TextTyperCtr>().ShowNextContent();
     }
 
     private void ClearGuidePos()
