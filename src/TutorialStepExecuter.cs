@@ -16,7 +16,7 @@ public class TutorialStepExecuter : MonoBehaviour
         {
             {
                 //是否中途打开
-                bool isBattleTme = true;
+                bool isBattleTime = true;
                 //类元数据
                 System.Type type = TutorialManager.Instance.TutorialClass.GetType();
                 //反射数据：检测类实例的特性
@@ -25,11 +25,11 @@ public class TutorialStepExecuter : MonoBehaviour
                     //返回System.Type对象在编译时所表示的类型。
                     if (attrib.GetType() == typeof(BattleTimeAttributeAttribute) && m_GameScene == GameScene.MainMenu)
                     {
-                        isBattleTme = false;
+                        isBattleTime = false;
                         break;
                     }
                 }
-                if (isBattleTme)
+                if (isBattleTime)
                     TutorialManager.Instance.InitBeforeStartTutorial();
                 else
                     TutorialManager.Instance.InactiveAllTutorialObjectsAtStart();
