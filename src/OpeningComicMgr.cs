@@ -29,7 +29,7 @@ public class OpeningComicMgr : MonoBehaviour
     IEnumerator LoadBattleScene()
     {
         //开始加载关卡场景
-        AsyncOperation battleScene = SceneManager.LoadSceneAsync(3);
+        AsyncOperation battleScene = SceneManager.LoadSceneAsync((int)SceneBuildIndex.TutorialScene);
         battleScene.allowSceneActivation = false;
         while (true)
         {
