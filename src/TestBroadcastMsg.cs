@@ -14,10 +14,10 @@ public class TestBroadcastMsg : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        Boradcast();
+        Broadcast();
 	}
 
-    void Boradcast()
+    void Broadcast()
     {
         //BroadcastMessage:向自己和自己的子对象发送消息
         BroadcastMessage("Message",new MessagePara { intPara = 10, stringPara = "hello world" });
