@@ -42,8 +42,7 @@ public class TreeTest : MonoBehaviour {
     //静态bianyuanbase'64解码函数  
     public static byte[] Base64DecodeString(string inputStr)
     {
-        byte[] decbuff = Convert.FromBase64String(inputStr);
-        return decbuff;
+        return Convert.FromBase64String(inputStr);
     }
 
 
