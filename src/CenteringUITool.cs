@@ -34,9 +34,8 @@ public class CenteringUITool : MonoBehaviour {
     float CenterTheElement()
     {
         //返回数据
-        float temp = PlayerPrefs.GetInt("LastPlayingChapter", 0);
-        float ans = (3 - temp) / 3;
-        return ans;
+        float lastChapter = PlayerPrefs.GetInt("LastPlayingChapter", 0);
+        return (3 - lastChapter) / 3;
     }
 
     private void OnEnable()
