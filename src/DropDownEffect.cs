@@ -36,11 +36,11 @@ public class DropDownEffect : MonoBehaviour {
         (Vector2 x) => m_rect.offsetMin = x,
          new Vector2(0, endValue), 0.5f).SetEase(Ease.OutCubic);
     }
-    int i = -1;
+    int dropDirection = -1;
     public void DropMenu()
     {
-        i *= -1;
-        if (i == -1)
+        dropDirection *= -1;
+        if (dropDirection == -1)
         {
             AudioManager.Instance.Play(SoundEffectDefine.UI_PAUSED_BTNS_PULL_UP_SHRINK);
             ShrinkBack();
