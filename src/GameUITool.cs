@@ -50,9 +50,7 @@ public class GameUITool : MonoBehaviour
 
     public static Vector2 WorldPoint2ScreenPoint(Transform transform)
     {
-        Vector2 anchoredPos = RectTransformUtility.WorldToScreenPoint(Camera.main, transform.position);
-
-        return anchoredPos;
+        return RectTransformUtility.WorldToScreenPoint(Camera.main, transform.position);
     }
 
 
@@ -71,8 +69,7 @@ public class GameUITool : MonoBehaviour
     /// <returns>空间uGUI摄像机坐标点</returns>
     public static Vector2 ScreenSpaceCam2ScreenSpaceOverlay(Transform ui, Camera cam, RectTransform yoursRectInOverlayCanvas)
     {
-        var worldPos = ui.position;
-        Vector2 screenPos = RectTransformUtility.WorldToScreenPoint(cam, worldPos);
+        Vector2 screenPos = RectTransformUtility.WorldToScreenPoint(cam, ui.position);
         Vector2 localPos = Vector2.zero;
         RectTransformUtility.ScreenPointToLocalPointInRectangle(yoursRectInOverlayCanvas, screenPos, null, out localPos);
         return localPos;
