@@ -189,7 +189,7 @@ public class GameUITool : MonoBehaviour
     /// <summary>
     /// 让金币一枚一枚飞到指定位置
     /// </summary>
-    protected void MoreFlyingGameobject(GameObject obj, Vector3 starPos, int num, Vector3 target, float time, int assetType = 21, bool isSingleImage = false)
+    protected void MoreFlyingGameobject(GameObject obj, Vector3 startPos, int num, Vector3 target, float time, int assetType = 21, bool isSingleImage = false)
     {
 
         Queue<GameObject> flying = new Queue<GameObject>();
@@ -201,7 +201,7 @@ public class GameUITool : MonoBehaviour
                 go.transform.SetAsLastSibling();
 
                 go.transform.GetChild(0).GetChild(0).gameObject.SetActive(false);
-                go.transform.position = starPos;
+                go.transform.position = startPos;
                 go.gameObject.SetActive(true);
 
                 flying.Enqueue(go);
@@ -213,7 +213,7 @@ public class GameUITool : MonoBehaviour
             {
                 GameObject go = Instantiate(obj, GameObject.Find("Canvas").transform);
                 go.transform.SetAsLastSibling();
-                go.transform.position = starPos;
+                go.transform.position = startPos;
                 go.gameObject.SetActive(true);
 
                 flying.Enqueue(go);
@@ -226,14 +226,14 @@ public class GameUITool : MonoBehaviour
     {
         while (flying.Count > 0)
         {
-            GameObject gameObject = flying.Dequeue();
+            GameObject flyObject = flying.Dequeue();
 
             Sequence move_scale = DOTween.Sequence();
-            move_scale.Append(gameObject.transform.DOMove(target, time))
+            move_scale.Append(flyObject.transform.DOMove(target, time))
                 .OnComplete(() =>
                 {
                     AudioManager.Instance.Play(assetType);
-                    Destroy(gameObject);
+                    Destroy(flyObject);
                 });
             yield return new WaitForSeconds(intervalTime / 5);
         }
