@@ -178,9 +178,9 @@ public class GameUITool : MonoBehaviour
         }
 
         int textV = int.Parse(text.text);
-        int sv = Mathf.Clamp(endValue, 0, 999999);
+        int clampedEnd = Mathf.Clamp(endValue, 0, 999999);
 
-        DOTween.To(() => textV, x => textV = x, sv, 0.5f).OnUpdate(() =>
+        DOTween.To(() => textV, x => textV = x, clampedEnd, 0.5f).OnUpdate(() =>
         {
             text.text = textV.ToString();
         });
