@@ -7,11 +7,11 @@ public class UIRect : MonoBehaviour {
     readonly float iphoneX_SafeHeight = 2172f;
     private void Awake () {
         float screenAspect = (float)Screen.width / (float)Screen.height;
-        bool flag = false;
+        bool isIphoneX = false;
         if (Mathf.Abs (screenAspect - (iphoneX_ScreenWidth / iphoneX_ScreenHeight)) <= 0.01f) {
-            flag = true;
+            isIphoneX = true;
         }
-        if (flag) {
+        if (isIphoneX) {
             TutorialUIData.iphoneX = true;
             AspectRatioFitter myFitter = transform.gameObject.AddComponent<AspectRatioFitter> ();
             myFitter.aspectMode = AspectRatioFitter.AspectMode.WidthControlsHeight;
