@@ -16,14 +16,14 @@ public class UIPanelAnimationCtr : MonoBehaviour {
     private void OnDisable () {
         SetStartLocalScale (GetComponent<RectTransform> ());
     }
-    private void SetStartLocalScale (params RectTransform[] gameObject) {
-        for (int i = 0; i < gameObject.Length; i++) {
-            gameObject[i].localScale = 0.2f * Vector3.one;
+    private void SetStartLocalScale (params RectTransform[] rects) {
+        for (int i = 0; i < rects.Length; i++) {
+            rects[i].localScale = 0.2f * Vector3.one;
         }
     }
-    private void PopOutAnimation (params RectTransform[] gameObject) {
-        for (int i = 0; i < gameObject.Length; i++) {
-            gameObject[i].DOScale (1, PopOutTime).SetEase (animationCurve).OnComplete (() => {
+    private void PopOutAnimation (params RectTransform[] rects) {
+        for (int i = 0; i < rects.Length; i++) {
+            rects[i].DOScale (1, PopOutTime).SetEase (animationCurve).OnComplete (() => {
                 action.Invoke ();
                 Animator anim = GetComponent<Animator> ();
                 if (anim) {
