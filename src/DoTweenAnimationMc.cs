@@ -41,8 +41,8 @@ public class DoTweenAnimationMc : MonoBehaviour {
 
     internal void PlayAnimation()
     {
-        Sequence s = DOTween.Sequence();
-        s.Append(text.DOColor(m_textColor, intervalT))//从无色逐渐变成原来的颜色
+        Sequence textSequence = DOTween.Sequence();
+        textSequence.Append(text.DOColor(m_textColor, intervalT))//从无色逐渐变成原来的颜色
             .Append(transform.DOScale(Vector3.one, intervalT).SetEase(animationCurve))
             .AppendInterval(stay)//停留stay时长
             .Append(text.DOColor(Color.clear, dispearT));//从原来的颜色逐渐变成无色
@@ -50,8 +50,8 @@ public class DoTweenAnimationMc : MonoBehaviour {
         Outline outLine =  GetComponent<Outline>();
         if(outLine)
         {
-          Sequence z =   DOTween.Sequence();
-            z.Append(outLine.DOColor(m_outlineColor, intervalT))//从无色逐渐变成原来的颜色
+          Sequence outlineSequence =   DOTween.Sequence();
+            outlineSequence.Append(outLine.DOColor(m_outlineColor, intervalT))//从无色逐渐变成原来的颜色
                .AppendInterval(stay)//停留stay时长
                .Append(outLine.DOColor(Color.clear, dispearT));
         }
