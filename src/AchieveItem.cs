@@ -83,7 +83,7 @@ public class AchieveItem : ITextFormatter, IComparable<AchieveItem>
             AudioManager.Instance.Play (SoundEffectDefine.UI_COMMON_CLICK_INVALID);
 			DoShake ds = GetComponentInChildren<DoShake> ();
 			ds.ShakeSelf ();
-			GamePopOutTips.Instance.CreatTip(9);//点击图标(弹出提示)
+			GamePopOutTips.Instance.CreateTip(9);//点击图标(弹出提示)
 
 		});
 	}

@@ -122,7 +122,7 @@ public class AndroidAdMobMgr : MonoBehaviour,IAdMgr {
         else
         {
             Debug.Log("播放前检查reward广告失败，弹出tips");
-            GamePopOutTips.Instance.CreatTip(4);
+            GamePopOutTips.Instance.CreateTip(4);
 
         }
     }
@@ -331,7 +331,7 @@ public class AndroidAdMobMgr : MonoBehaviour,IAdMgr {
     }
     public void OnRedeemCodeFailed(string errorCode)
     {
-        GamePopOutTips.Instance.CreatTip("输入错误的或已使用的兑换码");
+        GamePopOutTips.Instance.CreateTip("输入错误的或已使用的兑换码");
     }
     #endregion
 

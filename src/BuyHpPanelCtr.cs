@@ -75,7 +75,7 @@ public class BuyHpPanelCtr : ITextFormatter
             }
             AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK_INVALID);
             int tipNumber = useTimes ? 6 : 5;
-            var temp = GamePopOutTips.Instance.CreatTip(tipNumber);
+            var temp = GamePopOutTips.Instance.CreateTip(tipNumber);
             temp.gameObject.transform.SetParent(this.gameObject.transform);
         });
 
@@ -249,7 +249,7 @@ public class BuyHpPanelCtr : ITextFormatter
            {
                AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK_INVALID);
                transform.GetComponentInChildren<DoShake>().ShakeSelf();
-               var temp = GamePopOutTips.Instance.CreatTip(0);
+               var temp = GamePopOutTips.Instance.CreateTip(0);
                temp.gameObject.transform.SetParent(this.gameObject.transform);
            });
             hasRegistedDiamondNotEnough = true;
@@ -263,7 +263,7 @@ public class BuyHpPanelCtr : ITextFormatter
             {
                 AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK_INVALID);
                 transform.GetComponentInChildren<DoShake>().ShakeSelf();
-                var temp = GamePopOutTips.Instance.CreatTip(5);
+                var temp = GamePopOutTips.Instance.CreateTip(5);
                 temp.gameObject.transform.SetParent(this.gameObject.transform);
             });
             hasRegistedEnoughStamina = true;
@@ -295,7 +295,7 @@ public class BuyHpPanelCtr : ITextFormatter
                 PlayerPrefs.SetInt(GameContext.MAX_BUY_STAMINA_TIMES, limitTimes);
                 limitTimes = PlayerPrefs.GetInt(GameContext.MAX_BUY_STAMINA_TIMES);
                 Debug.Log("购买次数到达上限");
-                var temp = GamePopOutTips.Instance.CreatTip(6);
+                var temp = GamePopOutTips.Instance.CreateTip(6);
                 temp.gameObject.transform.SetParent(this.gameObject.transform);
                 PlayerPrefs.Save();
                 return;

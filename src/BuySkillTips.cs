@@ -67,7 +67,7 @@ public class BuySkillTips : MonoBehaviour, IObserver
         });
         UseDiamondBuyBtn.onClick.AddListener(buyEnergy);
         grayButton.onClick.AddListener(() => {
-            GamePopOutTips.Instance.CreatTip(0);
+            GamePopOutTips.Instance.CreateTip(0);
             AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK_INVALID);
             GetComponentInChildren<DoShake>().ShakeSelf();
         });

@@ -72,7 +72,7 @@ public class BuySpellTips : MonoBehaviour,IObserver
         ClickotherSpaceClose.onClick.AddListener(delegate {
         });
         grayButton.onClick.AddListener(delegate {
-            GamePopOutTips.Instance.CreatTip(0);
+            GamePopOutTips.Instance.CreateTip(0);
             AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK_INVALID);
             //偷个懒，不想创建变量存储了
             GetComponentInChildren<DoShake>().ShakeSelf();

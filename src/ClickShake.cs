@@ -72,10 +72,10 @@ public class ClickShake : MonoBehaviour {
                             switch (upLevelBtnType)
                             {
                                 case LevelUpButtonType.three:
-                                    GamePopOutTips.Instance.CreatTip(3);
+                                    GamePopOutTips.Instance.CreateTip(3);
                                     break;
                                 case LevelUpButtonType.four:
-                                    GamePopOutTips.Instance.CreatTip(2);
+                                    GamePopOutTips.Instance.CreateTip(2);
                                     break;
                                 default:
                                     break;
@@ -86,10 +86,10 @@ public class ClickShake : MonoBehaviour {
                             switch (upLevelBtnType)
                             {
                                 case LevelUpButtonType.three:
-                                    GamePopOutTips.Instance.CreatTip(3);
+                                    GamePopOutTips.Instance.CreateTip(3);
                                     break;
                                 case LevelUpButtonType.four:
-                                    GamePopOutTips.Instance.CreatTip(2);
+                                    GamePopOutTips.Instance.CreateTip(2);
                                     break;
                                 default:
                                     break;

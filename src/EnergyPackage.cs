@@ -25,7 +25,7 @@ public class EnergyPackage : GuoNeiLiBao
         base.Buy();
         if (!AndroidCall.StoreWorked())
         {
-            GamePopOutTips.Instance.CreatTip("该计费暂不可用");
+            GamePopOutTips.Instance.CreateTip("该计费暂不可用");
             return;
         }
         if (Application.platform == RuntimePlatform.Android)

@@ -55,7 +55,7 @@ public class GamePopOutTips : MonoBehaviour
     /// <summary>
     /// 创建提示
     /// </summary>
-    public GameObject CreatTip(int index)
+    public GameObject CreateTip(int index)
     {
         string explainContent = GetTips(index);
         if (TipsLocation == null)
@@ -66,7 +66,7 @@ public class GamePopOutTips : MonoBehaviour
     }
 
 
-    public GameObject CreatTip(string content)
+    public GameObject CreateTip(string content)
     {
         if (TipsLocation == null)
             GetTipsLocation();

@@ -24,7 +24,7 @@ public class GrowUpPackage : GuoNeiLiBao {
 	public override void Buy() {
 		base.Buy();
 		if (!AndroidCall.StoreWorked()) {
-			GamePopOutTips.Instance.CreatTip("该计费暂不可用");
+			GamePopOutTips.Instance.CreateTip("该计费暂不可用");
 			return;
 		}
 		if (Application.platform == RuntimePlatform.Android) {

@@ -167,13 +167,13 @@ public class PlayerAttributeContentCtr : MonoBehaviour
                 if (!IsEnoughCoin)
                 {
                     Debug.Log("<color=purple>金币不足</color>");
-                    GamePopOutTips.Instance.CreatTip(1);
+                    GamePopOutTips.Instance.CreateTip(1);
                 }
 
                 if (!IsEnoughStone)
                 {
                     Debug.Log("<color=purple>升级石不足</color>");
-                    GamePopOutTips.Instance.CreatTip(10);
+                    GamePopOutTips.Instance.CreateTip(10);
                 }
 
                 DoShake shake = GetComponentInChildren<DoShake>(true);

@@ -42,10 +42,10 @@ public class PlayerPositiveSkillCtr : MonoBehaviour
                 switch (m_SkillType)
                 {
                     case SkillType.Overload:
-                        GamePopOutTips.Instance.CreatTip((int)GamePopOutTips.PopOutTipType.OverloadSkillLocked);
+                        GamePopOutTips.Instance.CreateTip((int)GamePopOutTips.PopOutTipType.OverloadSkillLocked);
                         break;
                     case SkillType.Spell:
-                        GamePopOutTips.Instance.CreatTip((int)GamePopOutTips.PopOutTipType.SpellsSkillLocked);
+                        GamePopOutTips.Instance.CreateTip((int)GamePopOutTips.PopOutTipType.SpellsSkillLocked);
                         break;
                     default:
                         break;

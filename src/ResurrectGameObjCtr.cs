@@ -70,7 +70,7 @@ public class ResurrectGameObjCtr : MonoBehaviour,IObservable
         GrayButton.onClick.AddListener(()=>
         {
             AudioManager.Instance.Play(AudioModel.SE.invalidOperate);
-            GamePopOutTips.Instance.CreatTip(0);
+            GamePopOutTips.Instance.CreateTip(0);
             var shake = GetComponentInChildren<DoShake>();
             shake.ShakeSelf();
             

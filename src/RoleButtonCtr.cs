@@ -84,7 +84,7 @@ public class RoleButtonCtr : MonoBehaviour
         locked.onClick.AddListener(() =>
         {
             AudioManager.Instance.Play(AudioModel.SE.invalidOperate);
-            GamePopOutTips.Instance.CreatTip(8);
+            GamePopOutTips.Instance.CreateTip(8);
             var shake = GetComponentInChildren<DoShake>();
             shake.ShakeSelf();
         });
@@ -98,7 +98,7 @@ public class RoleButtonCtr : MonoBehaviour
         if (GameContext.Instance.GetUserProfiles().gold < cost)
         {
             Debug.Log("金币不足");
-            GamePopOutTips.Instance.CreatTip(1);
+            GamePopOutTips.Instance.CreateTip(1);
             return false;
         }
         return true;

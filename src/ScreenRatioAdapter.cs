@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ScreenRatioAdapter : MonoBehaviour
 {
-    #region kkkkkk
+    #region Design size
     private Camera mainCamera;
     static float devWidth = 6.4f;
     static float devHeight = 11.36f;

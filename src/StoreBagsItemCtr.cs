@@ -31,7 +31,7 @@ public class StoreBagsItemCtr : MonoBehaviour
             AudioManager.Instance.Play(SoundEffectDefine.UI_COMMON_CLICK);
             if (AndroidCall.StoreWorked() == false)//如果支付操作不可用
             {
-                GamePopOutTips.Instance.CreatTip("该计费暂不可用");
+                GamePopOutTips.Instance.CreateTip("该计费暂不可用");
                 return;
             }
             PlayerGetAssetDisplay.ShoppingDetailsShow = PopOutShoppingDetails;

@@ -179,7 +179,7 @@ public class StoreItemCtr : StoreItem
             // OnBuyRequest.
             if (AndroidCall.StoreWorked() == false && (int)thisItemType != 0)//如果支付操作不可用 1为钻石 0为金币
             {
-                GamePopOutTips.Instance.CreatTip("该计费暂不可用");
+                GamePopOutTips.Instance.CreateTip("该计费暂不可用");
                 return;
             }
             else

@@ -37,9 +37,9 @@ public class TipsTests : GameTest
         for (int id = 0; id < 8; id++)
         {
             LanguageIDRecord.LanguageID = id;
-            GamePopOutTips.Instance.CreatTip(9);
+            GamePopOutTips.Instance.CreateTip(9);
             Assert.Equal("[" + Tags[id] + "] tip 9", Shown(menu));
-            GamePopOutTips.Instance.CreatTip((int)GamePopOutTips.PopOutTipType.SpellsSkillLocked);
+            GamePopOutTips.Instance.CreateTip((int)GamePopOutTips.PopOutTipType.SpellsSkillLocked);
             Assert.Equal("[" + Tags[id] + "] tip 12", Shown(menu));
         }
         Assert.Empty(Exceptions);
